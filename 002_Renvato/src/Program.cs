@@ -1,0 +1,58 @@
+using Microsoft.FSharp.Core;
+
+static class UnitCatalog {
+  /// <summary>
+  /// A one-element list: a single storage unit prepended to the empty list.
+  /// </summary>
+  internal static readonly Microsoft.FSharp.Collections.FSharpList<Renvato.TestTypes.Unit> Units = Microsoft.FSharp.Collections.FSharpList<Renvato.TestTypes.Unit>.Cons(new Renvato.TestTypes.Unit(Renvato.TestTypes.Group.Storage, "4b4c0a37-09ad-4534-9004-69b58b6482a3", 35), Microsoft.FSharp.Collections.FSharpList<Renvato.TestTypes.Unit>.Empty);
+}
+
+static class CommandLine {
+  internal static readonly Argu.ArgumentParser<Renvato.CommandTypes.CliArguments> Parser = new Argu.ArgumentParser<Renvato.CommandTypes.CliArguments>(Renvato.Program.OptionalEndpoint, Renvato.Program.OptionalToken, Renvato.Program.OptionalTimeout, Renvato.Program.OptionalExiter, Renvato.Program.OptionalFlag);
+
+  /// <summary>
+  /// Every non-Windows platform, including macOS and Linux, gets the second name.
+  /// </summary>
+  internal static readonly string PlatformName = System.Runtime.InteropServices.RuntimeInformation.IsOSPlatform(System.Runtime.InteropServices.OSPlatform.Windows) ? "ab8aeddb-4b5f-494d-b6ba-61e9a3f98379" : "d5e09af9-2a19-478c-ba6f-b35f21da83dc";
+
+  internal static readonly FSharpOption<string> DefaultName = FSharpOption<string>.Some(Renvato.Program.ApplicationName);
+
+  /// <summary>
+  /// A null F# option is None, so these fields all mean "not given".
+  /// </summary>
+  internal static readonly FSharpOption<string> OptionalText = null;
+
+  internal static readonly FSharpOption<int> OptionalCount = null;
+
+  internal static readonly FSharpOption<Argu.IExiter> OptionalExiter = null;
+
+  internal static readonly FSharpOption<bool> OptionalFlag = null;
+}
+
+static class PrimaryDatabase {
+  internal static readonly Renvato.RenvatoDbContext Context = new Renvato.RenvatoDbContext();
+}
+
+static class BackupDatabase {
+  /// <summary>
+  /// A separate instance from the primary context, so the two never share tracked entities or a
+  /// connection object.
+  /// </summary>
+  internal static readonly Renvato.RenvatoDbContext BackupContext = new Renvato.RenvatoDbContext();
+}
+
+static class WmiSessionHolder {
+  /// <summary>
+  /// A null computer name opens the CIM session on the local machine; it is created on first use of
+  /// this class and kept for the process lifetime.
+  /// </summary>
+  internal static readonly Microsoft.Management.Infrastructure.CimSession WmiSession = Microsoft.Management.Infrastructure.CimSession.Create((string) null);
+}
+
+static class DataLocation {
+  /// <summary>
+  /// Checks run Windows, then macOS, then Linux; any other platform gets an empty path, so callers
+  /// must handle an empty data folder.
+  /// </summary>
+  internal static readonly string DataDirectoryPath = System.Runtime.InteropServices.RuntimeInformation.IsOSPlatform(System.Runtime.InteropServices.OSPlatform.Windows) ? Renvato.WindowsSystemInfo.dataDirectory : (System.Runtime.InteropServices.RuntimeInformation.IsOSPlatform(System.Runtime.InteropServices.OSPlatform.OSX) ? Renvato.Mac.dataDirectory() : (System.Runtime.InteropServices.RuntimeInformation.IsOSPlatform(System.Runtime.InteropServices.OSPlatform.Linux) ? Renvato.Linux.dataDirectory() : string.Empty));
+}

@@ -1,0 +1,697 @@
+internal static class SystemInfoCache
+{
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Renvato.InfoTypes.SystemInfo SystemSnapshot;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Renvato.InfoTypes.VkGpuInfo[] GpuInfos;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static string CommandOutput;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static FSharp.Json.JsonConfig JsonSettings;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Renvato.Mac.ObjectRecord HardwareRecord;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static string ModelName;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> FirstHardware;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static int ProcessorCoreCount;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> PrimaryHardware;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal static string DisplayName;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spDisplaysDataType> LastDisplay;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<string> GraphicsBus;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spDisplaysDataType> PrimaryDisplay;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<string> ProcessorName;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> HardwareModel;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<string> MachineSerial;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> HardwareSummary;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal static Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> DiagnosticsReport;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<string> LegacyLabel;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<string> LegacyTag;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static string SerializedHardware;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static string BootDriveName;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Renvato.Mac.spStorageDataType[] InternalStorage;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static string StorageMedium;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Renvato.Mac.spStorageDataType[] ExternalStorage;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static int MemorySizeMb;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> MemoryHardware;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<string> MemoryType;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spMemoryDataType> MemoryData;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static string SoftwareVersion;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spSoftwareDataType> SoftwareData;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static System.Text.RegularExpressions.Regex PatternMatcher;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static System.Text.RegularExpressions.Match PatternMatch;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static string ModelIdentifier;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<string> ModelRevision;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Sensors> SensorReadings;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static int TemperatureReading;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static int VoltageReading;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static int FanReading;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static int PowerReading;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> FinalDiagnostics;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static Renvato.InfoTypes.Architecture CpuArchitecture;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal readonly static string CpuFrequencyGhz;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal static string CleanedPartName;
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    internal static int PendingCount;
+    /// <summary>
+    /// Builds every field once, in the order of the assignments below; several later steps read Mac
+    /// members that mirror values set earlier, so reordering steps can make a later read see an
+    /// unset value.
+    /// </summary>
+    static SystemInfoCache()
+    {
+        try
+        {
+            string gpuJson;
+            // GPU details arrive as JSON text; any failure in fetching or parsing falls to the
+            // catch below rather than stopping startup.
+            gpuJson = Renvato.Mac.c3();
+            GpuInfos = FSharp.Json.Json.deserializeEx<Renvato.InfoTypes.VkGpuInfo[]>(FSharp.Json.JsonConfig.create(default(Microsoft.FSharp.Core.FSharpOption<bool>), default(Microsoft.FSharp.Core.FSharpOption<FSharp.Json.SerializeNone>), default(Microsoft.FSharp.Core.FSharpOption<FSharp.Json.DeserializeOption>), default(Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Core.FSharpFunc<string, string>>), Microsoft.FSharp.Core.FSharpOption<bool>.Some(true), default(Microsoft.FSharp.Core.FSharpOption<FSharp.Json.EnumMode>)), gpuJson);
+        }
+        catch (System.Exception)
+        {
+            // On failure a single placeholder GPU entry is stored, so GpuInfos is never empty and
+            // later code can read its first element.
+            Renvato.InfoTypes.VkGpuInfo fallbackGpu;
+            fallbackGpu = new Renvato.InfoTypes.VkGpuInfo(string.Empty, null, 0L, 4, 0);
+            GpuInfos = new Renvato.InfoTypes.VkGpuInfo[] { fallbackGpu };
+        };
+        CommandOutput = Renvato.ProcessHelper.run(StringCache.abe(-388431139), StringCache.abe(-388431129));
+        JsonSettings = FSharp.Json.JsonConfig.create(default(Microsoft.FSharp.Core.FSharpOption<bool>), default(Microsoft.FSharp.Core.FSharpOption<FSharp.Json.SerializeNone>), default(Microsoft.FSharp.Core.FSharpOption<FSharp.Json.DeserializeOption>), default(Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Core.FSharpFunc<string, string>>), Microsoft.FSharp.Core.FSharpOption<bool>.Some(true), default(Microsoft.FSharp.Core.FSharpOption<FSharp.Json.EnumMode>));
+        // Hardware report parsed with the same JSON settings as the GPU list; unlike the GPU step,
+        // a parse failure here is not caught and aborts the type initializer.
+        HardwareRecord = FSharp.Json.Json.deserializeEx<Renvato.Mac.ObjectRecord>(Renvato.Mac.bra, Renvato.Mac.bqz);
+        FirstHardware = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.brb.aww);
+        string modelName;
+        // Model name prefers axg, then axh, then a fixed fallback string, so ModelName is never
+        // null.
+        if (Renvato.Mac.brd != null)
+        {
+            Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> hardware;
+            hardware = Renvato.Mac.brd;
+            if (hardware.Value.axg != null)
+            {
+                string value;
+                value = hardware.Value.axg.Value;
+                modelName = value;
+            }
+            else
+            {
+                if (hardware.Value.axh != null)
+                {
+                    string value;
+                    value = hardware.Value.axh.Value;
+                    modelName = value;
+                }
+                else
+                {
+                    modelName = StringCache.abe(-388431660);
+                }
+            };
+        }
+        else
+        {
+            modelName = StringCache.abe(-388431660);
+        };
+        ModelName = modelName;
+        PrimaryHardware = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.brb.aww);
+        // Core count falls back to 0 whenever the field is missing or does not parse, so 0 means
+        // unknown rather than a real count.
+        int coreCount;
+        if (Renvato.Mac.brf != null)
+        {
+            Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> hardware;
+            hardware = Renvato.Mac.brf;
+            if (hardware.Value.axj != null)
+            {
+                string coreText;
+                coreText = hardware.Value.axj.Value;
+                try
+                {
+                    Microsoft.FSharp.Collections.FSharpList<string> parts;
+                    // When the text starts with the marker, the count is taken from the last
+                    // space-separated word, up to its first colon; otherwise the whole text must
+                    // be a plain integer. Any other shape throws and yields 0.
+                    if (coreText.StartsWith(StringCache.abe(-388431265)))
+                    {
+                        parts = YoLo.String.split(':', Microsoft.FSharp.Collections.ListModule.Last<string>(YoLo.String.split(' ', coreText)));
+                        coreCount = Microsoft.FSharp.Core.LanguagePrimitives.ParseInt32(parts.Head);
+                    }
+                    else
+                    {
+                        coreCount = Microsoft.FSharp.Core.LanguagePrimitives.ParseInt32(coreText);
+                    };
+                }
+                catch (System.Exception)
+                {
+                    coreCount = 0;
+                };
+            }
+            else
+            {
+                coreCount = 0;
+            };
+        }
+        else
+        {
+            coreCount = 0;
+        };
+        ProcessorCoreCount = coreCount;
+        // The display and bus values come from the last display entry, not the first.
+        LastDisplay = Microsoft.FSharp.Collections.ArrayModule.TryLast<Renvato.Mac.spDisplaysDataType>(Renvato.Mac.brb.awv);
+        string displayName;
+        if (Renvato.Mac.brh != null)
+        {
+            Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spDisplaysDataType> display;
+            display = Renvato.Mac.brh;
+            if (display.Value.axd != null)
+            {
+                string value;
+                value = display.Value.axd.Value;
+                displayName = value;
+            }
+            else
+            {
+                displayName = "";
+            };
+        }
+        else
+        {
+            displayName = "";
+        };
+        DisplayName = displayName;
+        PrimaryDisplay = Microsoft.FSharp.Collections.ArrayModule.TryLast<Renvato.Mac.spDisplaysDataType>(Renvato.Mac.brb.awv);
+        Microsoft.FSharp.Core.FSharpOption<string> bus;
+        if (Renvato.Mac.brj != null)
+        {
+            Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spDisplaysDataType> display;
+            display = Renvato.Mac.brj;
+            if (display.Value.axf != null)
+            {
+                string value;
+                value = display.Value.axf.Value;
+                bus = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
+            }
+            else
+            {
+                bus = default(Microsoft.FSharp.Core.FSharpOption<string>);
+            };
+        }
+        else
+        {
+            bus = default(Microsoft.FSharp.Core.FSharpOption<string>);
+        };
+        GraphicsBus = bus;
+        // A bus suffix is appended to the graphics name only when a bus is known and the name
+        // contains the marker text; otherwise the name is left as reported.
+        if (Renvato.Mac.bri != null)
+        {
+            if (Renvato.Mac.brg.Contains(StringCache.abe(-388431253)))
+            {
+                Renvato.Mac.brg = string.Concat(Renvato.Mac.brg, StringCache.abe(-388431259), Renvato.Mac.bri.Value, StringCache.abe(-388431246));
+            };
+        };
+        HardwareModel = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.brb.aww);
+        Microsoft.FSharp.Core.FSharpOption<string> processorName;
+        if (Renvato.Mac.brl != null)
+        {
+            Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> hardware;
+            hardware = Renvato.Mac.brl;
+            if (hardware.Value.axm != null)
+            {
+                string value;
+                value = hardware.Value.axm.Value;
+                processorName = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
+            }
+            else
+            {
+                processorName = default(Microsoft.FSharp.Core.FSharpOption<string>);
+            };
+        }
+        else
+        {
+            processorName = default(Microsoft.FSharp.Core.FSharpOption<string>);
+        };
+        ProcessorName = processorName;
+        HardwareSummary = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.brb.aww);
+        Microsoft.FSharp.Core.FSharpOption<string> serial;
+        if (Renvato.Mac.brn != null)
+        {
+            Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> hardware;
+            hardware = Renvato.Mac.brn;
+            if (hardware.Value.axl != null)
+            {
+                string value;
+                value = hardware.Value.axl.Value;
+                serial = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
+            }
+            else
+            {
+                serial = default(Microsoft.FSharp.Core.FSharpOption<string>);
+            };
+        }
+        else
+        {
+            serial = default(Microsoft.FSharp.Core.FSharpOption<string>);
+        };
+        MachineSerial = serial;
+        LegacyLabel = default(Microsoft.FSharp.Core.FSharpOption<string>);
+        LegacyTag = default(Microsoft.FSharp.Core.FSharpOption<string>);
+        SerializedHardware = Newtonsoft.Json.JsonConvert.SerializeObject(Renvato.Mac.bqy, Newtonsoft.Json.Formatting.None, Renvato.Extensions.SerializerSettings);
+        // Initial diagnostics record with only some fields set; the battery is left empty here and
+        // may be filled in after the sensor reading.
+        DiagnosticsReport = Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>.Some(new Renvato.InfoTypes.Diagnostics(Renvato.Mac.brp, default(Microsoft.FSharp.Core.FSharpOption<string>), Renvato.Mac.brq, default(Microsoft.FSharp.Core.FSharpOption<string>), default(Microsoft.FSharp.Core.FSharpOption<string>), default(Microsoft.FSharp.Core.FSharpOption<string>), Microsoft.FSharp.Core.FSharpOption<string>.Some(Renvato.Mac.brr), Renvato.Mac.brk, Renvato.Mac.brm, default(Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.BatteryInfo>)));
+        // Storage is split by two predicates into internal and external sets; the two sets are
+        // filtered independently, so one volume could appear in both or in neither.
+        InternalStorage = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.Mac.spStorageDataType>((Microsoft.FSharp.Core.FSharpFunc<Renvato.Mac.spStorageDataType, bool>)Renvato.Mac.kx.axs, Renvato.Mac.brb.awy);
+        string bootDrive;
+        if (Renvato.Mac.brt != null)
+        {
+            // A boot drive name is taken only when exactly one internal volume matched; zero or
+            // several matches give the fallback label.
+            if (Renvato.Mac.brt.Length == 1)
+            {
+                Renvato.Mac.spStorageDataType storage;
+                storage = Renvato.Mac.brt[0];
+                Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.physicalDrive> drive;
+                drive = storage.axr;
+                if (drive != null)
+                {
+                    Renvato.Mac.physicalDrive physical;
+                    physical = drive.Value;
+                    if (physical.axb != null)
+                    {
+                        string value;
+                        value = physical.axb.Value;
+                        // Part of the drive name is replaced before it is stored.
+                        bootDrive = value.Replace(StringCache.abe(-388428401), StringCache.abe(-388428389));
+                    }
+                    else
+                    {
+                        bootDrive = StringCache.abe(-388431660);
+                    };
+                }
+                else
+                {
+                    bootDrive = StringCache.abe(-388431660);
+                };
+            }
+            else
+            {
+                bootDrive = StringCache.abe(-388431660);
+            };
+        }
+        else
+        {
+            bootDrive = StringCache.abe(-388431660);
+        };
+        BootDriveName = bootDrive;
+        ExternalStorage = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.Mac.spStorageDataType>((Microsoft.FSharp.Core.FSharpFunc<Renvato.Mac.spStorageDataType, bool>)Renvato.Mac.ky.axt, Renvato.Mac.brb.awy);
+        string medium;
+        if (Renvato.Mac.brv != null)
+        {
+            // The medium is the matched location only for exactly one external volume whose
+            // location equals the first value; every other case, including missing data, gives the
+            // second value.
+            if (Renvato.Mac.brv.Length == 1)
+            {
+                Renvato.Mac.spStorageDataType storage;
+                storage = Renvato.Mac.brv[0];
+                Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.physicalDrive> drive;
+                drive = storage.axr;
+                if (drive != null)
+                {
+                    Renvato.Mac.physicalDrive physical;
+                    physical = drive.Value;
+                    Microsoft.FSharp.Core.FSharpOption<string> location;
+                    location = physical.axc;
+                    if (location != null)
+                    {
+                        string value;
+                        value = location.Value;
+                        if (string.Equals(value, StringCache.abe(-388431044)))
+                        {
+                            medium = StringCache.abe(-388431044);
+                        }
+                        else
+                        {
+                            medium = StringCache.abe(-388431030);
+                        };
+                    }
+                    else
+                    {
+                        medium = StringCache.abe(-388431030);
+                    };
+                }
+                else
+                {
+                    medium = StringCache.abe(-388431030);
+                };
+            }
+            else
+            {
+                medium = StringCache.abe(-388431030);
+            };
+        }
+        else
+        {
+            medium = StringCache.abe(-388431030);
+        };
+        StorageMedium = medium;
+        MemoryHardware = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.brb.aww);
+        int memorySize;
+        if (Renvato.Mac.brx != null)
+        {
+            Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> hardware;
+            hardware = Renvato.Mac.brx;
+            if (hardware.Value.axk != null)
+            {
+                string memoryText;
+                memoryText = hardware.Value.axk.Value;
+                try
+                {
+                    Microsoft.FSharp.Collections.FSharpList<string> parts;
+                    parts = YoLo.String.split(' ', memoryText);
+                    // Memory text's first word is read as gigabytes and stored as megabytes: 16
+                    // becomes 16384. A non-numeric first word or a value above about 2 million GB
+                    // throws and gives 0.
+                    memorySize = Microsoft.FSharp.Core.LanguagePrimitives.ParseInt32(parts.Head) * 1024;
+                }
+                catch (System.Exception)
+                {
+                    memorySize = 0;
+                };
+            }
+            else
+            {
+                memorySize = 0;
+            };
+        }
+        else
+        {
+            memorySize = 0;
+        };
+        MemorySizeMb = memorySize;
+        MemoryData = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spMemoryDataType>(Renvato.Mac.brb.awx);
+        Microsoft.FSharp.Core.FSharpOption<string> memoryType;
+        // Memory type prefers the summary field and otherwise falls back to the first module's
+        // type; with no modules it stays empty.
+        if (Renvato.Mac.brz != null)
+        {
+            Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spMemoryDataType> memory;
+            memory = Renvato.Mac.brz;
+            if (memory.Value.axn != null)
+            {
+                string value;
+                value = memory.Value.axn.Value;
+                memoryType = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
+            }
+            else
+            {
+                if (memory.Value.axo != null)
+                {
+                    Renvato.Mac.memoryModule[] modules;
+                    modules = memory.Value.axo.Value;
+                    Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.memoryModule> firstModule;
+                    firstModule = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.memoryModule>(modules);
+                    if (firstModule != null)
+                    {
+                        if (firstModule.Value.axa != null)
+                        {
+                            string value;
+                            value = firstModule.Value.axa.Value;
+                            memoryType = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
+                        }
+                        else
+                        {
+                            memoryType = default(Microsoft.FSharp.Core.FSharpOption<string>);
+                        };
+                    }
+                    else
+                    {
+                        memoryType = default(Microsoft.FSharp.Core.FSharpOption<string>);
+                    };
+                }
+                else
+                {
+                    memoryType = default(Microsoft.FSharp.Core.FSharpOption<string>);
+                }
+            };
+        }
+        else
+        {
+            memoryType = default(Microsoft.FSharp.Core.FSharpOption<string>);
+        };
+        MemoryType = memoryType;
+        SoftwareData = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spSoftwareDataType>(Renvato.Mac.brb.awz);
+        string softwareVersion;
+        if (Renvato.Mac.bsb != null)
+        {
+            Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spSoftwareDataType> software;
+            software = Renvato.Mac.bsb;
+            if (software.Value.axp != null)
+            {
+                string value;
+                value = software.Value.axp.Value;
+                softwareVersion = value;
+            }
+            else
+            {
+                softwareVersion = StringCache.abe(-388431660);
+            };
+        }
+        else
+        {
+            softwareVersion = StringCache.abe(-388431660);
+        };
+        SoftwareVersion = softwareVersion;
+        PatternMatcher = new System.Text.RegularExpressions.Regex(StringCache.abe(-388428393), System.Text.RegularExpressions.RegexOptions.Multiline);
+        // Group 1 of the match becomes the model identifier with a fixed prefix, and group 2 the
+        // revision; a failed match leaves them empty and unset rather than throwing.
+        PatternMatch = Renvato.Mac.bsc.Match(Renvato.Mac.bsa);
+        string modelIdentifier;
+        if (Renvato.Mac.bsd.Groups[1].Success)
+        {
+            System.Text.RegularExpressions.Group group;
+            group = Renvato.Mac.bsd.Groups[1];
+            modelIdentifier = string.Concat(StringCache.abe(-388428327), group.Value);
+        }
+        else
+        {
+            modelIdentifier = "";
+        };
+        ModelIdentifier = modelIdentifier;
+        Microsoft.FSharp.Core.FSharpOption<string> modelRevision;
+        if (Renvato.Mac.bsd.Groups[2].Success)
+        {
+            System.Text.RegularExpressions.Group group;
+            group = Renvato.Mac.bsd.Groups[2];
+            modelRevision = Microsoft.FSharp.Core.FSharpOption<string>.Some(group.Value);
+        }
+        else
+        {
+            modelRevision = default(Microsoft.FSharp.Core.FSharpOption<string>);
+        };
+        ModelRevision = modelRevision;
+        Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Sensors> sensors;
+        try
+        {
+            // The sensor helper next to the executable is given two seconds; a timeout, missing
+            // file or bad output all end in the catch and leave the readings empty.
+            System.Threading.CancellationTokenSource cancellation;
+            cancellation = new System.Threading.CancellationTokenSource();
+            cancellation.CancelAfter(System.TimeSpan.FromSeconds(2));
+            Microsoft.FSharp.Control.FSharpAsync<CliWrap.Buffered.BufferedCommandResult> execution;
+            // Validation is off, so a non-zero exit code does not throw; only the parse of
+            // standard output decides success.
+            execution = Microsoft.FSharp.Control.FSharpAsync.AwaitTask<CliWrap.Buffered.BufferedCommandResult>(CliWrap.Buffered.BufferedCommandExtensions.ExecuteBufferedAsync(CliWrap.Cli.Wrap(string.Concat(System.AppDomain.CurrentDomain.BaseDirectory, StringCache.abe(-388428310))).WithArguments(StringCache.abe(-388428315)).WithValidation(CliWrap.CommandResultValidation.None), cancellation.Token).Task);
+            CliWrap.Buffered.BufferedCommandResult result;
+            result = Microsoft.FSharp.Control.FSharpAsync.RunSynchronously<CliWrap.Buffered.BufferedCommandResult>(execution, default(Microsoft.FSharp.Core.FSharpOption<int>), default(Microsoft.FSharp.Core.FSharpOption<System.Threading.CancellationToken>));
+            FSharp.Json.JsonConfig config;
+            config = FSharp.Json.JsonConfig.create(default(Microsoft.FSharp.Core.FSharpOption<bool>), default(Microsoft.FSharp.Core.FSharpOption<FSharp.Json.SerializeNone>), default(Microsoft.FSharp.Core.FSharpOption<FSharp.Json.DeserializeOption>), default(Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Core.FSharpFunc<string, string>>), Microsoft.FSharp.Core.FSharpOption<bool>.Some(true), default(Microsoft.FSharp.Core.FSharpOption<FSharp.Json.EnumMode>));
+            sensors = Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Sensors>.Some(FSharp.Json.Json.deserializeEx<Renvato.InfoTypes.Sensors>(config, result.StandardOutput));
+        }
+        catch (System.Exception)
+        {
+            sensors = default(Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Sensors>);
+        };
+        SensorReadings = sensors;
+        try
+        {
+            // Each reading below is wrapped on its own so one failing field sets only that value
+            // to 0. This one stores the maximum CPU frequency from the sensors.
+            int maxFrequency;
+            if (Renvato.Mac.bsg != null)
+            {
+                Renvato.InfoTypes.Sensors readings;
+                readings = Renvato.Mac.bsg.Value;
+                Microsoft.FSharp.Core.FSharpOption<int> frequency;
+                frequency = readings.cpuFreqMax;
+                if (frequency != null)
+                {
+                    maxFrequency = frequency.Value;
+                }
+                else
+                {
+                    maxFrequency = 0;
+                }
+            }
+            else
+            {
+                maxFrequency = 0;
+            };
+            TemperatureReading = maxFrequency;
+        }
+        catch (System.Exception)
+        {
+            TemperatureReading = 0;
+        };
+        try
+        {
+            // Each of these reads copies one sensor field as it stands, or 0 when no readings were
+            // obtained.
+            VoltageReading = Renvato.Mac.bsg != null ? Renvato.Mac.bsg.Value.arr : 0;
+        }
+        catch (System.Exception)
+        {
+            VoltageReading = 0;
+        };
+        try
+        {
+            FanReading = Renvato.Mac.bsg != null ? Renvato.Mac.bsg.Value.batteryFullCapacity : 0;
+        }
+        catch (System.Exception)
+        {
+            FanReading = 0;
+        };
+        try
+        {
+            PowerReading = Renvato.Mac.bsg != null ? Renvato.Mac.bsg.Value.batteryCycles : 0;
+        }
+        catch (System.Exception)
+        {
+            PowerReading = 0;
+        };
+        Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> withBattery;
+        // A battery record is attached only when both capacities are positive, so the percentage
+        // below never divides by zero and a missing battery leaves the report unchanged.
+        if (Renvato.Mac.bsi > 0)
+        {
+            if (Renvato.Mac.bsj > 0)
+            {
+                Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> report = Renvato.Mac.bro;
+                if (report == null)
+                {
+                    withBattery = default(Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>);
+                }
+                else
+                {
+                    Renvato.InfoTypes.Diagnostics d;
+                    d = report.Value;
+                    Renvato.InfoTypes.BatteryInfo battery;
+                    // Health percentage uses integer division of current full capacity over design
+                    // capacity, truncated: 4300 * 100 / 5000 gives 86, and 4999 * 100 / 5000 gives
+                    // 99, not 100. The product can overflow int only for capacities above about 21
+                    // million.
+                    battery = new Renvato.InfoTypes.BatteryInfo(Renvato.Mac.bsj * 100 / Renvato.Mac.bsi, Renvato.Mac.bsi, Renvato.Mac.bsj, Renvato.Mac.bsk);
+                    Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.BatteryInfo> os;
+                    os = Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.BatteryInfo>.Some(battery);
+                    withBattery = Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>.Some(new Renvato.InfoTypes.Diagnostics(d.performancePlan, d.gpuDriver, d.fileSystem, d.bios, d.biosDate, d.kind, d.gpuList, d.model, d.modelInternal, os));
+                }
+            }
+            else
+            {
+                withBattery = Renvato.Mac.bro;
+            };
+        }
+        else
+        {
+            withBattery = Renvato.Mac.bro;
+        };
+        // The battery step writes back into Mac.bro before FinalDiagnostics is read, so
+        // FinalDiagnostics sees the battery-updated report rather than the one built earlier.
+        Renvato.Mac.bro = withBattery;
+        FinalDiagnostics = Renvato.Mac.bro;
+        Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> withPlan;
+        if (Renvato.Mac.bsl != null)
+        {
+            Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> current;
+            current = Renvato.Mac.bsl;
+            Renvato.InfoTypes.Diagnostics d;
+            d = current.Value;
+            // Rebuilds the record with only the performance plan replaced; every other field is
+            // carried over, including the battery attached above.
+            withPlan = Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>.Some(new Renvato.InfoTypes.Diagnostics(Renvato.Power.getPerformancePlan(), d.gpuDriver, d.fileSystem, d.bios, d.biosDate, d.kind, d.gpuList, d.model, d.modelInternal, d.battery));
+        }
+        else
+        {
+            withPlan = default(Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>);
+        };
+        // Mac.bro is overwritten again with the power-plan copy after FinalDiagnostics was taken,
+        // so FinalDiagnostics holds the report with battery but without the performance plan,
+        // while Mac.bro ends with both. If Mac.bsl is empty the report becomes empty here.
+        Renvato.Mac.bro = withPlan;
+        CpuArchitecture = Renvato.Mac.getArchitecture();
+        double frequencyGhz;
+        // Frequency is read in MHz and shown in GHz to two places: 3228 becomes 3.23. The string
+        // uses the current culture, so the decimal separator can differ between machines.
+        frequencyGhz = System.Math.Round(Renvato.Mac.bsh / 1000.0, 2);
+        CpuFrequencyGhz = frequencyGhz.ToString();
+        CleanedPartName = Renvato.PartService.cleanPartString(Renvato.Mac.brc);
+        string processorLabel;
+        // When the processor text starts with the marker, it is rewritten with the logical
+        // processor count from Environment.ProcessorCount through the formatting helper.
+        if (Renvato.Mac.bso.StartsWith(StringCache.abe(-388431253)))
+        {
+            Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, string>> format;
+            format = Microsoft.FSharp.Core.PrintfModule.PrintFormatToStringThen<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, string>>>(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, string>>, Microsoft.FSharp.Core.Unit, string, string, System.Tuple<string, int>>(StringCache.abe(-388428302)));
+            processorLabel = Microsoft.FSharp.Core.FSharpFunc<string, int>.InvokeFast<string>((Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, string>>)new Renvato.Mac.kv(format), Renvato.Mac.bso, System.Environment.ProcessorCount);
+        }
+        else
+        {
+            processorLabel = Renvato.Mac.bso;
+        };
+        Renvato.Mac.bso = processorLabel;
+        // Final snapshot is assembled from values computed above, so it must stay last. The
+        // boolean compares the program's base directory to a fixed prefix, and the two literal
+        // zeros are passed as given.
+        SystemSnapshot = new Renvato.InfoTypes.SystemInfo(Renvato.Mac.bsm, Renvato.InfoTypes.Platform.Mac, false, System.AppDomain.CurrentDomain.BaseDirectory.StartsWith(StringCache.abe(-388428543)), new Renvato.InfoTypes.SystemInfoReadable(Renvato.Mac.bso, Renvato.Mac.bsn, Renvato.PartService.cleanPartString(Renvato.Mac.brg), Renvato.PartService.formatMemory(Renvato.Mac.brw), Renvato.Mac.brs), Renvato.Mac.bse, Renvato.Mac.bsf, Renvato.Mac.bsh, Renvato.Mac.bre, default(Microsoft.FSharp.Core.FSharpOption<string>), Renvato.Mac.brw, Renvato.Mac.bry, Renvato.Mac.bru, 0, 0, Renvato.PartService.getNetworkAdapter(), Renvato.Mac.bro);
+    }
+}

@@ -1,0 +1,234 @@
+using System;
+using System.IO;
+using FSharp.Json;
+
+internal static class SystemInfoCollector {
+    internal static readonly Renvato.InfoTypes.SystemInfo CollectedSystemInfo;
+    internal static readonly double TimeoutSeconds;
+    internal static string CpuModelName;
+    internal static int SocketCount;
+    internal static int TotalMemoryMb;
+    internal static readonly Renvato.InfoTypes.VkGpuInfo GpuInfo;
+    internal static readonly int GpuMemoryMb;
+    internal static readonly string GpuName;
+    internal static string GpuDriver;
+    internal static Microsoft.FSharp.Core.FSharpOption<string> GpuModel;
+    internal static readonly string RootDiskName;
+    internal static readonly bool RootDiskRemovable;
+    internal static readonly string BatteryStatus;
+    internal static Renvato.InfoTypes.Diagnostics DiagnosticsInfo;
+    internal static Microsoft.FSharp.Core.FSharpOption<string> BoardName;
+    internal static Microsoft.FSharp.Core.FSharpOption<string> BoardVersion;
+    internal static Microsoft.FSharp.Core.FSharpOption<string> BiosVersion;
+    internal static readonly Renvato.InfoTypes.Architecture Architecture;
+    internal static readonly Renvato.InfoTypes.Platform Platform;
+    internal static readonly Renvato.InfoTypes.SystemInfoReadable ReadableSystemInfo;
+    internal static readonly int CpuFrequencyMhz;
+    internal static readonly int ProcessorCount;
+    internal static readonly Microsoft.FSharp.Core.FSharpOption<string> ExtraDetails;
+
+    /// <summary>
+    /// Every probe below sits in its own try block, so a missing file or failing tool leaves that
+    /// value at its default instead of failing the whole collector.
+    /// </summary>
+    static SystemInfoCollector() {
+        // Runs once per process, as the first step of the static initializer.
+        TimeoutSeconds = Renvato.Linux.b5(60, true);
+        // Empty model and one socket are the defaults used when /proc/cpuinfo cannot be read.
+        CpuModelName = string.Empty;
+        SocketCount  = 1;
+        try {
+            var lines   = Microsoft.FSharp.Collections.ArrayModule.ToList(File.ReadAllLines("/proc/cpuinfo"));
+            var cpuInfo = Renvato.Linux.atm(new Microsoft.FSharp.Core.FSharpRef<string>(string.Empty), new Microsoft.FSharp.Core.FSharpRef<int>(0), lines);
+            var model   = cpuInfo.Item1;
+            // An empty model is stored as is, without going through cleanPartString.
+            if (string.Equals(model, string.Empty))
+                Renvato.Linux.bqd = string.Empty;
+            else
+                Renvato.Linux.bqd = Renvato.PartService.cleanPartString(model);
+            Renvato.Linux.bqe = cpuInfo.Item2;
+        } catch (Exception) {
+        }
+
+        // Stays 0 when /proc/meminfo is missing or holds no usable MemTotal line.
+        TotalMemoryMb = 0;
+        try {
+            var meminfoLines = File.ReadAllLines("/proc/meminfo");
+            for (var i = 0; i < meminfoLines.Length; i++) {
+                var line  = meminfoLines[i];
+                var parts = line.Split(':');
+                // Lines with no colon, or with more than one, are skipped.
+                if (parts.Length != 2)
+                    continue;
+
+                string key = parts[0].Trim(), value = parts[1].Trim();
+                if (key == "MemTotal" && value.EndsWith("kB")) {
+                    // Drops the last three characters, the space and "kB": "16384000 kB" gives
+                    // 16384000. int.Parse throws on values past int.MaxValue, and the catch then
+                    // leaves the total as it was.
+                    var mem = int.Parse(value.Substring(0, value.Length - 3));
+                    // Converts kB to MB by integer division: 16384000 / 1024 = 16000 MB.
+                    Renvato.Linux.bqf = mem / 1024;
+                }
+            }
+        } catch (Exception) {
+        }
+
+        Renvato.InfoTypes.VkGpuInfo gpuInfo;
+        try {
+            var gpuJson = Renvato.Linux.c2();
+            gpuInfo = Json.deserializeEx<Renvato.InfoTypes.VkGpuInfo>(JsonConfig.create(null, null, null, null, Microsoft.FSharp.Core.FSharpOption<bool>.Some(true), null), gpuJson);
+        } catch (Exception) {
+            // If reading or parsing the GPU JSON fails, an empty name, zero memory and the fixed
+            // values 4 and 0 are used instead.
+            gpuInfo = new Renvato.InfoTypes.VkGpuInfo(string.Empty, null, 0L, 4, 0);
+        }
+        GpuInfo = gpuInfo;
+
+        if (Renvato.Linux.bqg.memory3 > 0L) {
+            // Bytes to MB with integer division: 8589934592 / 1024 / 1024 = 8192.
+            GpuMemoryMb = (int) (Renvato.Linux.bqg.memory3 / 1024L / 1024L);
+        } else {
+            GpuMemoryMb = 0;
+        }
+
+        string gpuName;
+        // lspci is asked only when the GPU probe gave no name.
+        if (string.IsNullOrEmpty(Renvato.Linux.bqg.name3)) {
+            try {
+                var lspciResponse = Renvato.ProcessHelper.run("lspci", "-mm");
+                var gpuDevice     = Renvato.Linux.atu(Renvato.Linux.LspciParser.aus, lspciResponse);
+                if (gpuDevice != null) {
+                    var gpuStr = gpuDevice.Value;
+                    string gpuV0;
+                    // Vendor strings are matched case-insensitively and shortened to a brand; any
+                    // unmatched vendor text is used unchanged.
+                    if (gpuStr.auq.ToLowerInvariant().Contains("nvidia")) {
+                        gpuV0 = "NVIDIA";
+                    } else if (gpuStr.auq.ToLowerInvariant().Contains("advanced micro devices")) {
+                        gpuV0 = "AMD";
+                    } else if (gpuStr.auq.ToLowerInvariant().Contains("intel corp")) {
+                        gpuV0 = "Intel";
+                    } else {
+                        gpuV0 = gpuStr.auq;
+                    }
+
+                    var vendor = gpuV0;
+                    // Name is "vendor device", then passed through cleanPartString.
+                    gpuName = Renvato.PartService.cleanPartString($"{vendor} {gpuStr.aur}");
+                } else {
+                    gpuName = string.Empty;
+                }
+            } catch (Exception) {
+                // A failing lspci run leaves the GPU name empty rather than throwing.
+                gpuName = string.Empty;
+            }
+        } else {
+            gpuName = Renvato.PartService.cleanPartString(Renvato.Linux.bqg.name3);
+        }
+        GpuName = gpuName;
+
+        GpuDriver = string.Empty;
+        GpuModel  = null;
+        try {
+            var lines = File.ReadAllLines("/etc/os-release");
+            foreach (var line in lines) {
+                var fields = line.Split('=');
+                // Splits on every '=', so a value that itself holds '=' gives more than two fields
+                // and the line is skipped.
+                if (fields.Length != 2)
+                    continue;
+
+                var key   = fields[0].Trim();
+                // Only double quotes are trimmed from the value; the key is trimmed of whitespace.
+                var value = fields[1].Trim('"');
+                // PRETTY_NAME and VERSION are the only keys kept; all others are skipped.
+                if (key != "PRETTY_NAME") {
+                    if (key != "VERSION")
+                        continue;
+                } else {
+                    Renvato.Linux.bqj = value;
+                    continue;
+                }
+
+                // Reached only when the key is VERSION.
+                Renvato.Linux.bqk = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
+            }
+        } catch (Exception) {
+        }
+
+        RootDiskName      = Renvato.DiskLinux.getRootDisk.Item1;
+        RootDiskRemovable = Renvato.DiskLinux.getRootDisk.Item2;
+        BatteryStatus     = Renvato.Linux.bqm ? StringCache.abe(-388431030) : StringCache.abe(-388431044);
+        DiagnosticsInfo   = new Renvato.InfoTypes.Diagnostics(null, Renvato.Linux.bqg.driver2, null, null, null, null, null, null, null, null);
+
+        BoardName = null;
+        try {
+            // Keeps only the first line of the file; an empty file makes [0] throw, and the catch
+            // leaves the value unset.
+            Renvato.Linux.bqp = Microsoft.FSharp.Core.FSharpOption<string>.Some(File.ReadAllLines(StringCache.abe(-388431040))[0]);
+        } catch (Exception) {
+        }
+        if (Renvato.Linux.bqp != null) {
+            var diagnostics = Renvato.Linux.bqo;
+            // Diagnostics is rebuilt with only one field replaced; the other nine are copied
+            // across from the current value.
+            Renvato.Linux.bqo = new Renvato.InfoTypes.Diagnostics(diagnostics.performancePlan, diagnostics.gpuDriver, diagnostics.fileSystem, Renvato.Linux.bqp, diagnostics.biosDate, diagnostics.kind, diagnostics.gpuList, diagnostics.model, diagnostics.modelInternal, diagnostics.battery);
+        }
+
+        BoardVersion = null;
+        try {
+            Renvato.Linux.bqq = Microsoft.FSharp.Core.FSharpOption<string>.Some(File.ReadAllLines(StringCache.abe(-388431003))[0]);
+        } catch (Exception) {
+        }
+        if (Renvato.Linux.bqq != null) {
+            var diagnostics = Renvato.Linux.bqo;
+            // Same rebuild, now replacing biosDate; the earlier change to bios is kept because it
+            // copies the current value.
+            Renvato.Linux.bqo = new Renvato.InfoTypes.Diagnostics(diagnostics.performancePlan, diagnostics.gpuDriver, diagnostics.fileSystem, diagnostics.bios, Renvato.Linux.bqq, diagnostics.kind, diagnostics.gpuList, diagnostics.model, diagnostics.modelInternal, diagnostics.battery);
+        }
+
+        BiosVersion = null;
+        try {
+            Renvato.Linux.bqr = Microsoft.FSharp.Core.FSharpOption<string>.Some(File.ReadAllLines(StringCache.abe(-388431205))[0]);
+        } catch (Exception) {
+        }
+        if (Renvato.Linux.bqr != null) {
+            var diagnostics = Renvato.Linux.bqo;
+            // Same rebuild, now replacing the model field, so the three rebuilds stack in order.
+            Renvato.Linux.bqo = new Renvato.InfoTypes.Diagnostics(diagnostics.performancePlan, diagnostics.gpuDriver, diagnostics.fileSystem, diagnostics.bios, diagnostics.biosDate, diagnostics.kind, diagnostics.gpuList, Renvato.Linux.bqr, diagnostics.modelInternal, diagnostics.battery);
+        }
+
+        Renvato.InfoTypes.Architecture architecture;
+        try {
+            var machine = Renvato.ProcessHelper.run(StringCache.abe(-388431170), StringCache.abe(-388431158));
+            if (machine.Contains(StringCache.abe(-388431165)))
+                architecture = Renvato.InfoTypes.Architecture.Arm64;
+            else
+                architecture = Renvato.InfoTypes.Architecture.X64;
+        } catch (Exception) {
+            // Any failure of the probe process falls back to X64, as does output without the match
+            // string.
+            architecture = Renvato.InfoTypes.Architecture.X64;
+        }
+        Architecture = architecture;
+        Platform     = Renvato.InfoTypes.Platform.Linux;
+
+        var cpuModel     = Renvato.Linux.bqd;
+        var cpuFrequency = Renvato.Linux.bqe;
+        // Divides MHz by 1000 and rounds to two places: 3493 gives 3.49.
+        var cpuSpeed     = Math.Round(cpuFrequency / 1000d, 2);
+        ReadableSystemInfo = new Renvato.InfoTypes.SystemInfoReadable(cpuModel, cpuSpeed.ToString(), Renvato.Linux.bqi, Renvato.PartService.formatMemory(Renvato.Linux.bqf), Renvato.Linux.bql);
+        CpuFrequencyMhz = Renvato.Linux.bqe;
+        ProcessorCount  = Environment.ProcessorCount;
+        ExtraDetails    = null;
+
+        // 1 when a GPU name string is present, 0 when it is empty.
+        var gpuFound = string.Equals(Renvato.Linux.bqi, string.Empty) ? 0 : 1;
+        CollectedSystemInfo = new Renvato.InfoTypes.SystemInfo(
+            Renvato.Linux.bqs, Renvato.Linux.bqt, false, true,
+            Renvato.Linux.bqu, Renvato.Linux.bqj, Renvato.Linux.bqk, Renvato.Linux.bqv, Renvato.Linux.bqw, Renvato.Linux.bqx,
+            Renvato.Linux.bqf, null, Renvato.Linux.bqn, Renvato.Linux.bqh, gpuFound, Renvato.PartService.getNetworkAdapter(),
+            Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>.Some(Renvato.Linux.bqo));
+    }
+}
