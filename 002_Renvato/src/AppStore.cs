@@ -1,7 +1,7 @@
 using Microsoft.FSharp.Core;
 using Redux;
 using Redux.Types;
-using Renvato.State;
+using static Renvato.State;
 
 static class AppStore
 {

@@ -8,8 +8,6 @@ static class UnitCatalog {
 }
 
 static class CommandLine {
-  internal static readonly Argu.ArgumentParser<Renvato.CommandTypes.CliArguments> Parser = new Argu.ArgumentParser<Renvato.CommandTypes.CliArguments>(Renvato.Program.OptionalEndpoint, Renvato.Program.OptionalToken, Renvato.Program.OptionalTimeout, Renvato.Program.OptionalExiter, Renvato.Program.OptionalFlag);
-
   /// <summary>
   /// Every non-Windows platform, including macOS and Linux, gets the second name.
   /// </summary>
@@ -27,6 +25,8 @@ static class CommandLine {
   internal static readonly FSharpOption<Argu.IExiter> OptionalExiter = null;
 
   internal static readonly FSharpOption<bool> OptionalFlag = null;
+
+  internal static readonly Argu.ArgumentParser<Renvato.CommandTypes.CliArguments> Parser = new Argu.ArgumentParser<Renvato.CommandTypes.CliArguments>(Renvato.Program.OptionalEndpoint, Renvato.Program.OptionalToken, Renvato.Program.OptionalTimeout, Renvato.Program.OptionalExiter, Renvato.Program.OptionalFlag);
 }
 
 static class PrimaryDatabase {

@@ -1,4 +1,3 @@
-using Hopac;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using System;

@@ -23,7 +23,7 @@ internal static class RouteModule
             Compose(ServerCommand.GetRouteC.Instance, ServerCommand.GetActionC.Instance),
             Compose(ServerCommand.GetRouteD.Instance, ServerCommand.GetActionD.Instance),
             Compose(ServerCommand.GetRouteE.Instance, ServerCommand.GetActionE.Instance),
-            GuidRoute(StringCache.Get(-388428858), ServerCommand.GetRouteParamAction.Instance))));
+            GuidRoute(StringCache.abe(-388428858), ServerCommand.GetRouteParamAction.Instance))));
 
         HttpHandler postRoutes = Compose(Giraffe.Core.POST, new ServerCommand.PostChooseHandlers(Handlers(
             Compose(ServerCommand.PostRouteA.Instance, ServerCommand.PostActionA.Instance),
@@ -41,11 +41,11 @@ internal static class RouteModule
 
         HttpHandler patchRoutes = Compose(Giraffe.Core.PATCH, new ServerCommand.PatchChooseHandlers(Handlers(
             Compose(ServerCommand.PatchRouteA.Instance, ServerCommand.PatchActionA.Instance),
-            GuidRoute(StringCache.Get(-388428841), ServerCommand.PatchRouteParamAction.Instance))));
+            GuidRoute(StringCache.abe(-388428841), ServerCommand.PatchRouteParamAction.Instance))));
 
         HttpHandler deleteRoutes = Compose(Giraffe.Core.DELETE, new ServerCommand.DeleteChooseHandlers(Handlers(
             Compose(ServerCommand.DeleteRouteA.Instance, ServerCommand.DeleteActionA.Instance),
-            GuidRoute(StringCache.Get(-388428858), ServerCommand.DeleteRouteParamAction.Instance),
+            GuidRoute(StringCache.abe(-388428858), ServerCommand.DeleteRouteParamAction.Instance),
             Compose(ServerCommand.DeleteRouteB.Instance, ServerCommand.DeleteActionB.Instance),
             Compose(ServerCommand.DeleteRouteC.Instance, ServerCommand.DeleteActionC.Instance))));
 
@@ -57,14 +57,14 @@ internal static class RouteModule
             putRoutes,
             patchRoutes,
             deleteRoutes,
-            Giraffe.HttpStatusCodeHandlers.RequestErrors.NOT_FOUND<string>(StringCache.Get(-388428802)));
+            Giraffe.HttpStatusCodeHandlers.RequestErrors.NOT_FOUND<string>(StringCache.abe(-388428802)));
 
         // The key check is composed ahead of the method dispatch, so a request that fails it never
         // reaches any route or the not-found reply.
         Pipeline = Compose(ServerCommand.CheckKeyHandler.Instance, new ServerCommand.ChooseHandlersOptimized(methodRoutes));
         // Mounts the command routes under a path prefix, which is stripped before the inner routes
         // are matched.
-        ApiHandler = Giraffe.Routing.subRoute(StringCache.Get(-388429042), ServerCommand.routes);
+        ApiHandler = Giraffe.Routing.subRoute(StringCache.abe(-388429042), ServerCommand.routes);
     }
 
     /// <summary>

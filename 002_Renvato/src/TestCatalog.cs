@@ -1,6 +1,6 @@
 using Microsoft.FSharp.Collections;
 using Renvato;
-using Renvato.TestTypes;
+using static Renvato.TestTypes;
 using System;
 
 static class TestCatalog

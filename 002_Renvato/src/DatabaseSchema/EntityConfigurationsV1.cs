@@ -29,35 +29,35 @@ namespace DatabaseSchema
                     .IsRequired()
                     .HasColumnType("TEXT");
 
-                b.Property<int>(ResourceStrings.Get(-388430701))
+                b.Property<int>(StringCache.abe(-388430701))
                     .IsRequired()
                     .HasColumnType("INTEGER");
 
-                b.Property<int>(ResourceStrings.Get(-388430657))
+                b.Property<int>(StringCache.abe(-388430657))
                     .IsRequired()
                     .HasColumnType("INTEGER");
 
-                b.Property<int>(ResourceStrings.Get(-388430651))
+                b.Property<int>(StringCache.abe(-388430651))
                     .IsRequired()
                     .HasColumnType("INTEGER");
 
-                b.Property<int>(ResourceStrings.Get(-388430636))
+                b.Property<int>(StringCache.abe(-388430636))
                     .IsRequired()
                     .HasColumnType("INTEGER");
 
-                b.Property<int>(ResourceStrings.Get(-388430618))
+                b.Property<int>(StringCache.abe(-388430618))
                     .IsRequired()
                     .HasColumnType("INTEGER");
 
-                b.Property<int>(ResourceStrings.Get(-388430607))
+                b.Property<int>(StringCache.abe(-388430607))
                     .IsRequired()
                     .HasColumnType("INTEGER");
 
-                b.Property<int>(ResourceStrings.Get(-388430848))
+                b.Property<int>(StringCache.abe(-388430848))
                     .IsRequired()
                     .HasColumnType("INTEGER");
 
-                b.Property<int>(ResourceStrings.Get(-388430830))
+                b.Property<int>(StringCache.abe(-388430830))
                     .IsRequired()
                     .HasColumnType("INTEGER");
 
@@ -67,7 +67,7 @@ namespace DatabaseSchema
 
                 // The table name comes from ResourceStrings with the same id used in V2; changing
                 // the id in one file only splits the two schemas.
-                b.ToTable(ResourceStrings.Get(-388430803));
+                b.ToTable(StringCache.abe(-388430803));
             }
         }
 
@@ -91,21 +91,21 @@ namespace DatabaseSchema
             {
                 // This column is named by the same resource id that HasKey uses below; both must
                 // change together or the key will point at a different property.
-                b.Property<string>(ResourceStrings.Get(-388430460))
+                b.Property<string>(StringCache.abe(-388430460))
                     .IsRequired()
                     .HasColumnType("TEXT");
 
-                b.Property<string>(ResourceStrings.Get(-388430474))
+                b.Property<string>(StringCache.abe(-388430474))
                     .IsRequired()
                     .HasColumnType("TEXT");
 
-                b.Property<string>(ResourceStrings.Get(-388430708))
+                b.Property<string>(StringCache.abe(-388430708))
                     .IsRequired()
                     .HasColumnType("TEXT");
 
-                b.HasKey(ResourceStrings.Get(-388430460));
+                b.HasKey(StringCache.abe(-388430460));
 
-                b.ToTable(ResourceStrings.Get(-388430416));
+                b.ToTable(StringCache.abe(-388430416));
             }
         }
 
@@ -190,7 +190,7 @@ namespace DatabaseSchema
             /// </summary>
             internal static void ConfigurePrimaryKey(CreateTableBuilder<OperationResult<OperationBuilder<AddColumnOperation>>> table)
             {
-                table.PrimaryKey(ResourceStrings.Get(-388429911), x => x.iid);
+                table.PrimaryKey(StringCache.abe(-388429911), x => x.iid);
             }
         }
     }

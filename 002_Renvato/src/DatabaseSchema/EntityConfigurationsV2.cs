@@ -25,35 +25,35 @@ namespace DatabaseSchema
                     .IsRequired()
                     .HasColumnType("TEXT");
 
-                b.Property<int>(ResourceStrings.Get(-388430701))
+                b.Property<int>(StringCache.abe(-388430701))
                     .IsRequired()
                     .HasColumnType("INTEGER");
 
-                b.Property<int>(ResourceStrings.Get(-388430657))
+                b.Property<int>(StringCache.abe(-388430657))
                     .IsRequired()
                     .HasColumnType("INTEGER");
 
-                b.Property<int>(ResourceStrings.Get(-388430651))
+                b.Property<int>(StringCache.abe(-388430651))
                     .IsRequired()
                     .HasColumnType("INTEGER");
 
-                b.Property<int>(ResourceStrings.Get(-388430636))
+                b.Property<int>(StringCache.abe(-388430636))
                     .IsRequired()
                     .HasColumnType("INTEGER");
 
-                b.Property<int>(ResourceStrings.Get(-388430618))
+                b.Property<int>(StringCache.abe(-388430618))
                     .IsRequired()
                     .HasColumnType("INTEGER");
 
-                b.Property<int>(ResourceStrings.Get(-388430607))
+                b.Property<int>(StringCache.abe(-388430607))
                     .IsRequired()
                     .HasColumnType("INTEGER");
 
-                b.Property<int>(ResourceStrings.Get(-388430848))
+                b.Property<int>(StringCache.abe(-388430848))
                     .IsRequired()
                     .HasColumnType("INTEGER");
 
-                b.Property<int>(ResourceStrings.Get(-388430830))
+                b.Property<int>(StringCache.abe(-388430830))
                     .IsRequired()
                     .HasColumnType("INTEGER");
 
@@ -61,7 +61,7 @@ namespace DatabaseSchema
                 // both be stored.
                 b.HasKey("lastLogin");
 
-                b.ToTable(ResourceStrings.Get(-388430803));
+                b.ToTable(StringCache.abe(-388430803));
             }
         }
 
@@ -85,23 +85,23 @@ namespace DatabaseSchema
         {
             internal static void ConfigureThreeStringTableAlt(EntityTypeBuilder b)
             {
-                b.Property<string>(ResourceStrings.Get(-388430460))
+                b.Property<string>(StringCache.abe(-388430460))
                     .IsRequired()
                     .HasColumnType("TEXT");
 
-                b.Property<string>(ResourceStrings.Get(-388430474))
+                b.Property<string>(StringCache.abe(-388430474))
                     .IsRequired()
                     .HasColumnType("TEXT");
 
-                b.Property<string>(ResourceStrings.Get(-388430708))
+                b.Property<string>(StringCache.abe(-388430708))
                     .IsRequired()
                     .HasColumnType("TEXT");
 
                 // The key uses the same resource id as the first property; the two calls must stay
                 // paired.
-                b.HasKey(ResourceStrings.Get(-388430460));
+                b.HasKey(StringCache.abe(-388430460));
 
-                b.ToTable(ResourceStrings.Get(-388430416));
+                b.ToTable(StringCache.abe(-388430416));
             }
         }
 

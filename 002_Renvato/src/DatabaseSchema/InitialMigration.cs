@@ -5,9 +5,8 @@ using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.EntityFrameworkCore.Migrations.Operations;
 using Microsoft.EntityFrameworkCore.Migrations.Operations.Builders;
-using EntityFrameworkCore.FSharp.Extensions;
 using Microsoft.FSharp.Core;
-using Renvato.State;
+using static Renvato.State;
 using System;
 
 namespace DatabaseSchema

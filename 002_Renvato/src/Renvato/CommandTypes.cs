@@ -293,7 +293,6 @@ namespace Renvato
 
             public bool IsAccount => this.Tag == 5;
 
-            [Argu.ArguAttributes.Hidden]
             public static CliArguments LogSensors
             {
                 // LogSensors carries tag 7 and Uninstall carries tag 8, yet RunExternal further
@@ -301,15 +300,16 @@ namespace Renvato
                 // and the Usage switch all go by the tag, so renumbering any case changes all
                 // three.
                 [CompilationMapping(SourceConstructFlags.UnionCase, 7)]
+                [Argu.ArguAttributes.Hidden]
                 get => _unique_LogSensors;
             }
 
             public bool IsLogSensors => this.Tag == 7;
 
-            [Argu.ArguAttributes.Hidden]
             public static CliArguments Uninstall
             {
                 [CompilationMapping(SourceConstructFlags.UnionCase, 8)]
+                [Argu.ArguAttributes.Hidden]
                 get => _unique_Uninstall;
             }
 
@@ -665,10 +665,10 @@ namespace Renvato
 
             internal readonly int _tag;
 
-            [Argu.ArguAttributes.AltCommandLine("-m1")]
             public static ExternalArgs M1
             {
                 [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
+                [Argu.ArguAttributes.AltCommandLine("-m1")]
                 get => _unique_M1;
             }
 
@@ -676,10 +676,10 @@ namespace Renvato
 
             internal static readonly ExternalArgs _unique_M1 = new ExternalArgs(0);
 
-            [Argu.ArguAttributes.AltCommandLine("-m2")]
             public static ExternalArgs M2
             {
                 [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
+                [Argu.ArguAttributes.AltCommandLine("-m2")]
                 get => _unique_M2;
             }
 
@@ -687,10 +687,10 @@ namespace Renvato
 
             internal static readonly ExternalArgs _unique_M2 = new ExternalArgs(1);
 
-            [Argu.ArguAttributes.AltCommandLine("-vk")]
             public static ExternalArgs VK
             {
                 [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
+                [Argu.ArguAttributes.AltCommandLine("-vk")]
                 get => _unique_VK;
             }
 
@@ -860,10 +860,10 @@ namespace Renvato
 
             public bool IsSensorOutput => this is SensorOutput;
 
-            [Argu.ArguAttributes.AltCommandLine("-H")]
             public static SensorArgs Sensor_No_Headers
             {
                 [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
+                [Argu.ArguAttributes.AltCommandLine("-H")]
                 get => _unique_Sensor_No_Headers;
             }
 
@@ -1358,10 +1358,10 @@ namespace Renvato
 
             public bool IsOutput => this is Output;
 
-            [Argu.ArguAttributes.AltCommandLine("-H")]
             public static SystemInfoArgs No_Headers
             {
                 [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
+                [Argu.ArguAttributes.AltCommandLine("-H")]
                 get => _unique_No_Headers;
             }
 
@@ -1562,10 +1562,10 @@ namespace Renvato
 
             public bool IsCustomName => this.Tag == 4;
 
-            [Argu.ArguAttributes.AltCommandLine("-H")]
             public static TestArgs No_Headers
             {
                 [CompilationMapping(SourceConstructFlags.UnionCase, 5)]
+                [Argu.ArguAttributes.AltCommandLine("-H")]
                 get => _unique_No_Headers;
             }
 
@@ -1576,10 +1576,10 @@ namespace Renvato
             /// </summary>
             internal static readonly TestArgs _unique_No_Headers = new TestArgs(5);
 
-            [Argu.ArguAttributes.AltCommandLine("-s")]
             public static TestArgs Submit
             {
                 [CompilationMapping(SourceConstructFlags.UnionCase, 6)]
+                [Argu.ArguAttributes.AltCommandLine("-s")]
                 get => _unique_Submit;
             }
 

@@ -17,7 +17,7 @@ namespace Renvato
             // start of the output.
             if (includeHeaders)
             {
-                csv = StringCache.Get(-388425725);
+                csv = StringCache.abe(-388425725);
             }
             for (int index = 0; index < results.Length; index++)
             {
@@ -26,16 +26,16 @@ namespace Renvato
                 // example, 123,456,789 becomes 12.35 and then 12. Math.Round rounds halves to even
                 // by default, so 12.5 becomes 12 and 13.5 becomes 14. Column 15 of the spreadsheet
                 // repeats this calculation, and the two must stay identical.
-                double cpuScore = Math.Round(ResultHelper.getResult(result, StringCache.Get(-388431704)) / 10000000.0, 0);
+                double cpuScore = Math.Round(ResultHelper.getResult(result, StringCache.abe(-388431704)) / 10000000.0, 0);
                 // The raw value goes through getGraphicsValue before output. The spreadsheet does
                 // the same at column 18, so both exports show the same figure.
-                double gpuGraphics = ResultHelper.getGraphicsValue(ResultHelper.getResult(result, StringCache.Get(-388431812)));
+                double gpuGraphics = ResultHelper.getGraphicsValue(ResultHelper.getResult(result, StringCache.abe(-388431812)));
                 // The format text consumes these values strictly in order, and the generic tuple
                 // type must list their types in that same order. Adding, removing or reordering a
                 // column means changing the format text, this type and the array together, or the
                 // output will be built from mismatched arguments.
                 var format = new PrintfFormat<string, Unit, string, string, Tuple<string, DateTime, string, string, string, int, string, Tuple<int, int, string, int, int, int, int, Tuple<int, double, double, double, double, double, double, Tuple<double, double, double, double, double, double, double>>>>>(
-                    StringCache.Get(-388424881),
+                    StringCache.abe(-388424881),
                     new object[]
                     {
                         csv,
@@ -54,18 +54,18 @@ namespace Renvato
                         result.groupResultData.memoryScore,
                         result.groupResultData.diskScore,
                         cpuScore,
-                        ResultHelper.getResult(result, StringCache.Get(-388431501)),
-                        ResultHelper.getResult(result, StringCache.Get(-388431705)),
+                        ResultHelper.getResult(result, StringCache.abe(-388431501)),
+                        ResultHelper.getResult(result, StringCache.abe(-388431705)),
                         gpuGraphics,
-                        ResultHelper.getResult(result, StringCache.Get(-388431855)),
-                        ResultHelper.getResult(result, StringCache.Get(-388424836)),
-                        ResultHelper.getResult(result, StringCache.Get(-388425085)),
-                        ResultHelper.getResult(result, StringCache.Get(-388428523)),
-                        ResultHelper.getResult(result, StringCache.Get(-388428508)),
-                        ResultHelper.getResult(result, StringCache.Get(-388425072)),
-                        ResultHelper.getResult(result, StringCache.Get(-388425030)),
-                        ResultHelper.getResult(result, StringCache.Get(-388425009)),
-                        ResultHelper.getResult(result, StringCache.Get(-388424995))
+                        ResultHelper.getResult(result, StringCache.abe(-388431855)),
+                        ResultHelper.getResult(result, StringCache.abe(-388424836)),
+                        ResultHelper.getResult(result, StringCache.abe(-388425085)),
+                        ResultHelper.getResult(result, StringCache.abe(-388428523)),
+                        ResultHelper.getResult(result, StringCache.abe(-388428508)),
+                        ResultHelper.getResult(result, StringCache.abe(-388425072)),
+                        ResultHelper.getResult(result, StringCache.abe(-388425030)),
+                        ResultHelper.getResult(result, StringCache.abe(-388425009)),
+                        ResultHelper.getResult(result, StringCache.abe(-388424995))
                     },
                     null);
                 // The text built so far is the first format argument, so each pass appends one row
@@ -82,35 +82,35 @@ namespace Renvato
         public static void excel(Result[] results, string path)
         {
             XLWorkbook workbook = new XLWorkbook();
-            IXLWorksheet worksheet = workbook.Worksheets.Add(StringCache.Get(-388424990));
+            IXLWorksheet worksheet = workbook.Worksheets.Add(StringCache.abe(-388424990));
             // There are 27 header cells, one for each data column written in the loop below.
-            worksheet.Cell(1, 1).SetValue(StringCache.Get(-388425206));
-            worksheet.Cell(1, 2).SetValue(StringCache.Get(-388425215));
-            worksheet.Cell(1, 3).SetValue(StringCache.Get(-388425196));
-            worksheet.Cell(1, 4).SetValue(StringCache.Get(-388425171));
-            worksheet.Cell(1, 5).SetValue(StringCache.Get(-388425157));
-            worksheet.Cell(1, 6).SetValue(StringCache.Get(-388425141));
-            worksheet.Cell(1, 7).SetValue(StringCache.Get(-388425151));
-            worksheet.Cell(1, 8).SetValue(StringCache.Get(-388425131));
-            worksheet.Cell(1, 9).SetValue(StringCache.Get(-388425115));
-            worksheet.Cell(1, 10).SetValue(StringCache.Get(-388422257));
-            worksheet.Cell(1, 11).SetValue(StringCache.Get(-388422255));
-            worksheet.Cell(1, 12).SetValue(StringCache.Get(-388422239));
-            worksheet.Cell(1, 13).SetValue(StringCache.Get(-388422223));
-            worksheet.Cell(1, 14).SetValue(StringCache.Get(-388422204));
-            worksheet.Cell(1, 15).SetValue(StringCache.Get(-388422168));
-            worksheet.Cell(1, 16).SetValue(StringCache.Get(-388422148));
-            worksheet.Cell(1, 17).SetValue(StringCache.Get(-388422395));
-            worksheet.Cell(1, 18).SetValue(StringCache.Get(-388422365));
-            worksheet.Cell(1, 19).SetValue(StringCache.Get(-388422350));
-            worksheet.Cell(1, 20).SetValue(StringCache.Get(-388422332));
-            worksheet.Cell(1, 21).SetValue(StringCache.Get(-388422297));
-            worksheet.Cell(1, 22).SetValue(StringCache.Get(-388422528));
-            worksheet.Cell(1, 23).SetValue(StringCache.Get(-388422483));
-            worksheet.Cell(1, 24).SetValue(StringCache.Get(-388422453));
-            worksheet.Cell(1, 25).SetValue(StringCache.Get(-388422419));
-            worksheet.Cell(1, 26).SetValue(StringCache.Get(-388422650));
-            worksheet.Cell(1, 27).SetValue(StringCache.Get(-388422620));
+            worksheet.Cell(1, 1).SetValue(StringCache.abe(-388425206));
+            worksheet.Cell(1, 2).SetValue(StringCache.abe(-388425215));
+            worksheet.Cell(1, 3).SetValue(StringCache.abe(-388425196));
+            worksheet.Cell(1, 4).SetValue(StringCache.abe(-388425171));
+            worksheet.Cell(1, 5).SetValue(StringCache.abe(-388425157));
+            worksheet.Cell(1, 6).SetValue(StringCache.abe(-388425141));
+            worksheet.Cell(1, 7).SetValue(StringCache.abe(-388425151));
+            worksheet.Cell(1, 8).SetValue(StringCache.abe(-388425131));
+            worksheet.Cell(1, 9).SetValue(StringCache.abe(-388425115));
+            worksheet.Cell(1, 10).SetValue(StringCache.abe(-388422257));
+            worksheet.Cell(1, 11).SetValue(StringCache.abe(-388422255));
+            worksheet.Cell(1, 12).SetValue(StringCache.abe(-388422239));
+            worksheet.Cell(1, 13).SetValue(StringCache.abe(-388422223));
+            worksheet.Cell(1, 14).SetValue(StringCache.abe(-388422204));
+            worksheet.Cell(1, 15).SetValue(StringCache.abe(-388422168));
+            worksheet.Cell(1, 16).SetValue(StringCache.abe(-388422148));
+            worksheet.Cell(1, 17).SetValue(StringCache.abe(-388422395));
+            worksheet.Cell(1, 18).SetValue(StringCache.abe(-388422365));
+            worksheet.Cell(1, 19).SetValue(StringCache.abe(-388422350));
+            worksheet.Cell(1, 20).SetValue(StringCache.abe(-388422332));
+            worksheet.Cell(1, 21).SetValue(StringCache.abe(-388422297));
+            worksheet.Cell(1, 22).SetValue(StringCache.abe(-388422528));
+            worksheet.Cell(1, 23).SetValue(StringCache.abe(-388422483));
+            worksheet.Cell(1, 24).SetValue(StringCache.abe(-388422453));
+            worksheet.Cell(1, 25).SetValue(StringCache.abe(-388422419));
+            worksheet.Cell(1, 26).SetValue(StringCache.abe(-388422650));
+            worksheet.Cell(1, 27).SetValue(StringCache.abe(-388422620));
             // Freezing the first row keeps the header visible while the data rows scroll.
             worksheet.SheetView.FreezeRows(1);
             for (int resultIndex = 0; resultIndex < results.Length; resultIndex++)
@@ -133,20 +133,20 @@ namespace Renvato
                 worksheet.Cell(resultIndex + 2, 12).SetValue(result.groupResultData.gpuScore);
                 worksheet.Cell(resultIndex + 2, 13).SetValue(result.groupResultData.memoryScore);
                 worksheet.Cell(resultIndex + 2, 14).SetValue(result.groupResultData.diskScore);
-                worksheet.Cell(resultIndex + 2, 15).SetValue(Math.Round(ResultHelper.getResult(result, StringCache.Get(-388431704)) / 10000000.0, 0));
-                worksheet.Cell(resultIndex + 2, 16).SetValue(ResultHelper.getResult(result, StringCache.Get(-388431501)));
-                worksheet.Cell(resultIndex + 2, 17).SetValue(ResultHelper.getResult(result, StringCache.Get(-388431705)));
-                double gpuGraphics = ResultHelper.getGraphicsValue(ResultHelper.getResult(result, StringCache.Get(-388431812)));
+                worksheet.Cell(resultIndex + 2, 15).SetValue(Math.Round(ResultHelper.getResult(result, StringCache.abe(-388431704)) / 10000000.0, 0));
+                worksheet.Cell(resultIndex + 2, 16).SetValue(ResultHelper.getResult(result, StringCache.abe(-388431501)));
+                worksheet.Cell(resultIndex + 2, 17).SetValue(ResultHelper.getResult(result, StringCache.abe(-388431705)));
+                double gpuGraphics = ResultHelper.getGraphicsValue(ResultHelper.getResult(result, StringCache.abe(-388431812)));
                 worksheet.Cell(resultIndex + 2, 18).SetValue(gpuGraphics);
-                worksheet.Cell(resultIndex + 2, 19).SetValue(ResultHelper.getResult(result, StringCache.Get(-388431855)));
-                worksheet.Cell(resultIndex + 2, 20).SetValue(ResultHelper.getResult(result, StringCache.Get(-388424836)));
-                worksheet.Cell(resultIndex + 2, 21).SetValue(ResultHelper.getResult(result, StringCache.Get(-388425085)));
-                worksheet.Cell(resultIndex + 2, 22).SetValue(ResultHelper.getResult(result, StringCache.Get(-388428523)));
-                worksheet.Cell(resultIndex + 2, 23).SetValue(ResultHelper.getResult(result, StringCache.Get(-388428508)));
-                worksheet.Cell(resultIndex + 2, 24).SetValue(ResultHelper.getResult(result, StringCache.Get(-388425072)));
-                worksheet.Cell(resultIndex + 2, 25).SetValue(ResultHelper.getResult(result, StringCache.Get(-388425030)));
-                worksheet.Cell(resultIndex + 2, 26).SetValue(ResultHelper.getResult(result, StringCache.Get(-388425009)));
-                worksheet.Cell(resultIndex + 2, 27).SetValue(ResultHelper.getResult(result, StringCache.Get(-388424995)));
+                worksheet.Cell(resultIndex + 2, 19).SetValue(ResultHelper.getResult(result, StringCache.abe(-388431855)));
+                worksheet.Cell(resultIndex + 2, 20).SetValue(ResultHelper.getResult(result, StringCache.abe(-388424836)));
+                worksheet.Cell(resultIndex + 2, 21).SetValue(ResultHelper.getResult(result, StringCache.abe(-388425085)));
+                worksheet.Cell(resultIndex + 2, 22).SetValue(ResultHelper.getResult(result, StringCache.abe(-388428523)));
+                worksheet.Cell(resultIndex + 2, 23).SetValue(ResultHelper.getResult(result, StringCache.abe(-388428508)));
+                worksheet.Cell(resultIndex + 2, 24).SetValue(ResultHelper.getResult(result, StringCache.abe(-388425072)));
+                worksheet.Cell(resultIndex + 2, 25).SetValue(ResultHelper.getResult(result, StringCache.abe(-388425030)));
+                worksheet.Cell(resultIndex + 2, 26).SetValue(ResultHelper.getResult(result, StringCache.abe(-388425009)));
+                worksheet.Cell(resultIndex + 2, 27).SetValue(ResultHelper.getResult(result, StringCache.abe(-388424995)));
             }
             // The workbook is written only after every row is filled, so a failure partway through
             // the loop writes nothing to the path.

@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using CommandTypes;
+using static Renvato.CommandTypes;
 using Microsoft.FSharp.Core;
 using Sentry;
 
@@ -27,6 +27,46 @@ public static class Program
   }
 
   public static Argu.ArgumentParser<CliArguments> parser => CommandLine.Parser;
+
+  /// <summary>
+  /// Parses the command line and runs each given case in turn, printing what its handler returns.
+  /// A parse error, and --help, arrive as an ArguParseException whose message is the text to show.
+  /// </summary>
+  [EntryPoint]
+  public static int Main(string[] argv)
+  {
+    using (SentrySdk.Init(SentryOptionsSetup.Invoke))
+    {
+      AppDomain.CurrentDomain.UnhandledException += UnhandledExceptionForwarder.Invoke;
+      State.store.Subscribe(SuiteSubscriberHandler.Instance);
+      try
+      {
+        var results = parser.ParseCommandLine(argv, null, null, null);
+        foreach (var argument in results.GetAllResults(null))
+        {
+          Console.WriteLine(run(argument));
+        }
+        return 0;
+      }
+      catch (Argu.ArguParseException exn)
+      {
+        Console.WriteLine(exn.Message);
+        return 1;
+      }
+    }
+  }
+
+  /// <summary>
+  /// The handler of one command-line case.
+  /// </summary>
+  internal static string run(CliArguments argument)
+  {
+    switch (argument)
+    {
+      default:
+        return argument.IsVersion ? versionString : string.Empty;
+    }
+  }
 
   internal static string ApplicationName => CommandLine.PlatformName;
   internal static FSharpOption<string> OptionalEndpoint => CommandLine.DefaultName;

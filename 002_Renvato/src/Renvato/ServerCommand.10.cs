@@ -1,4 +1,4 @@
-using ApiTypes;
+using static Renvato.ApiTypes;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Hosting;
 using Microsoft.FSharp.Core;
@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
-using State;
+using static Renvato.State;
 
 namespace Renvato
 {

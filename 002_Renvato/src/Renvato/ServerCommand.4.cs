@@ -26,7 +26,7 @@ public static partial class ServerCommand
         /// key, so changing the key changes which requests match.
         /// </summary>
         public override HttpFuncResult Invoke(HttpFunc next, HttpContext ctx) =>
-            Routing.route(StringCache.Get(-388417672), next, ctx);
+            Routing.route(StringCache.abe(-388417672), next, ctx);
     }
 
     /// <summary>
@@ -109,7 +109,7 @@ public static partial class ServerCommand
         /// Same exact-path match as RouteKeyHandler, under a different cache key.
         /// </summary>
         public override HttpFuncResult Invoke(HttpFunc next, HttpContext ctx) =>
-            Routing.route(StringCache.Get(-388417676), next, ctx);
+            Routing.route(StringCache.abe(-388417676), next, ctx);
     }
 
     internal sealed partial class EmptyRouteHandler : OptimizedClosures.FSharpFunc<HttpFunc, HttpContext, HttpFuncResult>
@@ -176,7 +176,7 @@ public static partial class ServerCommand
         /// Same exact-path match as RouteKeyHandler, under a different cache key.
         /// </summary>
         public override HttpFuncResult Invoke(HttpFunc next, HttpContext ctx) =>
-            Routing.route(StringCache.Get(-388417913), next, ctx);
+            Routing.route(StringCache.abe(-388417913), next, ctx);
     }
 
     internal sealed partial class PassThroughHandler2 : OptimizedClosures.FSharpFunc<HttpFunc, HttpContext, HttpFuncResult>
@@ -243,7 +243,7 @@ public static partial class ServerCommand
         /// Same exact-path match as RouteKeyHandler, under a different cache key.
         /// </summary>
         public override HttpFuncResult Invoke(HttpFunc next, HttpContext ctx) =>
-            Routing.route(StringCache.Get(-388417879), next, ctx);
+            Routing.route(StringCache.abe(-388417879), next, ctx);
     }
 
     internal sealed partial class IdentityHandler2 : OptimizedClosures.FSharpFunc<HttpFunc, HttpContext, HttpFuncResult>

@@ -140,7 +140,7 @@ public static partial class ServerCommand
         {
             // Giraffe route lets only a request whose path equals this cached string reach next.
             // Any other path returns None, so an enclosing choose tries its next handler.
-            return Giraffe.Routing.route(StringCache.Get(-388417871), next, ctx);
+            return Giraffe.Routing.route(StringCache.abe(-388417871), next, ctx);
         }
     }
 
@@ -304,7 +304,7 @@ public static partial class ServerCommand
         {
             // Only an exact match of the request path with this string passes to next. Any other
             // path yields None.
-            return Giraffe.Routing.route(StringCache.Get(-388417854), next, ctx);
+            return Giraffe.Routing.route(StringCache.abe(-388417854), next, ctx);
         }
     }
 

@@ -1,10 +1,10 @@
 using System;
 using System.Diagnostics;
-using ApiTypes;
+using static Renvato.ApiTypes;
 using Microsoft.AspNetCore.Http;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using ServerTypes;
+using static Renvato.ServerTypes;
 using static Giraffe.Routing;
 using static Microsoft.FSharp.Core.OptimizedClosures;
 

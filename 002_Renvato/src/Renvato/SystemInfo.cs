@@ -22,7 +22,7 @@ namespace Renvato {
         return Linux.getSystemInfo;
       // Any other OS has no detection path, so callers get a PlatformException rather than a
       // partial record.
-      throw new PlatformException(StringCache.Get(-388421004));
+      throw new PlatformException(StringCache.abe(-388421004));
     }
 
     public static InfoTypes.SimpleSystemInfo getSimple() {
@@ -32,7 +32,7 @@ namespace Renvato {
       // it.
       return new InfoTypes.SimpleSystemInfo(x.architecture, x.os, x.partStrings.cpu, x.cpuClock, x.cpuProcessorCount,
         x.partStrings.gpu, x.gpuMemorySize, x.memorySize,
-        x.memoryType != null ? x.memoryType.Value : StringCache.Get(-388431660), PartService.getNetworkAdapter(),
+        x.memoryType != null ? x.memoryType.Value : StringCache.abe(-388431660), PartService.getNetworkAdapter(),
         x.partStrings.motherboard);
     }
 
@@ -41,21 +41,21 @@ namespace Renvato {
       // Every Architecture case needs an entry here, since the indexer below throws on a key the
       // map lacks.
       var arch = MapModule.Empty<InfoTypes.Architecture, string>()
-        .Add(InfoTypes.Architecture.AppleSilicon, StringCache.Get(-388419366))
-        .Add(InfoTypes.Architecture.X64, StringCache.Get(-388419354)).Add(InfoTypes.Architecture.Arm64, StringCache.Get(-388419341))
-        .Add(InfoTypes.Architecture.Vm, StringCache.Get(-388419569));
+        .Add(InfoTypes.Architecture.AppleSilicon, StringCache.abe(-388419366))
+        .Add(InfoTypes.Architecture.X64, StringCache.abe(-388419354)).Add(InfoTypes.Architecture.Arm64, StringCache.abe(-388419341))
+        .Add(InfoTypes.Architecture.Vm, StringCache.abe(-388419569));
 
       // The memory type is appended only when known, so an unknown type leaves just the memory
       // part string.
       string memoryInfo = x.memoryType != null
-        ? string.Concat(x.partStrings.memory, StringCache.Get(-388430858), x.memoryType.Value)
+        ? string.Concat(x.partStrings.memory, StringCache.abe(-388430858), x.memoryType.Value)
         : x.partStrings.memory;
 
       return
         PrintfModule.PrintFormatToStringThen(
           new PrintfFormat<string, Unit, string, string,
             Tuple<string, string, string, int, int, string, int, Tuple<string, string>>>(
-            StringCache.Get(-388419567),
+            StringCache.abe(-388419567),
             new object[] {
               arch[x.architecture], x.os, x.partStrings.cpu, x.cpuClock, x.cpuProcessorCount,
               x.partStrings.gpu, x.gpuMemorySize, memoryInfo, x.partStrings.motherboard
@@ -67,10 +67,10 @@ namespace Renvato {
       if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
         return WindowsSystemInfo.getInstallPath != null;
       if (RuntimeInformation.IsOSPlatform(OSPlatform.OSX))
-        return AppDomain.CurrentDomain.BaseDirectory.StartsWith(StringCache.Get(-388428543));
+        return AppDomain.CurrentDomain.BaseDirectory.StartsWith(StringCache.abe(-388428543));
       if (RuntimeInformation.IsOSPlatform(OSPlatform.Linux))
         return true;
-      throw new PlatformException(StringCache.Get(-388421004));
+      throw new PlatformException(StringCache.abe(-388421004));
     }
 
     public static string dataDirectory => DataLocation.DataDirectoryPath;
@@ -101,7 +101,7 @@ namespace Renvato {
       /// </summary>
       public override string Message =>
         ExtraTopLevelOperators.PrintFormatToString(
-          new PrintfFormat<FSharpFunc<PlatformException, string>, Unit, string, string, PlatformException>(StringCache.Get(
+          new PrintfFormat<FSharpFunc<PlatformException, string>, Unit, string, string, PlatformException>(StringCache.abe(
             -388430450))).Invoke(this);
 
       public int GetHashCode(IEqualityComparer comp) {

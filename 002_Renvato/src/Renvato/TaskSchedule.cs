@@ -10,12 +10,12 @@ namespace Renvato {
     [CompilationMapping(SourceConstructFlags.Value)]
     public static string cronLogSensors => PathConfig.ConfigPath;
     [System.Diagnostics.DebuggerNonUserCode]
-    public static string cronLogSensorsKey => StringCache.Get(-388418667);
+    public static string cronLogSensorsKey => StringCache.abe(-388418667);
 
     [CompilationMapping(SourceConstructFlags.Value)]
     public static string cronScheduledTest => PathConfig.DataPath;
     [System.Diagnostics.DebuggerNonUserCode]
-    public static string cronScheduledTestKey => StringCache.Get(-388418630);
+    public static string cronScheduledTestKey => StringCache.abe(-388418630);
 
     public static FSharpOption<short> getScheduledTest() {
       if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
@@ -44,7 +44,7 @@ namespace Renvato {
       // and unscheduleTests find the same entry again.
       Cron.install(cronScheduledTest, cronScheduledTestKey,
         PrintfModule.PrintFormatToStringThen(
-          new PrintfFormat<string, Unit, string, string, int>(StringCache.Get(-388418614),
+          new PrintfFormat<string, Unit, string, string, int>(StringCache.abe(-388418614),
             new object[] { interval }, null)));
     }
 
@@ -56,7 +56,7 @@ namespace Renvato {
 
       // The interval is ignored off Windows and a fixed cron line is installed, which is why
       // getScheduledSensors reports a constant.
-      Cron.install(cronLogSensors, cronLogSensorsKey, StringCache.Get(-388418596));
+      Cron.install(cronLogSensors, cronLogSensorsKey, StringCache.abe(-388418596));
     }
 
     public static void unscheduleTests() {
@@ -64,7 +64,7 @@ namespace Renvato {
         // Deletion goes straight to the task service by name rather than through the Windows
         // helper, so that name must match the one scheduleTests registers; the true flag
         // suppresses an error when no such task exists.
-        TaskService.Instance.RootFolder.DeleteTask(StringCache.Get(-388418590), true);
+        TaskService.Instance.RootFolder.DeleteTask(StringCache.abe(-388418590), true);
         return;
       }
 
@@ -76,7 +76,7 @@ namespace Renvato {
     public static void unscheduleSensors() {
       if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows)) {
         // The task name must match the one scheduleSensors registers on Windows.
-        TaskService.Instance.RootFolder.DeleteTask(StringCache.Get(-388418814), true);
+        TaskService.Instance.RootFolder.DeleteTask(StringCache.abe(-388418814), true);
         return;
       }
 
@@ -106,7 +106,7 @@ namespace Renvato {
       public override string Message =>
         ExtraTopLevelOperators.PrintFormatToString(
           new
-            PrintfFormat<FSharpFunc<PlatformException, string>, Unit, string, string, PlatformException>(StringCache.Get(
+            PrintfFormat<FSharpFunc<PlatformException, string>, Unit, string, string, PlatformException>(StringCache.abe(
               -388430450))).Invoke(this);
 
       public int GetHashCode(IEqualityComparer comp) {
