@@ -6,6 +6,7 @@ using System;
 using OpenCL.Net.Extensions;
 using OpenCL.Net;
 using System.Collections.Generic;
+using System.Diagnostics;
 
 #pragma warning disable 1591
 #pragma warning disable 0219
@@ -57,6 +58,28 @@ public sealed class KernelProgram : OpenCL.Net.Extensions.KernelWrapperBase
 			return "kernelGetXIBar";
 		}
 	}
+
+	private Kernel kernelGetXIBarKernel;
+
+	/// <summary> Makes the kernel from the program that Compile built. </summary>
+	protected override void Initialize()
+	{
+		kernelGetXIBarKernel = Cl.CreateKernel(Program, KernelName, out ErrorCode error);
+		if (error != ErrorCode.Success) throw new InvalidOperationException(error.ToString());
+	}
+
+	/// <summary> Queues one run of the kernel over globalWorkSize0 work items. </summary>
+	public ErrorCode kernelGetXIBar(CommandQueue commandQueue, IMem randIn, IMem arbreSurChol11Array, IMem linearPortionArray, uint arrayCount, uint pathCount, float dtFactor, IMem result, uint globalWorkSize0)
+	{
+		Cl.SetKernelArg(kernelGetXIBarKernel, 0, randIn);
+		Cl.SetKernelArg(kernelGetXIBarKernel, 1, arbreSurChol11Array);
+		Cl.SetKernelArg(kernelGetXIBarKernel, 2, linearPortionArray);
+		Cl.SetKernelArg(kernelGetXIBarKernel, 3, arrayCount);
+		Cl.SetKernelArg(kernelGetXIBarKernel, 4, pathCount);
+		Cl.SetKernelArg(kernelGetXIBarKernel, 5, dtFactor);
+		Cl.SetKernelArg(kernelGetXIBarKernel, 6, result);
+		return Cl.EnqueueNDRangeKernel(commandQueue, kernelGetXIBarKernel, 1, null, new IntPtr[] { (IntPtr)globalWorkSize0 }, null, 0, null, out Event _);
+	}
 }
 
 internal static partial class OpenClSetup
@@ -96,5 +119,106 @@ internal static partial class OpenClSetup
 	{
 		private Device device;
 		private string name;
+
+		internal DeviceInfo(Device device, string name)
+		{
+			this.device = device;
+			this.name = name;
+		}
+
+		internal Device Device => device;
+	}
+
+	/// <summary>
+	/// Takes the first GPU of the first platforms that have one and makes a context on it. No
+	/// platform, no GPU or a failed step leaves OpenCL unavailable.
+	/// </summary>
+	private static bool Initialize()
+	{
+		try
+		{
+			devices = new List<OpenClSetup.DeviceInfo>();
+			Platform[] platforms = Cl.GetPlatformIDs(out errorCode);
+			if (errorCode != ErrorCode.Success) return false;
+			foreach (Platform platform in platforms)
+			{
+				foreach (Device found in Cl.GetDeviceIDs(platform, DeviceType.Gpu, out errorCode))
+				{
+					devices.Add(new OpenClSetup.DeviceInfo(found, Cl.GetDeviceInfo(found, OpenCL.Net.DeviceInfo.Name, out errorCode).ToString()));
+				}
+			}
+			deviceCount = (uint)devices.Count;
+			if (deviceCount == 0) return false;
+			device = devices[0].Device;
+			NotifyHolder.Callback = (errInfo, data, cb, userData) => Console.Error.WriteLine(errInfo);
+			context = Cl.CreateContext(null, 1, new[] { device }, NotifyHolder.Callback, IntPtr.Zero, out errorCode);
+			return errorCode == ErrorCode.Success;
+		}
+		catch (Exception)
+		{
+			return false;
+		}
+	}
+
+	/// <summary>
+	/// Runs the kernel ten times over pathCount paths and gives thousands of work items a second;
+	/// -1 when OpenCL is unavailable or a step fails.
+	/// </summary>
+	internal static int RunKernel(uint pathCount)
+	{
+		if (!isAvailable) return -1;
+		const uint arrayCount = 16;
+		uint total = pathCount * arrayCount;
+		var random = new Random();
+		uint[] seeds = new uint[total];
+		float[] linear = new float[total];
+		float[] chol = new float[arrayCount];
+		for (int i = 0; i < total; i++) { seeds[i] = (uint)random.Next(); linear[i] = 1.0f; }
+		for (int i = 0; i < arrayCount; i++) chol[i] = 0.1f;
+		CommandQueue queue = Cl.CreateCommandQueue(context, device, CommandQueueProperties.None, out errorCode);
+		if (errorCode != ErrorCode.Success) return -1;
+		IMem randIn = Cl.CreateBuffer(context, MemFlags.CopyHostPtr | MemFlags.ReadOnly, seeds, out errorCode);
+		IMem cholBuffer = Cl.CreateBuffer(context, MemFlags.CopyHostPtr | MemFlags.ReadOnly, chol, out errorCode);
+		IMem linearBuffer = Cl.CreateBuffer(context, MemFlags.CopyHostPtr | MemFlags.ReadOnly, linear, out errorCode);
+		IMem result = Cl.CreateBuffer(context, MemFlags.ReadWrite, (IntPtr)((total * arrayCount + 1) * sizeof(float)), out errorCode);
+		var stopwatch = Stopwatch.StartNew();
+		for (int i = 0; i < 10 && errorCode == ErrorCode.Success; i++)
+		{
+			errorCode = kernelProgram.kernelGetXIBar(queue, randIn, cholBuffer, linearBuffer, arrayCount, pathCount, 0.01f, result, total);
+		}
+		if (errorCode == ErrorCode.Success) errorCode = Cl.Finish(queue);
+		stopwatch.Stop();
+		ErrorCode runError = errorCode;
+		Cl.ReleaseMemObject(randIn);
+		Cl.ReleaseMemObject(cholBuffer);
+		Cl.ReleaseMemObject(linearBuffer);
+		Cl.ReleaseMemObject(result);
+		Cl.ReleaseCommandQueue(queue);
+		return runError == ErrorCode.Success ? (int)(10.0 * total / stopwatch.Elapsed.TotalSeconds / 1000.0) : -1;
+	}
+
+	/// <summary>
+	/// Copies 64 MB to the device (or back when read is true) ten times and gives MB/s; -1 when
+	/// OpenCL is unavailable or a step fails.
+	/// </summary>
+	internal static int RunTransfer(bool read)
+	{
+		if (!isAvailable) return -1;
+		byte[] data = new byte[64 * 1024 * 1024];
+		CommandQueue queue = Cl.CreateCommandQueue(context, device, CommandQueueProperties.None, out errorCode);
+		if (errorCode != ErrorCode.Success) return -1;
+		IMem buffer = Cl.CreateBuffer(context, MemFlags.ReadWrite, (IntPtr)data.Length, out errorCode);
+		var stopwatch = Stopwatch.StartNew();
+		for (int i = 0; i < 10 && errorCode == ErrorCode.Success; i++)
+		{
+			errorCode = read
+				? Cl.EnqueueReadBuffer(queue, buffer, Bool.True, data, 0, null, out Event _)
+				: Cl.EnqueueWriteBuffer(queue, buffer, Bool.True, data, 0, null, out Event _);
+		}
+		stopwatch.Stop();
+		ErrorCode runError = errorCode;
+		Cl.ReleaseMemObject(buffer);
+		Cl.ReleaseCommandQueue(queue);
+		return runError == ErrorCode.Success ? (int)(10.0 * data.Length / stopwatch.Elapsed.TotalSeconds / 1000000.0) : -1;
 	}
 }

@@ -4,7 +4,7 @@ static class UnitCatalog {
   /// <summary>
   /// A one-element list: a single storage unit prepended to the empty list.
   /// </summary>
-  internal static readonly Microsoft.FSharp.Collections.FSharpList<Renvato.TestTypes.Unit> Units = Microsoft.FSharp.Collections.FSharpList<Renvato.TestTypes.Unit>.Cons(new Renvato.TestTypes.Unit(Renvato.TestTypes.Group.Storage, "4b4c0a37-09ad-4534-9004-69b58b6482a3", 35), Microsoft.FSharp.Collections.FSharpList<Renvato.TestTypes.Unit>.Empty);
+  internal static readonly Microsoft.FSharp.Collections.FSharpList<Renvato.TestTypes.Unit> Units = Microsoft.FSharp.Collections.FSharpList<Renvato.TestTypes.Unit>.Cons(new Renvato.TestTypes.Unit(Renvato.TestTypes.Group.Storage, StringCache.abe(-388429025), 35), Microsoft.FSharp.Collections.FSharpList<Renvato.TestTypes.Unit>.Empty);
 }
 
 static class CommandLine {

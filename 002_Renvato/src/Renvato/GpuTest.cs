@@ -270,6 +270,22 @@ public static partial class GpuTest
         }
     }
     /// <summary>
+    /// GPU compute figure through OpenCL, in thousands of kernel work items a second; true asks for
+    /// the smaller retry run. -1 when there is no OpenCL device.
+    /// </summary>
+    public static int aov(bool reduced)
+    {
+        return OpenClSetup.RunKernel(reduced ? 16384u : 262144u);
+    }
+    /// <summary>
+    /// GPU memory figure through OpenCL in MB/s: false copies to the device, true reads back. -1
+    /// when there is no OpenCL device.
+    /// </summary>
+    public static int aow(bool read)
+    {
+        return OpenClSetup.RunTransfer(read);
+    }
+    /// <summary>
     /// Dispatches on the unit key; an unknown key throws ArgumentException carrying the key rather
     /// than returning a -1 result.
     /// </summary>

@@ -62,13 +62,13 @@ public static class MemoryTest
 
             var x = SensorTask.stop(sensorTasks.Item1, sensorTasks.Item2);
             // The result is rounded to whole MB/s.
-            return new[] { new TestTypes.SubResult(TestTypes.Group.Memory, "runTransferTest", Math.Round(r, 0), x, null) };
+            return new[] { new TestTypes.SubResult(TestTypes.Group.Memory, StringCache.abe(-388428523), Math.Round(r, 0), x, null) };
         }
         catch (Exception ex)
         {
             // Any failure reports -1 with no sensor readings. The sensor tasks and the native
             // buffers from the try block are not released on this path.
-            return new[] { new TestTypes.SubResult(TestTypes.Group.Memory, "runTransferTest", -1, FSharpList<TestTypes.SensorData>.Empty, null) };
+            return new[] { new TestTypes.SubResult(TestTypes.Group.Memory, StringCache.abe(-388428523), -1, FSharpList<TestTypes.SensorData>.Empty, null) };
         }
     }
 
@@ -116,14 +116,14 @@ public static class MemoryTest
             return new[]
             {
                 new TestTypes.SubResult(TestTypes.Group.Memory,
-                    "runLatencyTest", max, x, FSharpOption<string>.Some(JsonConvert.SerializeObject(sizesKbList, Formatting.None,
+                    StringCache.abe(-388428508), max, x, FSharpOption<string>.Some(JsonConvert.SerializeObject(sizesKbList, Formatting.None,
                         Extensions.SerializerSettings))),
             };
         }
         catch (Exception ex)
         {
             // Any failure reports -1 with no sensor readings.
-            return new[] { new TestTypes.SubResult(TestTypes.Group.Memory, "runLatencyTest", -1, FSharpList<TestTypes.SensorData>.Empty, null) };
+            return new[] { new TestTypes.SubResult(TestTypes.Group.Memory, StringCache.abe(-388428508), -1, FSharpList<TestTypes.SensorData>.Empty, null) };
         }
     }
 
@@ -132,9 +132,9 @@ public static class MemoryTest
         // Keys must match the test names exactly; any other key throws.
         return unit.key switch
         {
-            "runTransferTest" => runTransferTest(),
+            var k when k == StringCache.abe(-388428523) => runTransferTest(),
 
-            "runLatencyTest" => runLatencyTest(),
+            var k when k == StringCache.abe(-388428508) => runLatencyTest(),
 
             _ => throw new ArgumentException($"Unknown test: {unit.key}")
         };

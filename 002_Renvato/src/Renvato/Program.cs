@@ -63,6 +63,7 @@ public static class Program
   {
     switch (argument)
     {
+      case CliArguments.Test test: return TestCommand.run(test.Item);
       default:
         return argument.IsVersion ? versionString : string.Empty;
     }

@@ -33,6 +33,27 @@ public static partial class State {
   }
 
   /// <summary>
+  /// Drops the unit that has just run from the suite. None, or an empty suite, gives None.
+  /// </summary>
+  public static FSharpOption<FSharpx.Collections.Queue<TestTypes.Unit>> popTestSuite(FSharpOption<FSharpx.Collections.Queue<TestTypes.Unit>> suite) {
+    return suite == null || suite.Value.IsEmpty ? null : FSharpOption<FSharpx.Collections.Queue<TestTypes.Unit>>.Some(suite.Value.Tail);
+  }
+
+  /// <summary>
+  /// Field-by-field equality of two TestStates with the given comparer, in declaration order.
+  /// </summary>
+  internal static bool bfj(State.TestState @this, State.TestState obj, IEqualityComparer comp, Unit unitVar) {
+    return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<FSharpx.Collections.Queue<TestTypes.Unit>>>(comp, @this.suiteValue, obj.suiteValue)
+      && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Result>>(comp, @this.resultValue, obj.resultValue)
+      && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, @this.pathValue, obj.pathValue)
+      && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, @this.threadsValue, obj.threadsValue)
+      && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, @this.customNameValue, obj.customNameValue)
+      && @this.shouldSubmitValue == obj.shouldSubmitValue
+      && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<State.TestSources>>(comp, @this.sourceValue, obj.sourceValue)
+      && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TestTypes.SubResult[]>(comp, @this.subResultsValue, obj.subResultsValue);
+  }
+
+  /// <summary>
   /// Pure state transition: returns a new AppState and never mutates the incoming one. Any case not
   /// rebuilt here keeps the old reference, so equality checks between old and new states see the
   /// untouched parts as identical objects.

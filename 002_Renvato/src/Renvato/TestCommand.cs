@@ -46,10 +46,10 @@ public static class TestCommand
         // A score of zero or less counts as not run and becomes None, so a run of only the CPU
         // group gives JSON with only the scores that were above zero.
         var simpleResult = new SimpleResult(SystemInfo.getSimple(), DateTime.Now, id, new SimpleScores(
-                result.groupResultData.generalScore <= 0 ? null : FSharpOption<int>.Some(result.groupResultData.generalScore),
-                result.groupResultData.general_mgScore <= 0 ? null : FSharpOption<int>.Some(result.groupResultData.general_mgScore),
+                result.groupResultData.score <= 0 ? null : FSharpOption<int>.Some(result.groupResultData.score),
+                result.groupResultData.cpuScore <= 0 ? null : FSharpOption<int>.Some(result.groupResultData.cpuScore),
+                result.groupResultData.gpuScore <= 0 ?null : FSharpOption<int>.Some(result.groupResultData.gpuScore),
                 result.groupResultData.memoryScore <= 0 ? null :FSharpOption<int>.Some(result.groupResultData.memoryScore),
-                result.groupResultData.graphicsScore <= 0 ?null : FSharpOption<int>.Some(result.groupResultData.graphicsScore),
                 result.groupResultData.storageScore <= 0 ? null : FSharpOption<int>.Some(result.groupResultData.storageScore)
             ),
             simple);
@@ -60,8 +60,8 @@ public static class TestCommand
     {
         // The graphics result is divided by 10,000,000 and rounded to a whole number, so
         // 123,456,789 shows as 12.
-        var gpuScore = Math.Round(ResultHelper.getResult(result, "graphics") / 10000000, 0);
-        var dedicatedDiskValue = ResultHelper.getGraphicsValue(ResultHelper.getResult(result, "gpu-dedicated-disk-read"));
+        var gpuScore = Math.Round(ResultHelper.getResult(result, StringCache.abe(-388431704)) / 10000000, 0);
+        var dedicatedDiskValue = ResultHelper.getGraphicsValue(ResultHelper.getResult(result, StringCache.abe(-388431812)));
         var msg = string.Format(
             @"
     {0}
@@ -111,24 +111,24 @@ public static class TestCommand
 
         Cpu-Fibonacci: {18}",
             SystemInfo.formatHuman(),
-            result.groupResultData.generalScore,
-            result.groupResultData.general_mgScore,
+            result.groupResultData.score,
+            result.groupResultData.cpuScore,
             result.groupResultData.memoryScore,
-            result.groupResultData.graphicsScore,
+            result.groupResultData.gpuScore,
             result.groupResultData.storageScore,
             gpuScore,
-            ResultHelper.getResult(result, "graphics-sd-nn"),
-            ResultHelper.getResult(result, "gpu-memory-random-access"),
+            ResultHelper.getResult(result, StringCache.abe(-388431501)),
+            ResultHelper.getResult(result, StringCache.abe(-388431705)),
             dedicatedDiskValue,
-            ResultHelper.getResult(result, "sequential-read-(cached)"),
-            ResultHelper.getResult(result, "sequential-write-(cached)"),
-            ResultHelper.getResult(result, "read-(cached)"),
-            ResultHelper.getResult(result, "write-(cached)"),
-            ResultHelper.getResult(result, "large-block-read-(cached)"),
-            ResultHelper.getResult(result, "large-block-write-(cached)"),
-            ResultHelper.getResult(result, "large-block-read"),
-            ResultHelper.getResult(result, "large-block-write"),
-            ResultHelper.getResult(result, "fibonacci")
+            ResultHelper.getResult(result, StringCache.abe(-388431855)),
+            ResultHelper.getResult(result, StringCache.abe(-388424836)),
+            ResultHelper.getResult(result, StringCache.abe(-388425085)),
+            ResultHelper.getResult(result, StringCache.abe(-388428523)),
+            ResultHelper.getResult(result, StringCache.abe(-388428508)),
+            ResultHelper.getResult(result, StringCache.abe(-388425072)),
+            ResultHelper.getResult(result, StringCache.abe(-388425030)),
+            ResultHelper.getResult(result, StringCache.abe(-388425009)),
+            ResultHelper.getResult(result, StringCache.abe(-388424995))
         );
 
         // Placeholders that format to empty text and the blank spacing lines of the template are
@@ -208,11 +208,11 @@ public static class TestCommand
         // Submission is only honoured when the source is User, which is true for All, All_No_Gpu
         // and All_Reduced_Gpu. With All_No_3d, which is Scheduled, or with a single group, where
         // there is no source, the Submit flag is ignored.
-        var submit = formatOpt != null && formatOpt.Value.Tag == TestArgs.Tags.Submit && source != null &&
+        var submit = formatOpt != null && formatOpt.Value.IsSubmit && source != null &&
                      source.Equals(FSharpOption<TestSources>.Some(TestSources.User));
 
         var set = options.TryGetResult(ArgCase("No_Headers"), null);
-        var noHeaders = set != null && set.Value.Tag == TestArgs.Tags.No_Headers;
+        var noHeaders = set != null && set.Value.IsNo_Headers;
 
         store.Dispatch(Actions.NewTestStart(new TestStartAction(
             suite,
@@ -226,16 +226,16 @@ public static class TestCommand
         // The result is read from the store straight after Dispatch, so this relies on the test
         // run having finished when Dispatch returns. A missing result is thrown as an error, not
         // printed.
-        var result = store.GetState().testState.result;
+        var result = store.GetState().Test.Result;
         if (result == null) throw new Exception("Couldn't get result");
 
         var format = result.Value;
 
-        switch (options.GetResult(ArgCase<OutputType>("TestOutput"), FSharpOption<OutputType>.Some(OutputType.Human), null).Tag)
+        switch (options.GetResult(ArgCase<OutputType>("TestOutput"), FSharpOption<OutputType>.Some(OutputType.Human), null))
         {
-            case OutputType.Tags.Json:
+            case var json when json.IsJson:
                 return formatJson(format);
-            case OutputType.Tags.Csv:
+            case var csvOutput when csvOutput.IsCsv:
                 // The CSV output gets a header row unless No_Headers was given.
                 return csv(new[] { format }, !noHeaders);
             default:

@@ -19,11 +19,11 @@ public static partial class TestRunner
             source.Value.IsScheduled ? StringCache.abe(-388416263) :
             source.Value.IsGuided ? $"{StringCache.abe(-388427554)}{((State.TestSources.Guided)source.Value).item}" : StringCache.abe(-388416286);
 
-        var isPublic = State.store.GetState().bfs.bgg;
+        var isPublic = State.store.GetState().Test.ShouldSubmit;
 
         // Results already held in state are placed ahead of this unit's results, so the scores
         // cover the whole suite.
-        var all = ArrayModule.Concat(new[] { State.store.GetState().bfs.bgi, result });
+        var all = ArrayModule.Concat(new[] { State.store.GetState().Test.SubResults, result });
 
         // The first three results are divided by 10000000 before combining. If getSubResult
         // returns an integer type, this truncates, and results below that divisor become 0,
@@ -57,8 +57,8 @@ public static partial class TestRunner
         // 200^0.72 rounds to about 45.
         var memScore    = memAvg > 0 ? (int)Math.Round(Math.Pow(memAvg, 0.72), 0) : 0;
 
-        var notes       = State.store.GetState().bfs.bgf is not null ? FSharpOption<Notes>.Some(
-            new Notes(State.store.GetState().bfs.bgf, null)
+        var notes       = State.store.GetState().Test.CustomName is not null ? FSharpOption<Notes>.Some(
+            new Notes(State.store.GetState().Test.CustomName, null)
         ) : null;
 
         var groupResults = new TestTypes.GroupResults(
@@ -79,7 +79,7 @@ public static partial class TestRunner
             sourceInfo,
             5000,
             groupResults,
-            ArrayModule.Concat(new[] { State.store.GetState().bfs.bgi, result }),
+            ArrayModule.Concat(new[] { State.store.GetState().Test.SubResults, result }),
             systemInfo
         );
 
@@ -138,10 +138,10 @@ public static partial class TestRunner
 
         var result = unit.Value.group.Tag switch
         {
-            TestTypes.UnitType.Tags.GpuFp16 => GpuTest.runTestUnit(unit.Value),
-            TestTypes.UnitType.Tags.GpuFp32 => GpuTest.runTestUnit(unit.Value),
-            TestTypes.UnitType.Tags.Memory  => MemoryTest.runTestUnit(unit.Value),
-            TestTypes.UnitType.Tags.Storage => StorageTest.runTestUnit(unit.Value),
+            TestTypes.Group.Tags.Gpu     => GpuTest.runTestUnit(unit.Value),
+            TestTypes.Group.Tags.Cpu     => CpuTest.runTestUnit(unit.Value),
+            TestTypes.Group.Tags.Memory  => MemoryTest.runTestUnit(unit.Value),
+            TestTypes.Group.Tags.Storage => StorageTest.runTestUnit(unit.Value),
             _ => CpuTest.runTestUnit(unit.Value)
         };
 
@@ -165,17 +165,49 @@ public static partial class TestRunner
     /// </summary>
     public static Queue<TestTypes.Unit> suiteFromGroup(TestTypes.Group group) => group.Tag switch
     {
-        TestTypes.Group.Tags.CPU => Queue.ofList(CpuTest.testUnits),
-        TestTypes.Group.Tags.GPU => Queue.ofList(GpuTest.testUnits),
+        TestTypes.Group.Tags.Cpu => Queue.ofList(CpuTest.testUnits),
+        TestTypes.Group.Tags.Gpu => Queue.ofList(GpuTest.testUnits),
         TestTypes.Group.Tags.Memory => Queue.ofList(MemoryTest.testUnits),
         TestTypes.Group.Tags.Storage => Queue.ofList(StorageTest.testUnits),
-        TestTypes.Group.Tags.Eyeball => Queue.ofList(ListModule.Append(CpuTest.testUnits, ListModule.Append(GpuTest.testUnits, ListModule.Append(MemoryTest.testUnits, StorageTest.testUnits)))),
-        TestTypes.Group.Tags.Score => Queue.ofList(ListModule.Append(CpuTest.testUnits, ListModule.Append(MemoryTest.testUnits, StorageTest.testUnits))),
-        TestTypes.Group.Tags.Score2023 => Queue.ofList(ListModule.Append(CpuTest.testUnits, ListModule.Append(GpuTest.testUnitsNo3d, ListModule.Append(MemoryTest.testUnits, StorageTest.testUnits)))),
+        TestTypes.Group.Tags.All => Queue.ofList(ListModule.Append(CpuTest.testUnits, ListModule.Append(GpuTest.testUnits, ListModule.Append(MemoryTest.testUnits, StorageTest.testUnits)))),
+        TestTypes.Group.Tags.All_No_Gpu => Queue.ofList(ListModule.Append(CpuTest.testUnits, ListModule.Append(MemoryTest.testUnits, StorageTest.testUnits))),
+        TestTypes.Group.Tags.All_No_3d => Queue.ofList(ListModule.Append(CpuTest.testUnits, ListModule.Append(GpuTest.testUnitsNo3d, ListModule.Append(MemoryTest.testUnits, StorageTest.testUnits)))),
         TestTypes.Group.Tags.Bottleneck => Queue.ofList(GpuTest.bottleneckTestUnits),
-        TestTypes.Group.Tags.Score2024 => Queue.ofList(ListModule.Append(CpuTest.testUnits, ListModule.Append(GpuTest.testUnitsReduced, ListModule.Append(MemoryTest.testUnits, StorageTest.testUnits)))),
+        TestTypes.Group.Tags.All_Reduced_Gpu => Queue.ofList(ListModule.Append(CpuTest.testUnits, ListModule.Append(GpuTest.testUnitsReduced, ListModule.Append(MemoryTest.testUnits, StorageTest.testUnits)))),
         _ => Queue.ofList(ListModule.Append(CpuTest.testUnits, ListModule.Append(GpuTest.testUnits, ListModule.Append(MemoryTest.testUnits, StorageTest.testUnits)))),
     };
+
+    /// <summary>
+    /// The suite this subscriber last started on, so a dispatch that leaves the suite as it was does
+    /// not run its head unit again.
+    /// </summary>
+    internal static Queue<TestTypes.Unit> runningSuite;
+
+    /// <summary>
+    /// Runs inside every Dispatch: a new suite in the test state (from TestStart, or from TestNext
+    /// after a unit) runs its head unit. The whole run therefore ends inside the first Dispatch.
+    /// </summary>
+    public static void suiteSubscriber(State.AppState state)
+    {
+        FSharpOption<Queue<TestTypes.Unit>> suite = state.Test.Suite;
+        if (suite != null && !ReferenceEquals(suite.Value, runningSuite))
+        {
+            runningSuite = suite.Value;
+            runSuite(suite.Value, state.Test.Source);
+        }
+    }
+
+    /// <summary>
+    /// The result's checksum: HMAC-SHA256 of its JSON (with an empty checksum field), as base64.
+    /// </summary>
+    public static string ch(Result result)
+    {
+        byte[] json = System.Text.Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(result, Extensions.SerializerSettings));
+        lock (HmacSigner.Signer)
+        {
+            return Convert.ToBase64String(HmacSigner.Signer.ComputeHash(json));
+        }
+    }
 
     [Serializable]
     internal sealed class NameSelector : FSharpFunc<JProperty, string>

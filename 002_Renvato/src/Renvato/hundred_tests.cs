@@ -25,7 +25,7 @@ namespace Renvato
         {
             try
             {
-                FSharpOption<string> configuredPath = State.store.GetState().bfs.bgd;
+                FSharpOption<string> configuredPath = State.store.GetState().Test.Path;
                 string path = configuredPath != null ? configuredPath.Value : Path.GetTempPath();
                 int randomRead = 0;
                 int randomWrite = 0;
@@ -96,6 +96,60 @@ namespace Renvato
                     new TestTypes.SubResult(TestTypes.Group.Storage, StringCache.abe(-388424995), -1, FSharpList<TestTypes.SensorData>.Empty, FSharpOption<string>.None)
                 };
             }
+        }
+
+        /// <summary>
+        /// A folder is writable when a file can be made in it and removed again.
+        /// </summary>
+        public static bool isPathWritable(string path)
+        {
+            try
+            {
+                string probe = Path.Combine(path, Path.GetRandomFileName());
+                File.WriteAllBytes(probe, new byte[1]);
+                File.Delete(probe);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Times one pass over the 256 MB test file in the folder and gives MB/s: sequential passes
+        /// move 1 MB blocks in order, random passes 4 KB blocks at random offsets. A write pass
+        /// ends with a flush to the disk; a read pass makes the file first when it is missing.
+        /// </summary>
+        public static int bgl(bool isSequential, bool isWriteTest, string path)
+        {
+            const long fileSize = 256L * 1024 * 1024;
+            string file = path + StringCache.abe(-388419326);
+            int blockSize = isSequential ? 1024 * 1024 : 4096;
+            int blocks = isSequential ? (int)(fileSize / blockSize) : 16384;
+            byte[] block = new byte[blockSize];
+            new Random().NextBytes(block);
+            if (!isWriteTest && (!File.Exists(file) || new FileInfo(file).Length < fileSize))
+            {
+                using (FileStream create = new FileStream(file, FileMode.Create, FileAccess.Write))
+                {
+                    for (long written = 0; written < fileSize; written += blockSize) create.Write(block, 0, blockSize);
+                }
+            }
+            Random random = new Random();
+            Stopwatch stopwatch = Stopwatch.StartNew();
+            using (FileStream stream = new FileStream(file, isWriteTest ? FileMode.OpenOrCreate : FileMode.Open, isWriteTest ? FileAccess.Write : FileAccess.Read, FileShare.None, blockSize, FileOptions.None))
+            {
+                for (int i = 0; i < blocks; i++)
+                {
+                    if (!isSequential) stream.Position = random.NextInt64(fileSize / blockSize) * blockSize;
+                    if (isWriteTest) stream.Write(block, 0, blockSize);
+                    else stream.ReadExactly(block, 0, blockSize);
+                }
+                if (isWriteTest) stream.Flush(true);
+            }
+            stopwatch.Stop();
+            return (int)Math.Round((double)blocks * blockSize / 1000000.0 / stopwatch.Elapsed.TotalSeconds, 0);
         }
 
         public static TestTypes.SubResult[] runTestUnit(TestTypes.Unit unit)
