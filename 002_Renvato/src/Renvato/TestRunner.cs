@@ -186,11 +186,12 @@ public static partial class TestRunner
     /// <summary>
     /// Runs inside every Dispatch: a new suite in the test state (from TestStart, or from TestNext
     /// after a unit) runs its head unit. The whole run therefore ends inside the first Dispatch.
+    /// Dispatches nest, so a state that is no longer the store's current one is passed over.
     /// </summary>
     public static void suiteSubscriber(State.AppState state)
     {
         FSharpOption<Queue<TestTypes.Unit>> suite = state.Test.Suite;
-        if (suite != null && !ReferenceEquals(suite.Value, runningSuite))
+        if (suite != null && ReferenceEquals(state, State.store.GetState()) && !ReferenceEquals(suite.Value, runningSuite))
         {
             runningSuite = suite.Value;
             runSuite(suite.Value, state.Test.Source);
