@@ -792,6 +792,13 @@ namespace Renvato
 
             public int Tag => this._tag;
 
+            public static class Tags
+            {
+                public const int Human = 0;
+                public const int Csv = 1;
+                public const int Json = 2;
+            }
+
             internal object __DebugDisplay() => FormatCase(this, StringCache.abe(-388427012));
 
             public override string ToString() => FormatCase(this, StringCache.abe(-388430450));
@@ -1586,6 +1593,17 @@ namespace Renvato
             public bool IsSubmit => this.Tag == 6;
 
             public int Tag => this._tag;
+
+            public static class Tags
+            {
+                public const int TestFlag = 0;
+                public const int TestOutput = 1;
+                public const int Path = 2;
+                public const int Threads = 3;
+                public const int CustomName = 4;
+                public const int No_Headers = 5;
+                public const int Submit = 6;
+            }
 
             internal readonly int _tag;
 

@@ -305,6 +305,20 @@ namespace Renvato
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public bool IsDiagnostic => this.Tag == 9;
 
+      public static class Tags
+      {
+        public const int Cpu = 0;
+        public const int Gpu = 1;
+        public const int Storage = 2;
+        public const int Memory = 3;
+        public const int All_No_Gpu = 4;
+        public const int All_Reduced_Gpu = 5;
+        public const int All_No_3d = 6;
+        public const int All = 7;
+        public const int Bottleneck = 8;
+        public const int Diagnostic = 9;
+      }
+
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       [DebuggerNonUserCode]
       [CompilerGenerated]
