@@ -252,3 +252,59 @@ public sealed class Result : IEquatable<Result>, IStructuralEquatable, IComparab
     return obj is Result obj2 && Equals(obj2);
   }
 }
+
+/// <summary>
+/// The stored results: TestRunner saves each run, and the server's result routes read one by id,
+/// delete it or set its notes.
+/// </summary>
+[CompilationMapping(SourceConstructFlags.Module)]
+public static class ResultData
+{
+  public static void save(Result result, RenvatoDbContext ctx)
+  {
+    ctx.results.Add(result);
+    ctx.SaveChanges();
+  }
+
+  /// <summary>
+  /// None when no stored result has this id.
+  /// </summary>
+  public static FSharpOption<Result> getById(Guid id, RenvatoDbContext ctx)
+  {
+    Result result = ctx.results.Find(id);
+    return result == null ? null : FSharpOption<Result>.Some(result);
+  }
+
+  /// <summary>
+  /// Returns the removed result, or an error when no stored result has this id.
+  /// </summary>
+  public static FSharpResult<Result, string> delete(Guid id, RenvatoDbContext ctx)
+  {
+    Result result = ctx.results.Find(id);
+    if (result == null)
+    {
+      return FSharpResult<Result, string>.NewError("result not found");
+    }
+
+    ctx.results.Remove(result);
+    ctx.SaveChanges();
+    return FSharpResult<Result, string>.NewOk(result);
+  }
+
+  /// <summary>
+  /// Replaces the notes of the result's custom name and keeps its name.
+  /// </summary>
+  public static FSharpResult<Result, string> setNotes(Guid id, string notes, RenvatoDbContext ctx)
+  {
+    Result result = ctx.results.Find(id);
+    if (result == null)
+    {
+      return FSharpResult<Result, string>.NewError("result not found");
+    }
+
+    FSharpOption<string> name = result.customNameOption == null ? null : result.customNameOption.Value.nameValue;
+    result.customName = FSharpOption<Notes>.Some(new Notes(name, FSharpOption<string>.Some(notes)));
+    ctx.SaveChanges();
+    return FSharpResult<Result, string>.NewOk(result);
+  }
+}

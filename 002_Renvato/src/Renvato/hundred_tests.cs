@@ -131,7 +131,7 @@ namespace Renvato
         }
 
         [Key]
-        public string StoreId
+        public string iid
         {
             get { return identifier; }
             set { identifier = value; }

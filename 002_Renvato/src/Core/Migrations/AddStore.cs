@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Renvato;
@@ -14,6 +15,12 @@ namespace Core.Migrations
     [System.Serializable]
     public sealed partial class AddStore : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.CreateTable(StringCache.abe(-388429923), DatabaseSchema.EntityConfigurationsV1.AddColumnMigrationBuilder.BuildAddColumn, null, DatabaseSchema.EntityConfigurationsV1.PrimaryKeyMigrationBuilder.ConfigurePrimaryKey, null);
+        }
+
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {

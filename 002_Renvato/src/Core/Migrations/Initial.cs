@@ -1,4 +1,5 @@
 using System;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Renvato;
@@ -15,6 +16,18 @@ namespace Core.Migrations
     [System.Serializable]
     public sealed partial class Initial : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.CreateTable(StringCache.abe(-388430416), DatabaseSchema.InitialMigration.ColumnMigrations.BuildColumns, null, DatabaseSchema.InitialMigration.PrimaryKeyMigrations.AddPrimaryKey, null);
+        }
+
+        /// <inheritdoc />
+        protected override void BuildTargetModel(ModelBuilder modelBuilder)
+        {
+            modelBuilder.Entity(typeof(Account).FullName, DatabaseSchema.InitialMigration.EntityConfiguration.Configure);
+        }
+
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {

@@ -1,4 +1,5 @@
 using System;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Renvato;
@@ -15,6 +16,19 @@ namespace Core.Migrations
     [System.Serializable]
     public sealed partial class Result : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.CreateTable(StringCache.abe(-388430507), DatabaseSchema.TableDefinitions.AddColumnsOperations.BuildAddColumns, null, DatabaseSchema.TableDefinitions.PrimaryKeyConfiguration.ConfigurePrimaryKey, null);
+        }
+
+        /// <inheritdoc />
+        protected override void BuildTargetModel(ModelBuilder modelBuilder)
+        {
+            modelBuilder.Entity(typeof(Account).FullName, DatabaseSchema.TableDefinitions.StringKeyTableConfiguration.ConfigureStringKeyTable);
+            modelBuilder.Entity(typeof(Renvato.Result).FullName, DatabaseSchema.TableDefinitions.ExtendedTableConfiguration.ConfigureExtendedTable);
+        }
+
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {

@@ -1,4 +1,5 @@
 using System;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Renvato;
@@ -20,6 +21,13 @@ namespace Core.Migrations
         {
             // Values in the dropped column are lost, and Down cannot recover them.
             migrationBuilder.DropColumn(StringCache.abe(-388430427), StringCache.abe(-388430416));
+        }
+
+        /// <inheritdoc />
+        protected override void BuildTargetModel(ModelBuilder modelBuilder)
+        {
+            modelBuilder.Entity(typeof(Account).FullName, DatabaseSchema.TableConfigurations.SmallTableConfiguration.ConfigureSmallTable);
+            modelBuilder.Entity(typeof(Renvato.Result).FullName, DatabaseSchema.TableConfigurations.BaseTableConfiguration.ConfigureBaseTable);
         }
 
         /// <inheritdoc />

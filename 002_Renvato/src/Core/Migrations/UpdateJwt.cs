@@ -1,4 +1,5 @@
 using System;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Renvato;
@@ -35,6 +36,13 @@ namespace Core.Migrations
                 type: StringCache.abe(-388430448),
                 nullable: false,
                 defaultValue: string.Empty);
+        }
+
+        /// <inheritdoc />
+        protected override void BuildTargetModel(ModelBuilder modelBuilder)
+        {
+            modelBuilder.Entity(typeof(Account).FullName, DatabaseSchema.EntityConfigurations.TextKeyEntityMapping.ConfigureTextKeyEntity);
+            modelBuilder.Entity(typeof(Renvato.Result).FullName, DatabaseSchema.EntityConfigurations.GuidKeyEntityMapping.ConfigureGuidKeyEntity);
         }
 
         /// <inheritdoc />
