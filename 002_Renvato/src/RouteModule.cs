@@ -19,35 +19,32 @@ internal static class RouteModule
         // whole branch; inside a branch, routes are tried top to bottom and the first match wins.
         HttpHandler getRoutes = Compose(Giraffe.Core.GET, new ServerCommand.ChooseHandlers(Handlers(
             Compose(ServerCommand.RouteHandler.Instance, ServerCommand.ComposeHandler.Instance),
-            Compose(ServerCommand.GetRouteB.Instance, ServerCommand.GetActionB.Instance),
-            Compose(ServerCommand.GetRouteC.Instance, ServerCommand.GetActionC.Instance),
-            Compose(ServerCommand.GetRouteD.Instance, ServerCommand.GetActionD.Instance),
-            Compose(ServerCommand.GetRouteE.Instance, ServerCommand.GetActionE.Instance),
-            GuidRoute(StringCache.abe(-388428858), ServerCommand.GetRouteParamAction.Instance))));
+            Compose(ServerCommand.RouteKeyHandler.RouteKeyHandlerInstance, ServerCommand.ComposeRoutesHandler.ComposeRoutesHandlerInstance),
+            Compose(ServerCommand.RouteKeyAltHandler.RouteKeyAltHandlerInstance, ServerCommand.ChainRoutesHandler.ChainRoutesHandlerInstance),
+            Compose(ServerCommand.RouteKeyFinalHandler.RouteKeyFinalHandlerInstance, ServerCommand.FilterRoutesHandler.FilterRoutesHandlerInstance),
+            Compose(ServerCommand.RouteKeyLastHandler.RouteKeyLastHandlerInstance, ServerCommand.MergeRoutesHandler.MergeRoutesHandlerInstance),
+            GuidRoute(StringCache.abe(-388428858) + "/%O", ServerCommand.GuidHandlerFactory.GuidFactoryInstance))));
 
-        HttpHandler postRoutes = Compose(Giraffe.Core.POST, new ServerCommand.PostChooseHandlers(Handlers(
-            Compose(ServerCommand.PostRouteA.Instance, ServerCommand.PostActionA.Instance),
-            Compose(ServerCommand.PostRouteB.Instance, ServerCommand.PostActionB.Instance),
-            Compose(ServerCommand.PostRouteC.Instance, ServerCommand.PostActionC.Instance),
-            Compose(ServerCommand.PostRouteD.Instance, ServerCommand.PostActionD.Instance),
-            Compose(ServerCommand.PostRouteE.Instance, ServerCommand.PostActionE.Instance),
+        HttpHandler postRoutes = Compose(Giraffe.Core.POST, new ServerCommand.ChooseHandler(Handlers(
+            Compose(ServerCommand.RoutePathHandler.RoutePathInstance, ServerCommand.ParsingHandler.ParsingHandlerInstance),
+            Compose(ServerCommand.RouteFallbackHandler.RouteFallbackInstance, ServerCommand.ComposedHandler.ComposedHandlerInstance),
             Compose(ServerCommand.ExportRouteInvoker.Instance, ServerCommand.ExportRouteComposer.Instance),
             Compose(ServerCommand.StressRouteInvoker.Instance, ServerCommand.StressRouteComposer.Instance),
             Compose(ServerCommand.StaticRouteHandler.Instance, ServerCommand.ComposedRouteHandler.Instance),
             Compose(ServerCommand.StaticRouteAltHandler.Instance, ServerCommand.ComposedRouteAltHandler.Instance))));
 
         HttpHandler putRoutes = Compose(Giraffe.Core.PUT, new ServerCommand.HandlerListChain(Handlers(
-            Compose(ServerCommand.StaticRouteHandlerC.Instance, ServerCommand.ComposedRouteHandlerC.Instance))));
+            Compose(ServerCommand.StaticRouteHandlerC.Instance, ServerCommand.ChainedHandler2.Instance))));
 
-        HttpHandler patchRoutes = Compose(Giraffe.Core.PATCH, new ServerCommand.PatchChooseHandlers(Handlers(
-            Compose(ServerCommand.PatchRouteA.Instance, ServerCommand.PatchActionA.Instance),
-            GuidRoute(StringCache.abe(-388428841), ServerCommand.PatchRouteParamAction.Instance))));
+        HttpHandler patchRoutes = Compose(Giraffe.Core.PATCH, new ServerCommand.ChooseHandlerList(Handlers(
+            Compose(ServerCommand.RouteHandler2.Instance, ServerCommand.ChainedRouteHandler.Instance),
+            GuidRoute(StringCache.abe(-388428841) + "/%O", ServerCommand.GuidHandlerFactory2.Instance))));
 
-        HttpHandler deleteRoutes = Compose(Giraffe.Core.DELETE, new ServerCommand.DeleteChooseHandlers(Handlers(
-            Compose(ServerCommand.DeleteRouteA.Instance, ServerCommand.DeleteActionA.Instance),
-            GuidRoute(StringCache.abe(-388428858), ServerCommand.DeleteRouteParamAction.Instance),
-            Compose(ServerCommand.DeleteRouteB.Instance, ServerCommand.DeleteActionB.Instance),
-            Compose(ServerCommand.DeleteRouteC.Instance, ServerCommand.DeleteActionC.Instance))));
+        HttpHandler deleteRoutes = Compose(Giraffe.Core.DELETE, new ServerCommand.ChoiceHandler(Handlers(
+            Compose(ServerCommand.FixedRouteHandler.Instance, ServerCommand.ComposedHandler2.Instance),
+            GuidRoute(StringCache.abe(-388428858) + "/%O", ServerCommand.DeleteResultByIdHandler.Instance),
+            Compose(ServerCommand.SecondaryRouteHandler.Instance, ServerCommand.ComposedFallbackHandler.Instance),
+            Compose(ServerCommand.TertiaryRouteHandler.Instance, ServerCommand.ComposedTertiaryHandler.Instance))));
 
         // Tried in order until one handler returns a context; the not-found handler is last so it
         // only answers when no method branch matched.

@@ -32,6 +32,14 @@ namespace Renvato
             public Guid suiteId { get; set; }
         }
 
+        public sealed class ScheduleRequest
+        {
+            /// <summary>
+            /// The interval handed to the test schedule.
+            /// </summary>
+            public int interval { get; set; }
+        }
+
         public sealed class NotesRequest
         {
             public Guid suiteId { get; set; }

@@ -55,6 +55,18 @@ namespace Renvato
                 FSharpFunc<Unit, Unit>.FromConverter(unitVar0 => { ((IDisposable)jsonTextWriter).Dispose(); return null; }));
         }
 
+        /// <summary>
+        /// Serializes into the buffer, then copies the buffer to the target stream.
+        /// </summary>
+        internal static Ply.Ply<Unit> aom<T>(T x, Stream stream, MemoryStream memoryStream, JsonTextWriter jsonTextWriter)
+        {
+            serializer.Serialize(jsonTextWriter, x);
+            jsonTextWriter.Flush();
+            memoryStream.Seek(0L, SeekOrigin.Begin);
+            memoryStream.CopyToAsync(stream).GetAwaiter().GetResult();
+            return new Ply.Ply<Unit>(null);
+        }
+
         internal static Ply.Ply<Unit> WriteSerializedAsync<T>(T x, Stream stream, MemoryStream memoryStream)
         {
             // UTF-8 without a byte order mark, so the output begins directly with the JSON text.

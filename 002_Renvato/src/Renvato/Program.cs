@@ -63,6 +63,8 @@ public static class Program
   {
     switch (argument)
     {
+      case CliArguments.Server server:
+        return ServerCommand.server(server.key, server.pid);
       default:
         return argument.IsVersion ? versionString : string.Empty;
     }

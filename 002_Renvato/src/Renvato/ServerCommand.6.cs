@@ -46,6 +46,10 @@ namespace Renvato
             /// Stateless, so one shared instance serves every request.
             /// </summary>
             internal static readonly RouteParseErrorFactory Instance = new RouteParseErrorFactory();
+            public override FSharpFunc<FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>, FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>> Invoke(string message)
+            {
+                return parsingError<string>(message);
+            }
         }
         [Serializable]
         internal sealed class ExportRequestHandler : OptimizedClosures.FSharpFunc<ServerTypes.ExportRequest, FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>, HttpContext, Task<FSharpOption<HttpContext>>>
@@ -57,6 +61,15 @@ namespace Renvato
             /// Stateless, so one shared instance serves every request.
             /// </summary>
             internal static readonly ExportRequestHandler Instance = new ExportRequestHandler();
+            /// <summary>
+            /// Writes every stored result to the workbook at the requested path, then answers the
+            /// path as JSON.
+            /// </summary>
+            public override Task<FSharpOption<HttpContext>> Invoke(ServerTypes.ExportRequest request, FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>> next, HttpContext ctx)
+            {
+                Export.excel(ResultData.getAll(), request.path);
+                return Giraffe.HttpContextExtensions.WriteJsonAsync<ServerTypes.ExportRequest>(ctx, request);
+            }
         }
         [Serializable]
         internal sealed class ExportRouteClosure : OptimizedClosures.FSharpFunc<FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>, HttpContext, Task<FSharpOption<HttpContext>>>
@@ -75,6 +88,10 @@ namespace Renvato
             {
                 this.parsingErrorHandler = parsingErrorHandler;
                 this.successHandler = successHandler;
+            }
+            public override Task<FSharpOption<HttpContext>> Invoke(FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>> next, HttpContext ctx)
+            {
+                return Extensions.tryBindJson<ServerTypes.ExportRequest>(parsingErrorHandler, successHandler, next, ctx);
             }
         }
         [Serializable]
@@ -159,6 +176,10 @@ namespace Renvato
             {
             }
             internal static readonly StressParseErrorFactory Instance = new StressParseErrorFactory();
+            public override FSharpFunc<FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>, FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>> Invoke(string message)
+            {
+                return parsingError<string>(message);
+            }
         }
         [Serializable]
         internal sealed class StressRequestHandler : OptimizedClosures.FSharpFunc<ServerTypes.StressRequest, FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>, HttpContext, Task<FSharpOption<HttpContext>>>
@@ -167,6 +188,15 @@ namespace Renvato
             {
             }
             internal static readonly StressRequestHandler Instance = new StressRequestHandler();
+            /// <summary>
+            /// Starts the stress command with its defaults in the background and answers the
+            /// request at once; the run itself lasts its full duration.
+            /// </summary>
+            public override Task<FSharpOption<HttpContext>> Invoke(ServerTypes.StressRequest request, FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>> next, HttpContext ctx)
+            {
+                Task.Run(() => StressCommand.run(Argu.ArgumentParser.Create<CommandTypes.StressArgs>(null, null, null, null, null).ParseCommandLine(new string[0], null, null, null)));
+                return Giraffe.HttpContextExtensions.WriteJsonAsync<ServerTypes.StressRequest>(ctx, request);
+            }
         }
         [Serializable]
         internal sealed class StressRouteClosure : OptimizedClosures.FSharpFunc<FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>, HttpContext, Task<FSharpOption<HttpContext>>>
@@ -184,6 +214,10 @@ namespace Renvato
             {
                 this.parsingErrorHandler = parsingErrorHandler;
                 this.successHandler = successHandler;
+            }
+            public override Task<FSharpOption<HttpContext>> Invoke(FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>> next, HttpContext ctx)
+            {
+                return Extensions.tryBindJson<ServerTypes.StressRequest>(parsingErrorHandler, successHandler, next, ctx);
             }
         }
         [Serializable]
@@ -259,6 +293,10 @@ namespace Renvato
             {
             }
             internal static readonly LogParseErrorFactory Instance = new LogParseErrorFactory();
+            public override FSharpFunc<FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>, FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>> Invoke(string message)
+            {
+                return parsingError<string>(message);
+            }
         }
         [Serializable]
         internal sealed class LogRequestHandler : OptimizedClosures.FSharpFunc<ServerTypes.LogRequest, FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>, HttpContext, Task<FSharpOption<HttpContext>>>
@@ -267,6 +305,10 @@ namespace Renvato
             {
             }
             internal static readonly LogRequestHandler Instance = new LogRequestHandler();
+            public override Task<FSharpOption<HttpContext>> Invoke(ServerTypes.LogRequest request, FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>> next, HttpContext ctx)
+            {
+                return Giraffe.HttpContextExtensions.WriteJsonAsync(ctx, SensorLogData.getLogs(request.resolution, request.days));
+            }
         }
         [Serializable]
         internal sealed partial class LogRouteClosure : OptimizedClosures.FSharpFunc<FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>, HttpContext, Task<FSharpOption<HttpContext>>>

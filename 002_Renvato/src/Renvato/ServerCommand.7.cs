@@ -12,7 +12,6 @@ namespace Renvato
 {
     public static partial class ServerCommand
     {
-        [Serializable]
         internal sealed partial class LogRouteClosure : FSharpFunc<FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>, HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>
         {
             /// <summary>
@@ -134,6 +133,10 @@ namespace Renvato
             /// A stateless singleton for the curried string-to-handler function.
             /// </summary>
             internal static readonly RouteParamBinder Instance = new RouteParamBinder();
+            public override FSharpFunc<FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>, FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>> Invoke(string message)
+            {
+                return parsingError<string>(message);
+            }
         }
 
         [Serializable]
@@ -149,6 +152,16 @@ namespace Renvato
             /// and the context.
             /// </summary>
             internal static readonly ScheduleRequestBinder Instance = new ScheduleRequestBinder();
+
+            /// <summary>
+            /// Schedules the test run at the requested interval and answers the schedule now in
+            /// force.
+            /// </summary>
+            public override System.Threading.Tasks.Task<FSharpOption<HttpContext>> Invoke(ScheduleRequest request, FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>> next, HttpContext ctx)
+            {
+                TaskSchedule.scheduleTests(request.interval);
+                return Giraffe.HttpContextExtensions.WriteJsonAsync(ctx, TaskSchedule.getScheduledTest());
+            }
         }
 
         [Serializable]
@@ -171,6 +184,11 @@ namespace Renvato
             {
                 this.parsingErrorHandler = parsingErrorHandler;
                 this.successHandler = successHandler;
+            }
+
+            public override System.Threading.Tasks.Task<FSharpOption<HttpContext>> Invoke(FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>> next, HttpContext ctx)
+            {
+                return Extensions.tryBindJson<ScheduleRequest>(parsingErrorHandler, successHandler, next, ctx);
             }
         }
 
@@ -261,6 +279,10 @@ namespace Renvato
             }
 
             internal static readonly RouteParamBinderB Instance = new RouteParamBinderB();
+            public override FSharpFunc<FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>, FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>> Invoke(string message)
+            {
+                return parsingError<string>(message);
+            }
         }
 
         [Serializable]
@@ -275,6 +297,11 @@ namespace Renvato
             /// A stateless singleton that maps a TestRequest to a handler.
             /// </summary>
             internal static readonly TestRequestBinder Instance = new TestRequestBinder();
+
+            public override FSharpFunc<FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>, FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>> Invoke(TestRequest request)
+            {
+                return postTestHandler(request);
+            }
         }
 
         [Serializable]
@@ -296,6 +323,11 @@ namespace Renvato
             {
                 this.parsingErrorHandler = parsingErrorHandler;
                 this.successHandler = successHandler;
+            }
+
+            public override System.Threading.Tasks.Task<FSharpOption<HttpContext>> Invoke(FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>> next, HttpContext ctx)
+            {
+                return Extensions.tryBindJson<TestRequest>(parsingErrorHandler, successHandler, next, ctx);
             }
         }
 

@@ -112,7 +112,7 @@ namespace Renvato
 
             // The state is read right after the start request, so it may still show the state from
             // before this run begins.
-            State.TestState state = State.store.GetState().TestState;
+            State.TestState state = State.store.GetState().Test;
             return new TestStateJsonHandler(state);
         }
 
@@ -211,42 +211,42 @@ namespace Renvato
 
         internal static HttpHandler RouteForRunStatus(Tuple<HttpFunc, HttpContext> input)
         {
-            return RunStatusRouteHandler.Instance;
+            return EmptyRouteHandler.EmptyRouteHandlerInstance;
         }
 
         internal static HttpHandler RouteForResults(Tuple<HttpFunc, HttpContext> input)
         {
-            return ResultsRouteHandler.Instance;
+            return PassThroughHandler2.PassThroughHandlerInstance;
         }
 
         internal static HttpHandler RouteForSensors(Tuple<HttpFunc, HttpContext> input)
         {
-            return SensorsRouteHandler.Instance;
+            return IdentityHandler2.IdentityHandlerInstance;
         }
 
         internal static HttpHandler RouteForGuid(Guid guid, Tuple<HttpFunc, HttpContext> input)
         {
-            return new GuidRouteHandler(guid);
+            return new GuidClosure(guid);
         }
 
         internal static HttpHandler RouteForSettings(Tuple<HttpFunc, HttpContext> input)
         {
-            return SettingsRouteHandler.Instance;
+            return ComposeHandlers.Instance;
         }
 
         internal static HttpHandler RouteForHistory(Tuple<HttpFunc, HttpContext> input)
         {
-            return HistoryRouteHandler.Instance;
+            return ComposeHandlers.Instance;
         }
 
         internal static HttpHandler RouteForCancel(Tuple<HttpFunc, HttpContext> input)
         {
-            return CancelRouteHandler.Instance;
+            return PassThroughHandler3.Instance;
         }
 
         internal static HttpHandler RouteForExport(Tuple<HttpFunc, HttpContext> input)
         {
-            return ExportRouteHandler.Instance;
+            return EmptyHandler.Instance;
         }
 
         public static HttpHandler webApp
