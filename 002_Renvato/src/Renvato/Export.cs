@@ -52,7 +52,7 @@ namespace Renvato
                         result.groupResultData.cpuScore,
                         result.groupResultData.gpuScore,
                         result.groupResultData.memoryScore,
-                        result.groupResultData.diskScore,
+                        result.groupResultData.storageScore,
                         cpuScore,
                         ResultHelper.getResult(result, StringCache.abe(-388431501)),
                         ResultHelper.getResult(result, StringCache.abe(-388431705)),
@@ -132,7 +132,7 @@ namespace Renvato
                 worksheet.Cell(resultIndex + 2, 11).SetValue(result.groupResultData.cpuScore);
                 worksheet.Cell(resultIndex + 2, 12).SetValue(result.groupResultData.gpuScore);
                 worksheet.Cell(resultIndex + 2, 13).SetValue(result.groupResultData.memoryScore);
-                worksheet.Cell(resultIndex + 2, 14).SetValue(result.groupResultData.diskScore);
+                worksheet.Cell(resultIndex + 2, 14).SetValue(result.groupResultData.storageScore);
                 worksheet.Cell(resultIndex + 2, 15).SetValue(Math.Round(ResultHelper.getResult(result, StringCache.abe(-388431704)) / 10000000.0, 0));
                 worksheet.Cell(resultIndex + 2, 16).SetValue(ResultHelper.getResult(result, StringCache.abe(-388431501)));
                 worksheet.Cell(resultIndex + 2, 17).SetValue(ResultHelper.getResult(result, StringCache.abe(-388431705)));

@@ -1,3 +1,4 @@
+using System;
 using Giraffe;
 using Microsoft.AspNetCore.Http;
 using Microsoft.FSharp.Core;
