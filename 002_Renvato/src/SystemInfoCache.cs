@@ -587,7 +587,7 @@ internal static class SystemInfoCache
         {
             // Each of these reads copies one sensor field as it stands, or 0 when no readings were
             // obtained.
-            VoltageReading = Renvato.Mac.bsg != null ? Renvato.Mac.bsg.Value.arr : 0;
+            VoltageReading = Renvato.Mac.bsg != null ? Renvato.Mac.bsg.Value.batteryDesignCapacity : 0;
         }
         catch (System.Exception)
         {

@@ -85,16 +85,16 @@ internal static class SystemInfoCollector {
         }
         GpuInfo = gpuInfo;
 
-        if (Renvato.Linux.bqg.memory3 > 0L) {
+        if (Renvato.Linux.bqg.memory > 0L) {
             // Bytes to MB with integer division: 8589934592 / 1024 / 1024 = 8192.
-            GpuMemoryMb = (int) (Renvato.Linux.bqg.memory3 / 1024L / 1024L);
+            GpuMemoryMb = (int) (Renvato.Linux.bqg.memory / 1024L / 1024L);
         } else {
             GpuMemoryMb = 0;
         }
 
         string gpuName;
         // lspci is asked only when the GPU probe gave no name.
-        if (string.IsNullOrEmpty(Renvato.Linux.bqg.name3)) {
+        if (string.IsNullOrEmpty(Renvato.Linux.bqg.name)) {
             try {
                 var lspciResponse = Renvato.ProcessHelper.run("lspci", "-mm");
                 var gpuDevice     = Renvato.Linux.atu(Renvato.Linux.LspciParser.aus, lspciResponse);
@@ -124,7 +124,7 @@ internal static class SystemInfoCollector {
                 gpuName = string.Empty;
             }
         } else {
-            gpuName = Renvato.PartService.cleanPartString(Renvato.Linux.bqg.name3);
+            gpuName = Renvato.PartService.cleanPartString(Renvato.Linux.bqg.name);
         }
         GpuName = gpuName;
 
@@ -160,7 +160,7 @@ internal static class SystemInfoCollector {
         RootDiskName      = Renvato.DiskLinux.getRootDisk.Item1;
         RootDiskRemovable = Renvato.DiskLinux.getRootDisk.Item2;
         BatteryStatus     = Renvato.Linux.bqm ? StringCache.abe(-388431030) : StringCache.abe(-388431044);
-        DiagnosticsInfo   = new Renvato.InfoTypes.Diagnostics(null, Renvato.Linux.bqg.driver2, null, null, null, null, null, null, null, null);
+        DiagnosticsInfo   = new Renvato.InfoTypes.Diagnostics(null, Renvato.Linux.bqg.driver, null, null, null, null, null, null, null, null);
 
         BoardName = null;
         try {

@@ -6,6 +6,7 @@ using Amazon.Runtime;
 
 internal static class DiskInfoLoader {
     static DiskInfoLoader() {
+        try {
         // Runs lsblk once, when the type is first touched, and keeps its JSON output for the rest
         // of the process.
         ProcessOutput = Renvato.ProcessHelper.run("lsblk", "-J --output-all");
@@ -14,6 +15,11 @@ internal static class DiskInfoLoader {
         JsonSettings = FSharp.Json.JsonConfig.create(null, null, null, null, Microsoft.FSharp.Core.FSharpOption<bool>.Some(true), null);
         DiskRecord = FSharp.Json.Json.deserializeEx<Renvato.DiskLinux.ObjectRecord>(Renvato.DiskLinux.bpx, Renvato.DiskLinux.bpw);
         BlockDevices = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.DiskLinux.blockDeviceParent>(Renvato.DiskLinux.BlockDeviceFilter.aok, Renvato.DiskLinux.bpy.aod);
+        } catch (Exception) {
+            // lsblk missing or its output unreadable: no block device, so the model falls back to
+            // "" and removable to true below.
+            BlockDevices = new Renvato.DiskLinux.blockDeviceParent[0];
+        }
         FirstBlockDevice = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.DiskLinux.blockDeviceParent>(Renvato.DiskLinux.bpz);
         string model;
         if (Renvato.DiskLinux.bqa != null) {

@@ -38,7 +38,7 @@ public static class InfoCommand
 
         if (allResults.TailOrNull != null && allResults.HeadOrDefault is CommandTypes.SystemInfoArgs.Output output)
         {
-            CommandTypes.SystemInfoFormat format = output._format;
+            CommandTypes.OutputType format = output._format;
             FSharpList<CommandTypes.SystemInfoArgs> rest = allResults.TailOrNull;
 
             if (format.IsCsv)
@@ -55,10 +55,10 @@ public static class InfoCommand
                     return formatCsv(true);
                 }
             }
-            else if (format.IsJSON && rest.TailOrNull == null)
+            else if (format.IsJson && rest.TailOrNull == null)
             {
                 // JSON uses the simpler system info, not the full record that CSV writes.
-                return Compact.serialize(SystemInfo.getSimple());
+                return Compact.serialize<InfoTypes.SimpleSystemInfo>(SystemInfo.getSimple());
             }
         }
 

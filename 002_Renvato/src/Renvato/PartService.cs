@@ -173,6 +173,18 @@ namespace Renvato {
       }
 
       internal static readonly RandomStringFunction Instance = new RandomStringFunction();
+
+      /// <summary>
+      /// A string of the given length, each character drawn with the shared Random from the
+      /// lowercase letters, the digits and '-' (SeedValue characters).
+      /// </summary>
+      public override string Invoke(int length) {
+        const string alphabet = "abcdefghijklmnopqrstuvwxyz0123456789-";
+        char[] chars = new char[length];
+        for (int i = 0; i < length; i++)
+          chars[i] = alphabet[SharedRandom.Next(SeedValue)];
+        return new string(chars);
+      }
     }
 
     internal sealed class DummyLoadWorkflow : FSharpFunc<Unit, FSharpAsync<Unit>> {

@@ -33,7 +33,7 @@ namespace Renvato {
       return new InfoTypes.SimpleSystemInfo(x.architecture, x.os, x.partStrings.cpu, x.cpuClock, x.cpuProcessorCount,
         x.partStrings.gpu, x.gpuMemorySize, x.memorySize,
         x.memoryType != null ? x.memoryType.Value : StringCache.abe(-388431660), PartService.getNetworkAdapter(),
-        x.partStrings.motherboard);
+        x.partStrings.storage);
     }
 
     public static string formatHuman() {
@@ -58,7 +58,7 @@ namespace Renvato {
             StringCache.abe(-388419567),
             new object[] {
               arch[x.architecture], x.os, x.partStrings.cpu, x.cpuClock, x.cpuProcessorCount,
-              x.partStrings.gpu, x.gpuMemorySize, memoryInfo, x.partStrings.motherboard
+              x.partStrings.gpu, x.gpuMemorySize, memoryInfo, x.partStrings.storage
             },
             null));
     }

@@ -158,8 +158,8 @@ public static class WindowsSystemInfo
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static FSharpOption<string> BiosSerial
     {
-        get => SystemInfoHolder.abs;
-        set => SystemInfoHolder.abs = value;
+        get => SystemInfoHolder.OptionalText;
+        set => SystemInfoHolder.OptionalText = value;
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
@@ -261,7 +261,7 @@ public static class WindowsSystemInfo
     internal static InfoTypes.Platform HostPlatform => SystemInfoHolder.PlatformKind;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static bool IsVirtualMachine => SystemInfoHolder.act;
+    internal static bool IsVirtualMachine => SystemInfoHolder.IsAvailable;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static bool IsLaptop => SystemInfoHolder.IsEnabled;

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime;
 using System.Runtime.InteropServices;
-using System.Management.Infrastructure;
+using Microsoft.Management.Infrastructure;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
@@ -111,9 +111,9 @@ namespace Renvato.Windows
                 // create formatted name
                 var formattedName = formatGpu(cleanProductString, gpuCount);
                 // get memory size
-                var size = (long)outputJson[0].memory3 / 1048576;
+                var size = (long)outputJson[0].memory / 1048576;
                 // get driver
-                var driver = outputJson[0].driver2;
+                var driver = outputJson[0].driver;
                 // do a final check to see if this gpu should be rejected
                 if (
                     firstName.Contains("llvmpipe")
@@ -214,8 +214,8 @@ namespace Renvato.Windows
 
         private static bool Match(CimInstance x)
         {
-            var status = Int32.Parse(Mmi.readCimProperty("ConfigManagerErrorCode", x, "unknown"));
-           return (status == 3) ? true : (status > 12 && Int32.Parse(Mmi.readCimProperty("ConfigManagerErrorCode", x, "0")) > 0);
+            var status = Int32.Parse(Mmi.readCimProperty("unknown", x, "ConfigManagerErrorCode"));
+           return (status == 3) ? true : (status > 12 && Int32.Parse(Mmi.readCimProperty("0", x, "ConfigManagerErrorCode")) > 0);
         }
 
         /// <summary>
