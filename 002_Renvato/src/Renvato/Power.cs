@@ -165,6 +165,19 @@ namespace Renvato
         [DllImport("kernel32.dll", SetLastError = true)]
         public static extern bool GetSystemPowerStatus(nint systemPowerStatus);
         
+        /// <summary>
+        /// The active Windows power scheme's GUID as text; None elsewhere or when it cannot be read.
+        /// </summary>
+        public static unsafe Microsoft.FSharp.Core.FSharpOption<string> getPerformancePlan()
+        {
+            if (!RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
+                return null;
+            nint scheme;
+            if (PowerGetActiveScheme(0, &scheme) != 0)
+                return null;
+            return Microsoft.FSharp.Core.FSharpOption<string>.Some((*(Guid*)scheme).ToString());
+        }
+
         public static Power.PowerSource getPowerSource()
         {
             if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))

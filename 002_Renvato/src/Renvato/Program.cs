@@ -63,6 +63,7 @@ public static class Program
   {
     switch (argument)
     {
+      case CliArguments.Info info: return InfoCommand.show(info.Item);
       default:
         return argument.IsVersion ? versionString : string.Empty;
     }
