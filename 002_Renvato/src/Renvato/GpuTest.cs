@@ -59,7 +59,7 @@ public static partial class GpuTest
         InfoTypes.SystemInfo systemInfo = SystemInfo.get();
         // The argument always carries a random seven-character string; a third suffix is added
         // only when neither of the two substrings appears in the asz part string.
-        string text = (!systemInfo.partStrings.asz.Contains(StringCache.abe(-388421706)) && !systemInfo.partStrings.asz.Contains(StringCache.abe(-388421683)))
+        string text = (!systemInfo.partStrings.gpu.Contains(StringCache.abe(-388421706)) && !systemInfo.partStrings.gpu.Contains(StringCache.abe(-388421683)))
             ? string.Concat(new object[] { StringCache.abe(-388421678), PartService.randomStr.Invoke(7) })
             : string.Concat(new object[] { StringCache.abe(-388421678), PartService.randomStr.Invoke(7), StringCache.abe(-388421661) });
         // Picks the renderer executable by platform: Windows, then macOS, and any other platform

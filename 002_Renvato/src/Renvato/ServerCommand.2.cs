@@ -132,7 +132,7 @@ namespace Renvato
                 FSharpOption<string> path = request.pathValue;
                 // System value is read at dispatch time, so every start carries the value current
                 // when the request was handled.
-                int systemValue = SystemInfo.@get().aso;
+                int systemValue = SystemInfo.@get().cpuProcessorCount;
                 // Always passes Some for the system value. Path and custom name are forwarded as
                 // given, so None stays None.
                 store.Dispatch(State.Actions.NewTestStart(new State.TestStartAction(suite, source, path, FSharpOption<int>.Some(systemValue), request.customNameValue, shouldSubmit)));

@@ -177,7 +177,7 @@ public static class TestCommand
         var threadsArg = options.TryGetResult(ArgCase<int>("Threads"), null);
         // When no Threads argument is given, this falls back to the machine's thread count from
         // SystemInfo.
-        var threads = FSharpOption<int>.Some(threadsArg == null ? SystemInfo.get().Threads : threadsArg.Value);
+        var threads = FSharpOption<int>.Some(threadsArg == null ? SystemInfo.get().cpuProcessorCount : threadsArg.Value);
 
         var suite = group.Tag switch
         {
