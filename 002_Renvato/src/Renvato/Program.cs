@@ -63,6 +63,8 @@ public static class Program
   {
     switch (argument)
     {
+      case CliArguments.Info info:
+        return InfoCommand.show(info.Item);
       case CliArguments.Server server:
         return ServerCommand.server(server.key, server.pid);
       default:
