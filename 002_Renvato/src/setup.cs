@@ -63,4 +63,6 @@ internal static class CognitoClientHolder  {
     internal static readonly byte[] ClientKeyBytes;
     internal static readonly AmazonCognitoIdentityProviderClient CognitoClient;
     internal static readonly CognitoUserPool UserPool;
+    // Set by CognitoHelper's static constructor: touching it runs the initializer above first.
+    internal static int Initial;
 }

@@ -147,6 +147,63 @@ namespace Renvato
     }
 
     /// <summary>
+    /// Signs in with the pool's custom flow: the pool answers with a challenge, whose answer is the
+    /// code that Api.resetPassword had mailed, read from the console. Returns the ID token and the
+    /// refresh token, or two empty strings when the pool grants none.
+    /// </summary>
+    public static string[] login(string email)
+    {
+      global::Amazon.Extensions.CognitoAuthentication.CognitoUser user = new global::Amazon.Extensions.CognitoAuthentication.CognitoUser(email, global::Renvato.CognitoHelper.cognitoClientId, global::Renvato.CognitoHelper.userPool, (global::Amazon.CognitoIdentityProvider.IAmazonCognitoIdentityProvider)global::Renvato.CognitoHelper.provider, (string)null, (string)null, (string)null, (global::System.Collections.Generic.Dictionary<string, string>)null);
+      global::Amazon.Extensions.CognitoAuthentication.InitiateCustomAuthRequest initiateAuthRequest = new global::Amazon.Extensions.CognitoAuthentication.InitiateCustomAuthRequest();
+      initiateAuthRequest.AuthParameters = new global::System.Collections.Generic.Dictionary<string, string> { { "USERNAME", email } };
+      initiateAuthRequest.ClientMetadata = new global::System.Collections.Generic.Dictionary<string, string>();
+      global::Amazon.Extensions.CognitoAuthentication.AuthFlowResponse authResponse = global::Microsoft.FSharp.Control.FSharpAsync.RunSynchronously<global::Amazon.Extensions.CognitoAuthentication.AuthFlowResponse>(global::Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<global::Amazon.Extensions.CognitoAuthentication.AuthFlowResponse>((global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Amazon.Extensions.CognitoAuthentication.AuthFlowResponse>>)new global::Renvato.CognitoHelper.InitiateCustomAuthDelay(user, initiateAuthRequest)), (global::Microsoft.FSharp.Core.FSharpOption<int>)null, (global::Microsoft.FSharp.Core.FSharpOption<global::System.Threading.CancellationToken>)null);
+      global::System.Console.Write("Code: ");
+      global::Amazon.Extensions.CognitoAuthentication.RespondToCustomChallengeRequest respondAuthRequest = new global::Amazon.Extensions.CognitoAuthentication.RespondToCustomChallengeRequest();
+      respondAuthRequest.ChallengeParameters = new global::System.Collections.Generic.Dictionary<string, string> { { "USERNAME", email }, { "ANSWER", global::System.Console.ReadLine() } };
+      respondAuthRequest.SessionID = authResponse.SessionID;
+      global::Amazon.Extensions.CognitoAuthentication.AuthFlowResponse challengeResponse = global::Microsoft.FSharp.Control.FSharpAsync.RunSynchronously<global::Amazon.Extensions.CognitoAuthentication.AuthFlowResponse>(global::Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<global::Amazon.Extensions.CognitoAuthentication.AuthFlowResponse>((global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Amazon.Extensions.CognitoAuthentication.AuthFlowResponse>>)new global::Renvato.CognitoHelper.CustomChallengeDelay(user, respondAuthRequest)), (global::Microsoft.FSharp.Core.FSharpOption<int>)null, (global::Microsoft.FSharp.Core.FSharpOption<global::System.Threading.CancellationToken>)null);
+      if (object.ReferenceEquals(challengeResponse.AuthenticationResult, null))
+        return new string[]
+        {
+          string.Empty,
+          string.Empty
+        };
+      else
+        return new string[]
+        {
+          challengeResponse.AuthenticationResult.IdToken,
+          challengeResponse.AuthenticationResult.RefreshToken
+        };
+    }
+
+    /// <summary>
+    /// Checks the token's signature against pubKey and its lifetime. Ok carries the token's email
+    /// and its licence, None when the token names no licence kind; Error carries the reason.
+    /// </summary>
+    public static global::Microsoft.FSharp.Core.FSharpResult<global::System.Tuple<string, global::Microsoft.FSharp.Core.FSharpOption<global::Renvato.CognitoHelper.License>>, string> validateToken(string jwt)
+    {
+      try
+      {
+        global::System.Security.Cryptography.RSA rsa = global::System.Security.Cryptography.RSA.Create();
+        rsa.ImportSubjectPublicKeyInfo(global::Renvato.CognitoHelper.pubKey, out _);
+        global::Microsoft.IdentityModel.Tokens.TokenValidationParameters parameters = new global::Microsoft.IdentityModel.Tokens.TokenValidationParameters();
+        parameters.IssuerSigningKey = new global::Microsoft.IdentityModel.Tokens.RsaSecurityKey(rsa);
+        parameters.ValidateIssuer = false;
+        parameters.ValidateAudience = false;
+        new global::System.IdentityModel.Tokens.Jwt.JwtSecurityTokenHandler().ValidateToken(jwt, parameters, out _);
+        string email = global::Renvato.CognitoHelper.decodeTokenField(jwt, "email").Value;
+        global::Microsoft.FSharp.Core.FSharpOption<string> kind = global::Renvato.CognitoHelper.decodeTokenField(jwt, "custom:license");
+        global::Microsoft.FSharp.Core.FSharpOption<global::Renvato.CognitoHelper.License> license = kind == null ? null : global::Microsoft.FSharp.Core.FSharpOption<global::Renvato.CognitoHelper.License>.Some(new global::Renvato.CognitoHelper.License(kind.Value, global::Renvato.CognitoHelper.convertTimeStamp(global::Renvato.CognitoHelper.decodeTokenField(jwt, "custom:license_start")), global::Renvato.CognitoHelper.convertTimeStamp(global::Renvato.CognitoHelper.decodeTokenField(jwt, "custom:license_end"))));
+        return global::Microsoft.FSharp.Core.FSharpResult<global::System.Tuple<string, global::Microsoft.FSharp.Core.FSharpOption<global::Renvato.CognitoHelper.License>>, string>.NewOk(new global::System.Tuple<string, global::Microsoft.FSharp.Core.FSharpOption<global::Renvato.CognitoHelper.License>>(email, license));
+      }
+      catch (global::System.Exception ex)
+      {
+        return global::Microsoft.FSharp.Core.FSharpResult<global::System.Tuple<string, global::Microsoft.FSharp.Core.FSharpOption<global::Renvato.CognitoHelper.License>>, string>.NewError(ex.Message);
+      }
+    }
+
+    /// <summary>
     /// Record holding a licence kind and its validity window. Equality, hashing and ordering all
     /// use the three fields together.
     /// </summary>

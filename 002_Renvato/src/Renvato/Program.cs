@@ -63,6 +63,10 @@ public static class Program
   {
     switch (argument)
     {
+      case CliArguments.Account account:
+        return AccountCommand.action(account.Item);
+      case CliArguments _ when argument.IsUninstall:
+        return UninstallCommand.uninstall(new RenvatoDbContext(), versionString);
       default:
         return argument.IsVersion ? versionString : string.Empty;
     }
