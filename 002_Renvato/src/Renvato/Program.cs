@@ -67,6 +67,10 @@ public static class Program
         return InfoCommand.show(info.Item);
       case CliArguments.Server server:
         return ServerCommand.server(server.key, server.pid);
+      case CliArguments.Account account:
+        return AccountCommand.action(account.Item);
+      case CliArguments _ when argument.IsUninstall:
+        return UninstallCommand.uninstall(new RenvatoDbContext(), versionString);
       default:
         return argument.IsVersion ? versionString : string.Empty;
     }
