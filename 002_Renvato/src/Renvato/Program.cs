@@ -63,6 +63,8 @@ public static class Program
   {
     switch (argument)
     {
+      case CliArguments.RunExternal runExternal:
+        return ExternalCommand.run(runExternal.Item);
       default:
         return argument.IsVersion ? versionString : string.Empty;
     }

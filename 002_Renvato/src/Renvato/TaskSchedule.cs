@@ -107,7 +107,7 @@ namespace Renvato {
         ExtraTopLevelOperators.PrintFormatToString(
           new
             PrintfFormat<FSharpFunc<PlatformException, string>, Unit, string, string, PlatformException>(StringCache.abe(
-              -388430450))).Invoke(this);
+              -388430450) + "%A")).Invoke(this);
 
       public int GetHashCode(IEqualityComparer comp) {
         if (this != null) {
