@@ -71,6 +71,8 @@ public static class Program
         return AccountCommand.action(account.Item);
       case CliArguments _ when argument.IsUninstall:
         return UninstallCommand.uninstall(new RenvatoDbContext(), versionString);
+      case CliArguments.RunExternal runExternal:
+        return ExternalCommand.run(runExternal.Item);
       default:
         return argument.IsVersion ? versionString : string.Empty;
     }
