@@ -73,6 +73,12 @@ public static class Program
         return UninstallCommand.uninstall(new RenvatoDbContext(), versionString);
       case CliArguments.RunExternal runExternal:
         return ExternalCommand.run(runExternal.Item);
+      case CliArguments.Stress stress:
+        return StressCommand.run(stress.Item);
+      case CliArguments.Sensors sensors:
+        return SensorCommand.show(sensors.Item);
+      case CliArguments _ when argument.IsLogSensors:
+        return SensorCommand.log();
       default:
         return argument.IsVersion ? versionString : string.Empty;
     }

@@ -6,12 +6,14 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
+using Microsoft.FSharpLu.Json;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 using QueryResultArray = Microsoft.FSharp.Core.FSharpResult<Renvato.SensorLog[], string>;
 
@@ -660,6 +662,26 @@ namespace Renvato
     }
 
     /// <summary>
+    /// Starts recording readings on the thread pool. The task ends with the readings once the
+    /// source is cancelled.
+    /// </summary>
+    public static Tuple<Task<FSharpList<InfoTypes.Sensors>>, CancellationTokenSource> start()
+    {
+      CancellationTokenSource cts = new CancellationTokenSource();
+      Task<FSharpList<InfoTypes.Sensors>> task = FSharpAsync.StartAsTask<FSharpList<InfoTypes.Sensors>>(runSensorRecord(cts.Token), null, null);
+      return new Tuple<Task<FSharpList<InfoTypes.Sensors>>, CancellationTokenSource>(task, cts);
+    }
+
+    /// <summary>
+    /// Cancels the recording, waits for its last reading and turns the readings into series.
+    /// </summary>
+    public static FSharpList<SensorData> stop(Task<FSharpList<InfoTypes.Sensors>> task, CancellationTokenSource cts)
+    {
+      cts.Cancel();
+      return toSensorData(task.Result);
+    }
+
+    /// <summary>
     /// This builds one labelled series per metric, in a fixed order: CPU temperature, power, usage
     /// and frequency, then GPU temperature, power and usage, then the battery flag. Every series
     /// has the same length as the input.
@@ -740,6 +762,83 @@ namespace Renvato
       {
         return x.Value;
       }
+    }
+  }
+
+  /// <summary>
+  /// The sensors command (one reading in the chosen form) and the hidden --logsensors that the
+  /// schedule runs to store one reading.
+  /// </summary>
+  [CompilationMapping(SourceConstructFlags.Module)]
+  public static class SensorCommand
+  {
+    /// <summary>
+    /// The reading as (label, value) pairs, labelled and ordered as toSensorData labels its series.
+    /// </summary>
+    internal static Tuple<string, double>[] values(InfoTypes.Sensors x)
+    {
+      return new Tuple<string, double>[]
+      {
+        new Tuple<string, double>(StringCache.abe(-388430636), x.cpuTemp),
+        new Tuple<string, double>(StringCache.abe(-388430651), x.cpuPower),
+        new Tuple<string, double>(StringCache.abe(-388430618), x.cpuUsage),
+        new Tuple<string, double>(StringCache.abe(-388421065), x.cpuFrequency),
+        new Tuple<string, double>(StringCache.abe(-388430848), x.gpuTemp),
+        new Tuple<string, double>(StringCache.abe(-388430607), x.gpuPower),
+        new Tuple<string, double>(StringCache.abe(-388430830), x.gpuUsage),
+        new Tuple<string, double>(StringCache.abe(-388421055), x.isOnBattery ? 1.0 : 0.0)
+      };
+    }
+
+    /// <summary>
+    /// Human text is one "label: value" line a reading; CSV is a header line (unless
+    /// --sensor-no-headers) and one row; JSON is the record.
+    /// </summary>
+    public static string show(Argu.ParseResults<CommandTypes.SensorArgs> options)
+    {
+      CommandTypes.OutputType format = CommandTypes.OutputType.Human;
+      bool noHeaders = false;
+      foreach (CommandTypes.SensorArgs arg in options.GetAllResults(null))
+      {
+        if (arg is CommandTypes.SensorArgs.SensorOutput output)
+        {
+          format = output.format;
+        }
+        else if (arg.IsSensor_No_Headers)
+        {
+          noHeaders = true;
+        }
+      }
+
+      InfoTypes.Sensors x = Renvato.Sensors.Service.getSensors();
+      if (format.IsJson)
+      {
+        return Compact.serialize<InfoTypes.Sensors>(x);
+      }
+
+      Tuple<string, double>[] readings = values(x);
+      if (format.IsCsv)
+      {
+        string row = string.Join(",", readings.Select(r => r.Item2.ToString(System.Globalization.CultureInfo.InvariantCulture)));
+        return noHeaders ? row : string.Join(",", readings.Select(r => r.Item1)) + Environment.NewLine + row;
+      }
+
+      return string.Join(Environment.NewLine, readings.Select(r => r.Item1 + ": " + r.Item2.ToString(System.Globalization.CultureInfo.InvariantCulture)));
+    }
+
+    /// <summary>
+    /// Stores one reading as a SensorLog row dated now (local time, as SensorLogData.since reads).
+    /// </summary>
+    public static string log()
+    {
+      InfoTypes.Sensors x = Renvato.Sensors.Service.getSensors();
+      using (RenvatoDbContext ctx = new RenvatoDbContext())
+      {
+        ctx.sensorLog.Add(new SensorLog(DateTime.Now, (int)x.cpuTemp, (int)x.cpuPower, (int)x.cpuUsage, (int)x.gpuTemp, (int)x.gpuPower, (int)x.gpuUsage, x.arr, x.batteryFullCapacity));
+        ctx.SaveChanges();
+      }
+
+      return string.Empty;
     }
   }
 }

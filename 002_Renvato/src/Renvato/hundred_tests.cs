@@ -323,7 +323,7 @@ namespace Renvato
                 // The fourth field is the negation of the probe flag. The last field is true only
                 // when the third sensor's peak is exactly 1.
                 TestTypes.SensorResult result = new TestTypes.SensorResult(
-                    DateTime.UtcNow, testName, duration, !stressFlagged, firstSensorMax, secondSensorMax, thirdSensorMax == 1d);
+                    DateTime.UtcNow, testName, TimeSpan.FromMinutes(duration).Ticks, !stressFlagged, firstSensorMax, secondSensorMax, thirdSensorMax == 1d);
                 return Microsoft.FSharpLu.Json.Compact.serialize<object>(result).ToString();
             }
 
