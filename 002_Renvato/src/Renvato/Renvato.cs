@@ -445,6 +445,17 @@ namespace Renvato
 
       return result;
     }
+
+    /// <summary>
+    /// The server's log route: the logs since the cutoff, read through a context of its own.
+    /// </summary>
+    public static QueryResultArray getLogs(LogResolution resolution, int days)
+    {
+      using (RenvatoDbContext ctx = new RenvatoDbContext())
+      {
+        return since(days, resolution, ctx);
+      }
+    }
   }
 
 
@@ -834,7 +845,7 @@ namespace Renvato
       InfoTypes.Sensors x = Renvato.Sensors.Service.getSensors();
       using (RenvatoDbContext ctx = new RenvatoDbContext())
       {
-        ctx.sensorLog.Add(new SensorLog(DateTime.Now, (int)x.cpuTemp, (int)x.cpuPower, (int)x.cpuUsage, (int)x.gpuTemp, (int)x.gpuPower, (int)x.gpuUsage, x.arr, x.batteryFullCapacity));
+        ctx.sensorLog.Add(new SensorLog(DateTime.Now, (int)x.cpuTemp, (int)x.cpuPower, (int)x.cpuUsage, (int)x.gpuTemp, (int)x.gpuPower, (int)x.gpuUsage, x.batteryDesignCapacity, x.batteryFullCapacity));
         ctx.SaveChanges();
       }
 

@@ -86,12 +86,12 @@ namespace Renvato.Sensors
       {
         FSharpOption<SensorReply> reply = L2Service.getSensors();
         SensorReply x = reply != null ? reply.Value : ProtoDescriptors.SensorReply;
-        return new InfoTypes.Sensors(x.CpuTemp, x.CpuPower, x.CpuUsage, x.CpuFreq, x.GpuTemp, x.GpuPower, x.GpuUsage, x.BatteryDesignCapacity, x.BatteryFullCapacity, 0, onBattery, null);
+        return new InfoTypes.Sensors(x.CpuTemp, x.CpuPower, x.CpuUsage, x.CpuFreq, null, x.GpuTemp, x.GpuPower, x.GpuUsage, onBattery, x.BatteryDesignCapacity, x.BatteryFullCapacity, 0);
       }
 
       if (RuntimeInformation.IsOSPlatform(OSPlatform.OSX))
       {
-        return Mac.bsg != null ? Mac.bsg.Value : new InfoTypes.Sensors(0.0, 0.0, 0.0, 0.0, 0.0, 0.0, 0.0, 0, 0, 0, onBattery, null);
+        return Mac.bsg != null ? Mac.bsg.Value : new InfoTypes.Sensors(0.0, 0.0, 0.0, 0.0, null, 0.0, 0.0, 0.0, onBattery, 0, 0, 0);
       }
 
       double cpuTemp = 0.0, gpuTemp = 0.0, gpuPower = 0.0;
@@ -132,7 +132,7 @@ namespace Renvato.Sensors
         batteryCycles = (int)readNumber(battery, "cycle_count");
       }
 
-      return new InfoTypes.Sensors(cpuTemp, linuxCpuPower(), linuxCpuUsage(), cpuFrequency, gpuTemp, gpuPower, gpuUsage, batteryDesign, batteryFull, batteryCycles, onBattery, cpuFreqMax);
+      return new InfoTypes.Sensors(cpuTemp, linuxCpuPower(), linuxCpuUsage(), cpuFrequency, cpuFreqMax, gpuTemp, gpuPower, gpuUsage, onBattery, batteryDesign, batteryFull, batteryCycles);
     }
 
     /// <summary>
