@@ -41,13 +41,13 @@ namespace Renvato
                         csv,
                         result.runDate,
                         result.systemInfo.platform.ToString(),
-                        result.systemInfo.deviceModel,
-                        result.systemInfo.gpu.name,
-                        result.systemInfo.memoryMb,
-                        result.systemInfo.gpu.vendor,
-                        result.systemInfo.cpuCores,
-                        result.systemInfo.cpuThreads,
-                        result.systemInfo.gpu.driverVersion,
+                        result.systemInfo.partStrings.cpu,
+                        result.systemInfo.partStrings.gpu,
+                        result.systemInfo.memorySize,
+                        result.systemInfo.os,
+                        result.systemInfo.cpuClock,
+                        result.systemInfo.cpuProcessorCount,
+                        result.systemInfo.partStrings.storage,
                         result.groupResultData.score,
                         result.groupResultData.cpuScore,
                         result.groupResultData.gpuScore,
@@ -121,13 +121,13 @@ namespace Renvato
                 // follow the same field order as the comma-separated export.
                 worksheet.Cell(resultIndex + 2, 1).SetValue(result.runDate);
                 worksheet.Cell(resultIndex + 2, 2).SetValue(result.systemInfo.platform.ToString());
-                worksheet.Cell(resultIndex + 2, 3).SetValue(result.systemInfo.deviceModel);
-                worksheet.Cell(resultIndex + 2, 4).SetValue(result.systemInfo.gpu.name);
-                worksheet.Cell(resultIndex + 2, 5).SetValue(result.systemInfo.memoryMb);
-                worksheet.Cell(resultIndex + 2, 6).SetValue(result.systemInfo.gpu.vendor);
-                worksheet.Cell(resultIndex + 2, 7).SetValue(result.systemInfo.cpuCores);
-                worksheet.Cell(resultIndex + 2, 8).SetValue(result.systemInfo.cpuThreads);
-                worksheet.Cell(resultIndex + 2, 9).SetValue(result.systemInfo.gpu.driverVersion);
+                worksheet.Cell(resultIndex + 2, 3).SetValue(result.systemInfo.partStrings.cpu);
+                worksheet.Cell(resultIndex + 2, 4).SetValue(result.systemInfo.partStrings.gpu);
+                worksheet.Cell(resultIndex + 2, 5).SetValue(result.systemInfo.memorySize);
+                worksheet.Cell(resultIndex + 2, 6).SetValue(result.systemInfo.os);
+                worksheet.Cell(resultIndex + 2, 7).SetValue(result.systemInfo.cpuClock);
+                worksheet.Cell(resultIndex + 2, 8).SetValue(result.systemInfo.cpuProcessorCount);
+                worksheet.Cell(resultIndex + 2, 9).SetValue(result.systemInfo.partStrings.storage);
                 worksheet.Cell(resultIndex + 2, 10).SetValue(result.groupResultData.score);
                 worksheet.Cell(resultIndex + 2, 11).SetValue(result.groupResultData.cpuScore);
                 worksheet.Cell(resultIndex + 2, 12).SetValue(result.groupResultData.gpuScore);

@@ -55,7 +55,7 @@ namespace Renvato {
         PrintfModule.PrintFormatToStringThen(
           new PrintfFormat<string, Unit, string, string,
             Tuple<string, string, string, int, int, string, int, Tuple<string, string>>>(
-            StringCache.abe(-388419567),
+            StringCache.abe(-388419567) + "%O%O%O%O%O%O%O%O%O",
             new object[] {
               arch[x.architecture], x.os, x.partStrings.cpu, x.cpuClock, x.cpuProcessorCount,
               x.partStrings.gpu, x.gpuMemorySize, memoryInfo, x.partStrings.storage

@@ -1479,6 +1479,32 @@ public static partial class Battery
     }
 
     /// <summary>
+    /// The rest of BattInfo's order after the three capacities: powerState, currentCapacity,
+    /// voltage, rate, each compared as F# compares it, first difference wins.
+    /// </summary>
+    internal static int CompareRemainingFields(BattInfo x, BattInfo y, IComparer comp) {
+        int result = HashCompare.GenericComparisonWithComparerIntrinsic(comp ?? LanguagePrimitives.GenericComparer, x.powerState, y.powerState);
+        if (result != 0) {
+            return result;
+        }
+        result = (x.currentCapacity > y.currentCapacity ? 1 : 0) - (x.currentCapacity < y.currentCapacity ? 1 : 0);
+        if (result != 0) {
+            return result;
+        }
+        result = (x.voltage > y.voltage ? 1 : 0) - (x.voltage < y.voltage ? 1 : 0);
+        if (result != 0) {
+            return result;
+        }
+        return (x.rate > y.rate ? 1 : 0) - (x.rate < y.rate ? 1 : 0);
+    }
+
+    /// <summary>
+    /// The same order for IStructuralComparable.CompareTo; no comparer given means F#'s generic one.
+    /// </summary>
+    internal static int CompareRemainingFieldsStructurally(BattInfo x, BattInfo y, IComparer comp) =>
+        CompareRemainingFields(x, y, comp ?? LanguagePrimitives.GenericComparer);
+
+    /// <summary>
     /// Releases everything that getBatteryInformation may have acquired. Each slot is checked
     /// first, so it is safe to call no matter how far the method got. Buffers are freed first, then
     /// the device information set is destroyed, then the battery handle is disposed.

@@ -219,6 +219,35 @@ namespace Renvato.Windows
         }
 
         /// <summary>
+        /// The video controllers Windows lists through WMI, leaving out those Match marks as
+        /// failed; None when WMI gives none or the query throws.
+        /// </summary>
+        public static FSharpOption<WindowsGpuInfo> detectWmi()
+        {
+            try
+            {
+                using var session = CimSession.Create(null);
+                var controllers = ListModule.Filter(FSharpFunc<CimInstance, bool>.FromConverter(x => !Match(x)),
+                    ListModule.OfSeq(session.QueryInstances(@"root\cimv2", "WQL", "SELECT * FROM Win32_VideoController")));
+                if (controllers.IsEmpty)
+                    return null;
+                var stringList = ListModule.Map(FSharpFunc<CimInstance, string>.FromConverter(x => Mmi.readCimProperty("Unknown", x, "Name")), controllers);
+                var sortedLists = sortGpusByPriority(ListModule.Map(FSharpFunc<string, FSharpList<string>>.FromConverter(p => FSharpList<string>.Cons(p, FSharpList<string>.Cons(string.Empty, FSharpList<string>.Empty))), stringList));
+                var gpuFirstName = ListModule.Head(ListModule.Head(sortedLists));
+                var gpuCount = ListModule.Filter(FSharpFunc<string, bool>.FromConverter(g => string.Equals(g, gpuFirstName)), stringList).Length;
+                var first = ListModule.Find(FSharpFunc<CimInstance, bool>.FromConverter(x => string.Equals(Mmi.readCimProperty("Unknown", x, "Name"), gpuFirstName)), controllers);
+                // AdapterRAM is in bytes; it is kept in MiB like the Vulkan source.
+                var size = long.Parse(Mmi.readCimProperty("0", first, "AdapterRAM")) / 1048576;
+                var driver = FSharpOption<string>.Some(Mmi.readCimProperty(string.Empty, first, "DriverVersion"));
+                return new FSharpOption<WindowsGpuInfo>(new WindowsGpuInfo(formatGpu(PartService.cleanPartString(gpuFirstName), gpuCount), size, gpuCount, driver, new GpuList(stringList, "TS_WMI")));
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
         /// Holds the raw names a source reported plus a tag for that source ("TS_VK" or
         /// "TS_SERVICE"), kept so callers can see where a result came from.
         /// </summary>
