@@ -64,6 +64,22 @@ public static class Program
     switch (argument)
     {
       case CliArguments.Test test: return TestCommand.run(test.Item);
+      case CliArguments.Info info:
+        return InfoCommand.show(info.Item);
+      case CliArguments.Server server:
+        return ServerCommand.server(server.key, server.pid);
+      case CliArguments.Account account:
+        return AccountCommand.action(account.Item);
+      case CliArguments _ when argument.IsUninstall:
+        return UninstallCommand.uninstall(new RenvatoDbContext(), versionString);
+      case CliArguments.RunExternal runExternal:
+        return ExternalCommand.run(runExternal.Item);
+      case CliArguments.Stress stress:
+        return StressCommand.run(stress.Item);
+      case CliArguments.Sensors sensors:
+        return SensorCommand.show(sensors.Item);
+      case CliArguments _ when argument.IsLogSensors:
+        return SensorCommand.log();
       default:
         return argument.IsVersion ? versionString : string.Empty;
     }

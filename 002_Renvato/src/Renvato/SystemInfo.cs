@@ -33,7 +33,7 @@ namespace Renvato {
       return new InfoTypes.SimpleSystemInfo(x.architecture, x.os, x.partStrings.cpu, x.cpuClock, x.cpuProcessorCount,
         x.partStrings.gpu, x.gpuMemorySize, x.memorySize,
         x.memoryType != null ? x.memoryType.Value : StringCache.abe(-388431660), PartService.getNetworkAdapter(),
-        x.partStrings.motherboard);
+        x.partStrings.storage);
     }
 
     public static string formatHuman() {
@@ -55,10 +55,10 @@ namespace Renvato {
         PrintfModule.PrintFormatToStringThen(
           new PrintfFormat<string, Unit, string, string,
             Tuple<string, string, string, int, int, string, int, Tuple<string, string>>>(
-            StringCache.abe(-388419567),
+            StringCache.abe(-388419567) + "%O%O%O%O%O%O%O%O%O",
             new object[] {
               arch[x.architecture], x.os, x.partStrings.cpu, x.cpuClock, x.cpuProcessorCount,
-              x.partStrings.gpu, x.gpuMemorySize, memoryInfo, x.partStrings.motherboard
+              x.partStrings.gpu, x.gpuMemorySize, memoryInfo, x.partStrings.storage
             },
             null));
     }

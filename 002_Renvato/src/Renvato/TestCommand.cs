@@ -177,7 +177,7 @@ public static class TestCommand
         var threadsArg = options.TryGetResult(ArgCase<int>("Threads"), null);
         // When no Threads argument is given, this falls back to the machine's thread count from
         // SystemInfo.
-        var threads = FSharpOption<int>.Some(threadsArg == null ? SystemInfo.get().Threads : threadsArg.Value);
+        var threads = FSharpOption<int>.Some(threadsArg == null ? SystemInfo.get().cpuProcessorCount : threadsArg.Value);
 
         var suite = group.Tag switch
         {
@@ -208,11 +208,11 @@ public static class TestCommand
         // Submission is only honoured when the source is User, which is true for All, All_No_Gpu
         // and All_Reduced_Gpu. With All_No_3d, which is Scheduled, or with a single group, where
         // there is no source, the Submit flag is ignored.
-        var submit = formatOpt != null && formatOpt.Value.IsSubmit && source != null &&
+        var submit = formatOpt != null && formatOpt.Value.Tag == TestArgs.Tags.Submit && source != null &&
                      source.Equals(FSharpOption<TestSources>.Some(TestSources.User));
 
         var set = options.TryGetResult(ArgCase("No_Headers"), null);
-        var noHeaders = set != null && set.Value.IsNo_Headers;
+        var noHeaders = set != null && set.Value.Tag == TestArgs.Tags.No_Headers;
 
         store.Dispatch(Actions.NewTestStart(new TestStartAction(
             suite,
@@ -231,11 +231,11 @@ public static class TestCommand
 
         var format = result.Value;
 
-        switch (options.GetResult(ArgCase<OutputType>("TestOutput"), FSharpOption<OutputType>.Some(OutputType.Human), null))
+        switch (options.GetResult(ArgCase<OutputType>("TestOutput"), FSharpOption<OutputType>.Some(OutputType.Human), null).Tag)
         {
-            case var json when json.IsJson:
+            case OutputType.Tags.Json:
                 return formatJson(format);
-            case var csvOutput when csvOutput.IsCsv:
+            case OutputType.Tags.Csv:
                 // The CSV output gets a header row unless No_Headers was given.
                 return csv(new[] { format }, !noHeaders);
             default:

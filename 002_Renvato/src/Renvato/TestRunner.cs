@@ -13,7 +13,7 @@ public static partial class TestRunner
     {
         var systemInfo = SystemInfo.get();
 
-        var sourceInfo  = systemInfo.platform.IsAppleSilicon ? StringCache.abe(-388416290) : systemInfo.platform.IsRosetta ? StringCache.abe(-388416300) : StringCache.abe(-388416320);
+        var sourceInfo  = systemInfo.architecture.IsAppleSilicon ? StringCache.abe(-388416290) : systemInfo.architecture.IsRosetta ? StringCache.abe(-388416300) : StringCache.abe(-388416320);
         // No source gives an empty label. An empty label also skips the local save below.
         var sourceLabel = source == null ? string.Empty :
             source.Value.IsScheduled ? StringCache.abe(-388416263) :

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime;
 using System.Runtime.InteropServices;
-using System.Management.Infrastructure;
+using Microsoft.Management.Infrastructure;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
@@ -111,9 +111,9 @@ namespace Renvato.Windows
                 // create formatted name
                 var formattedName = formatGpu(cleanProductString, gpuCount);
                 // get memory size
-                var size = (long)outputJson[0].memory3 / 1048576;
+                var size = (long)outputJson[0].memory / 1048576;
                 // get driver
-                var driver = outputJson[0].driver2;
+                var driver = outputJson[0].driver;
                 // do a final check to see if this gpu should be rejected
                 if (
                     firstName.Contains("llvmpipe")
@@ -214,8 +214,37 @@ namespace Renvato.Windows
 
         private static bool Match(CimInstance x)
         {
-            var status = Int32.Parse(Mmi.readCimProperty("ConfigManagerErrorCode", x, "unknown"));
-           return (status == 3) ? true : (status > 12 && Int32.Parse(Mmi.readCimProperty("ConfigManagerErrorCode", x, "0")) > 0);
+            var status = Int32.Parse(Mmi.readCimProperty("unknown", x, "ConfigManagerErrorCode"));
+           return (status == 3) ? true : (status > 12 && Int32.Parse(Mmi.readCimProperty("0", x, "ConfigManagerErrorCode")) > 0);
+        }
+
+        /// <summary>
+        /// The video controllers Windows lists through WMI, leaving out those Match marks as
+        /// failed; None when WMI gives none or the query throws.
+        /// </summary>
+        public static FSharpOption<WindowsGpuInfo> detectWmi()
+        {
+            try
+            {
+                using var session = CimSession.Create(null);
+                var controllers = ListModule.Filter(FSharpFunc<CimInstance, bool>.FromConverter(x => !Match(x)),
+                    ListModule.OfSeq(session.QueryInstances(@"root\cimv2", "WQL", "SELECT * FROM Win32_VideoController")));
+                if (controllers.IsEmpty)
+                    return null;
+                var stringList = ListModule.Map(FSharpFunc<CimInstance, string>.FromConverter(x => Mmi.readCimProperty("Unknown", x, "Name")), controllers);
+                var sortedLists = sortGpusByPriority(ListModule.Map(FSharpFunc<string, FSharpList<string>>.FromConverter(p => FSharpList<string>.Cons(p, FSharpList<string>.Cons(string.Empty, FSharpList<string>.Empty))), stringList));
+                var gpuFirstName = ListModule.Head(ListModule.Head(sortedLists));
+                var gpuCount = ListModule.Filter(FSharpFunc<string, bool>.FromConverter(g => string.Equals(g, gpuFirstName)), stringList).Length;
+                var first = ListModule.Find(FSharpFunc<CimInstance, bool>.FromConverter(x => string.Equals(Mmi.readCimProperty("Unknown", x, "Name"), gpuFirstName)), controllers);
+                // AdapterRAM is in bytes; it is kept in MiB like the Vulkan source.
+                var size = long.Parse(Mmi.readCimProperty("0", first, "AdapterRAM")) / 1048576;
+                var driver = FSharpOption<string>.Some(Mmi.readCimProperty(string.Empty, first, "DriverVersion"));
+                return new FSharpOption<WindowsGpuInfo>(new WindowsGpuInfo(formatGpu(PartService.cleanPartString(gpuFirstName), gpuCount), size, gpuCount, driver, new GpuList(stringList, "TS_WMI")));
+            }
+            catch (Exception)
+            {
+                return null;
+            }
         }
 
         /// <summary>
