@@ -129,6 +129,7 @@ public class TestCommandTests
         var result = State.store.GetState().Test.Result.Value;
         Assert.Equal(StringCache.abe(-388416286), result.source);
         Assert.False(string.IsNullOrEmpty(result.checksum));
+        Assert.NotNull(ResultData.getById(result.id, new RenvatoDbContext()));
     }
 
     [Theory]
