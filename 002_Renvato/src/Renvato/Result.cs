@@ -266,6 +266,11 @@ public static class ResultData
     ctx.SaveChanges();
   }
 
+  public static Result[] getAll(RenvatoDbContext ctx)
+  {
+    return System.Linq.Enumerable.ToArray(ctx.results);
+  }
+
   /// <summary>
   /// None when no stored result has this id.
   /// </summary>

@@ -160,7 +160,7 @@ namespace Renvato
         /// </summary>
         public static Task<FSharpOption<HttpContext>> deleteResultHandler(Guid guid, HttpFunc next, HttpContext ctx)
         {
-            ResultData.delete(guid);
+            ResultData.delete(guid, new RenvatoDbContext());
             return ctx.WriteJsonAsync<Guid>(guid);
         }
 
@@ -212,7 +212,7 @@ namespace Renvato
             /// </summary>
             public override Task<FSharpOption<HttpContext>> Invoke(HttpFunc next, HttpContext ctx)
             {
-                return ctx.WriteJsonAsync<Result[]>(ResultData.getAll());
+                return ctx.WriteJsonAsync<Result[]>(ResultData.getAll(new RenvatoDbContext()));
             }
         }
 
@@ -245,7 +245,7 @@ namespace Renvato
             /// </summary>
             public override Task<FSharpOption<HttpContext>> Invoke(HttpFunc next, HttpContext ctx)
             {
-                FSharpOption<Result> result = ResultData.get(guid);
+                FSharpOption<Result> result = ResultData.getById(guid, new RenvatoDbContext());
                 if (result == null)
                 {
                     return FSharpFunc<HttpFunc, HttpContext>.InvokeFast(Giraffe.HttpStatusCodeHandlers.RequestErrors.NOT_FOUND<string>(StringCache.abe(-388428802)), next, ctx);
@@ -338,7 +338,7 @@ namespace Renvato
             /// </summary>
             public override Task<FSharpOption<HttpContext>> Invoke(NotesRequest request, HttpFunc next, HttpContext ctx)
             {
-                ResultData.setNotes(guid, request.notes);
+                ResultData.setNotes(guid, request.notes, new RenvatoDbContext());
                 return FSharpFunc<HttpFunc, HttpContext>.InvokeFast(new GuidClosure(guid), next, ctx);
             }
         }

@@ -67,7 +67,7 @@ namespace Renvato
             /// </summary>
             public override Task<FSharpOption<HttpContext>> Invoke(ServerTypes.ExportRequest request, FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>> next, HttpContext ctx)
             {
-                Export.excel(ResultData.getAll(), request.path);
+                Export.excel(ResultData.getAll(new RenvatoDbContext()), request.path);
                 return Giraffe.HttpContextExtensions.WriteJsonAsync<ServerTypes.ExportRequest>(ctx, request);
             }
         }
