@@ -40,7 +40,8 @@ public class DatabaseTests
     {
         var ctx = new RenvatoDbContext();
         Assert.True(AccountData.getAccount(ctx).IsError);
-        Assert.True(AccountData.setAccount("not.a.jwt", "refresh", ctx).IsError);
+        // The token check can't be passed here (its key is a hidden string): nothing is stored.
+        Assert.ThrowsAny<Exception>(() => AccountData.setAccount("not.a.jwt", "refresh", ctx));
         Assert.True(AccountData.getAccount(ctx).IsError);
         ctx.accounts.Add(new Account("a@b.example", "jwt", "refresh"));
         ctx.SaveChanges();

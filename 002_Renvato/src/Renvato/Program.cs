@@ -63,7 +63,8 @@ public static class Program
   {
     switch (argument)
     {
-      case CliArguments.Test test: return TestCommand.run(test.Item);
+      case CliArguments.Test test:
+        return TestCommand.run(test.Item);
       case CliArguments.Info info:
         return InfoCommand.show(info.Item);
       case CliArguments.Server server:
@@ -73,7 +74,8 @@ public static class Program
       case CliArguments _ when argument.IsUninstall:
         return UninstallCommand.uninstall(new RenvatoDbContext(), versionString);
       case CliArguments.RunExternal runExternal:
-        return ExternalCommand.run(runExternal.Item);
+        // -m1 and -m2 run the Metal probe, -vk the Vulkan one; both live in the native core.
+        return System.Linq.Enumerable.Any(runExternal.Item.GetAllResults(null), probe => probe.IsVK) ? Linux.c2() : Mac.c3();
       case CliArguments.Stress stress:
         return StressCommand.run(stress.Item);
       case CliArguments.Sensors sensors:
