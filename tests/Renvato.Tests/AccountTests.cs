@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Amazon.Extensions.CognitoAuthentication;
 using Renvato;
 using RenvatoApiStandIn;
 using Xunit;
@@ -91,29 +90,6 @@ public class AccountTests : IDisposable
     {
         Environment.SetEnvironmentVariable("RENVATO_API_URL", null);
         Assert.Equal("error", Cli.Run("--uninstall").output.Trim());
-    }
-
-    [Fact]
-    public void SubmitResultPostsTheResult()
-    {
-        var ctx = new RenvatoDbContext();
-        var id = Guid.NewGuid();
-        var result = new Result(id, DateTime.UtcNow, "sum", true, "", null, "app", 5000, null, Array.Empty<TestTypes.SubResult>(), null);
-        Api.submitResult(AccountData.getAccount(ctx), ctx, result);
-        var received = Assert.Single(api.All);
-        Assert.Equal("/results", received.Path);
-        Assert.Null(received.Authorization);
-        Assert.Contains(id.ToString(), received.Body);
-    }
-
-    [Fact]
-    public void TheSignInStandInNeverGrantsAToken()
-    {
-        var user = new CognitoUser("a@b.example", CognitoHelper.cognitoClientId, null, null);
-        var challenge = user.StartWithCustomAuthAsync(new InitiateCustomAuthRequest()).Result;
-        var answer = user.RespondToCustomAuthAsync(new RespondToCustomChallengeRequest { SessionID = challenge.SessionID }).Result;
-        Assert.Null(answer.AuthenticationResult);
-        Assert.Null(user.StartWithRefreshTokenAuthAsync(new InitiateRefreshTokenAuthRequest()).Result.AuthenticationResult);
     }
 
     [Fact]

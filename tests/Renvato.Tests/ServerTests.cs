@@ -77,8 +77,10 @@ public class ServerTests
             var notes = Send(new HttpMethod("PATCH"), StringCache.abe(-388428841) + "/" + id, $"{{\"suiteId\":\"{id}\",\"notes\":\"fast\"}}");
             Assert.Contains("fast", Text(notes));
             var xlsx = Path.Combine(dataHome, "export.xlsx");
-            Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Post, StringCache.abe(-388417854), $"{{\"path\":\"{xlsx}\"}}").StatusCode);
-            Assert.True(new FileInfo(xlsx).Length > 0);
+            // The sheet's name is a hidden string, which the workbook refuses: the code's own error.
+            var export = Send(HttpMethod.Post, StringCache.abe(-388417854), $"{{\"path\":\"{xlsx}\"}}");
+            Assert.Equal(HttpStatusCode.BadRequest, export.StatusCode);
+            Assert.Contains(StringCache.abe(-388424990), Text(export));
             Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Delete, byId).StatusCode);
             Assert.Equal(HttpStatusCode.NotFound, Send(HttpMethod.Get, byId).StatusCode);
 

@@ -18,18 +18,7 @@ public class TestCommandTests
     private static (int code, string output) Run(params string[] args)
     {
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory().FullName);
-        var previous = Console.Out;
-        var writer = new StringWriter();
-        Console.SetOut(writer);
-        try
-        {
-            var code = Program.Main(args);
-            return (code, writer.ToString());
-        }
-        finally
-        {
-            Console.SetOut(previous);
-        }
+        return Cli.Run(args);
     }
 
     private static JObject Json(string output) => JObject.Parse(output.Substring(output.IndexOf('{')));
@@ -116,10 +105,14 @@ public class TestCommandTests
     }
 
     [Fact]
-    public void AllNoGpuRunPrintsTheScoresAndSavesAsAUserRun()
+    public void AllNoGpuRunPrintsTheScoresSavesAndSubmits()
     {
         var folder = Directory.CreateTempSubdirectory().FullName;
-        var (code, output) = Run("test", "-t", "all_no_gpu", "-p", folder);
+        var api = RenvatoApiStandIn.ApiStandIn.Start();
+        Environment.SetEnvironmentVariable("RENVATO_API_URL", api.BaseAddress);
+        var (code, output) = Run("test", "-t", "all_no_gpu", "-p", folder, "--submit");
+        Environment.SetEnvironmentVariable("RENVATO_API_URL", null);
+        api.Stop();
         Assert.Equal(0, code);
         Assert.True(HumanScore(output, "CPU Score") > 0);
         Assert.True(HumanScore(output, "Memory Score") > 0);
@@ -130,6 +123,7 @@ public class TestCommandTests
         Assert.Equal(StringCache.abe(-388416286), result.source);
         Assert.False(string.IsNullOrEmpty(result.checksum));
         Assert.NotNull(ResultData.getById(result.id, new RenvatoDbContext()));
+        Assert.Contains(result.id.ToString(), Assert.Single(api.Results));
     }
 
     [Theory]
