@@ -80,7 +80,7 @@ namespace Renvato
         internal static void post<T>(string path, T value, string jwt)
         {
             var request = new HttpRequestMessage(HttpMethod.Post, new Uri(new Uri(baseAddress), path));
-            request.Content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(value, Microsoft.FSharpLu.Json.Compact.Strict.CompactStrictSettings.settings), Encoding.UTF8, "application/json");
+            request.Content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(value, Extensions.SerializerSettings), Encoding.UTF8, "application/json");
             if (!string.IsNullOrEmpty(jwt))
             {
                 request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", jwt);

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Globalization;
 using System.Net.NetworkInformation;
 using Microsoft.FSharp.Core;
-using Newtonsoft.Json;
 
 namespace Renvato
 {
@@ -655,13 +654,6 @@ namespace Renvato
 
       [CompilationMapping(SourceConstructFlags.Field, 16)]
       public FSharpOption<Diagnostics> diagnostics => _diagnostics;
-
-      /// <summary>
-      /// Thread count used as the default for test threads: the processor count the collector stored
-      /// (Environment.ProcessorCount on Linux). Not a record field, so F# reflection and JSON skip it.
-      /// </summary>
-      [JsonIgnore]
-      public int Threads => _cpuProcessorCount;
 
       /// <summary>
       /// One CSV line of the values, without a line end: each field in record order; partStrings,
