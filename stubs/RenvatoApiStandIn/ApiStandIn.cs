@@ -1,7 +1,8 @@
 // Stands in for Renvato's results web API (the server behind the program's Api module), which can't
 // be had. A small HTTP server on loopback that keeps every request it receives (password resets,
 // events, results) and answers 200 with an empty JSON object, as the client expects. Tests start it
-// in-process and point the program at it with RENVATO_API_URL=<BaseAddress>.
+// in-process and point the program at it with RENVATO_API_URL=<BaseAddress>; a user starts it with
+// `dotnet run --project stubs/RenvatoApiStandIn -- <port>`, which prints each request it keeps.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,6 +10,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace RenvatoApiStandIn
@@ -21,6 +23,16 @@ namespace RenvatoApiStandIn
         readonly List<Received> received = new List<Received>();
 
         public string BaseAddress { get; private set; }
+
+        /// <summary>Called with each request as it is kept.</summary>
+        public Action<Received> OnReceived = _ => { };
+
+        public static void Main(string[] args)
+        {
+            var server = Start(int.Parse(args[0]));
+            server.OnReceived = r => Console.WriteLine($"{r.Method} {r.Path} {r.Body}");
+            Thread.Sleep(Timeout.Infinite);
+        }
 
         /// <summary>Starts listening on 127.0.0.1:port; port 0 takes a free port.</summary>
         public static ApiStandIn Start(int port = 0)
@@ -58,7 +70,10 @@ namespace RenvatoApiStandIn
                 using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
                     body = await reader.ReadToEndAsync();
                 lock (received)
+                {
                     received.Add(new Received(context.Request.HttpMethod, context.Request.Url.AbsolutePath, context.Request.Headers["Authorization"], body));
+                    OnReceived(received[^1]);
+                }
                 var answer = Encoding.UTF8.GetBytes("{}");
                 context.Response.StatusCode = 200;
                 context.Response.ContentType = "application/json";

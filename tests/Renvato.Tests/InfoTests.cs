@@ -46,5 +46,6 @@ public class InfoTests
         var (code, output) = Cli.Run("info");
         Assert.Equal(0, code);
         Assert.Contains(OsName(), output);
+        Assert.Matches(System.Text.RegularExpressions.Regex.Escape(StringCache.abe(-388423428)) + @"[1-9]", output);
     }
 }

@@ -44,7 +44,8 @@ public class SensorTests
         Assert.Equal(TimeSpan.FromMinutes(1).Ticks, (long)json["duration"]);
         Assert.True((double)json["maxTemp"] >= 0);
 
-        Assert.Equal(StringCache.abe(-388419204), Cli.Run("stress", "-t", "cpu", "-d", "0").output.Trim());
+        var text = Cli.Run("stress", "-t", "cpu", "-d", "0").output.Trim();
+        Assert.StartsWith(StringCache.abe(-388419204) + StringCache.abe(-388425171) + StringCache.abe(-388419223) + "0" + StringCache.abe(-388419261), text);
     }
 
     [Fact]

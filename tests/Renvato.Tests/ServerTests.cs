@@ -100,6 +100,16 @@ public class ServerTests
         }
     }
 
+    [Fact]
+    public void AServerWhoseParentHasEndedStopsWithExitCodeOne()
+    {
+        var parent = Process.Start("true");
+        parent.WaitForExit();
+        var server = Start("dotnet", $"\"{typeof(Program).Assembly.Location}\" --server {Key} {parent.Id}", Directory.CreateTempSubdirectory().FullName);
+        Assert.True(server.WaitForExit(30000));
+        Assert.Equal(1, server.ExitCode);
+    }
+
     private bool Ping(string state)
     {
         try { return Send(HttpMethod.Get, state).IsSuccessStatusCode; }

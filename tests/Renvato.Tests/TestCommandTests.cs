@@ -97,11 +97,15 @@ public class TestCommandTests
     [Fact]
     public void CsvOutputWithAndWithoutHeadersIsTheExportRow()
     {
-        var (code, withHeaders) = Run("test", "-t", "storage", "-p", "/nonexistent/renvato", "-o", "csv");
-        var (_, noHeaders) = Run("test", "-t", "storage", "-p", "/nonexistent/renvato", "-o", "csv", "--no-headers");
+        var (code, withHeaders) = Run("test", "-t", "memory", "-o", "csv");
+        var result = State.store.GetState().Test.Result.Value;
         Assert.Equal(0, code);
-        Assert.Contains(StringCache.abe(-388424881), withHeaders);
-        Assert.Contains(StringCache.abe(-388424881), noHeaders);
+        Assert.StartsWith(StringCache.abe(-388424881) + StringCache.abe(-388425725) + result.runDate, withHeaders);
+        Assert.True(result.groupResultData.memoryScore > 0);
+        Assert.Contains(result.systemInfo.os + result.systemInfo.cpuClock, withHeaders);
+        Assert.Contains(result.groupResultData.memoryScore.ToString(), withHeaders);
+        var (_, noHeaders) = Run("test", "-t", "storage", "-p", "/nonexistent/renvato", "-o", "csv", "--no-headers");
+        Assert.StartsWith(StringCache.abe(-388424881) + State.store.GetState().Test.Result.Value.runDate, noHeaders);
     }
 
     [Fact]

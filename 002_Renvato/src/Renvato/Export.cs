@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using ClosedXML.Excel;
 using Microsoft.FSharp.Core;
 
@@ -35,7 +36,7 @@ namespace Renvato
                 // column means changing the format text, this type and the array together, or the
                 // output will be built from mismatched arguments.
                 var format = new PrintfFormat<string, Unit, string, string, Tuple<string, DateTime, string, string, string, int, string, Tuple<int, int, string, int, int, int, int, Tuple<int, double, double, double, double, double, double, Tuple<double, double, double, double, double, double, double>>>>>(
-                    StringCache.abe(-388424881),
+                    StringCache.abe(-388424881) + string.Concat(Enumerable.Repeat("%P()", 28)),
                     new object[]
                     {
                         csv,

@@ -21,7 +21,7 @@ public static class Program
     // The report is sent before anything is printed, so the event still goes out if writing to the
     // console fails.
     SentrySdk.CaptureException(exn);
-    var builder = new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>(StringCache.abe(-388419992));
+    var builder = new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>(StringCache.abe(-388419992) + "%O");
     var printer = PrintfModule.PrintFormatLineToTextWriter<FSharpFunc<string, Unit>>(Console.Out, builder);
     printer.Invoke(exn.Message);
   }

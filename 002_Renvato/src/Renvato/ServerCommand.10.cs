@@ -412,9 +412,14 @@ namespace Renvato
                 .ConfigureLogging(LoggingConfigurer.Invoke)
                 .Build();
             ProcessWatchdog watchdog = new ProcessWatchdog(pid, host);
-            using (Timer timer = new Timer(watchdog.Invoke, null, 0, 1000))
+            host.Start();
+            Timer timer = new Timer(watchdog.Invoke, null, 0, 1000);
+            host.WaitForShutdown();
+            // A check that is stopping the host ends the process itself, with its own exit code.
+            using (ManualResetEvent checksDone = new ManualResetEvent(false))
             {
-                host.Run();
+                timer.Dispose(checksDone);
+                checksDone.WaitOne();
             }
             return string.Empty;
         }

@@ -44,7 +44,7 @@ namespace Renvato {
       // and unscheduleTests find the same entry again.
       Cron.install(cronScheduledTest, cronScheduledTestKey,
         PrintfModule.PrintFormatToStringThen(
-          new PrintfFormat<string, Unit, string, string, int>(StringCache.abe(-388418614),
+          new PrintfFormat<string, Unit, string, string, int>(StringCache.abe(-388418614) + "%P()",
             new object[] { interval }, null)));
     }
 

@@ -387,11 +387,11 @@ namespace Renvato
             string durationText = duration == 1L
                 ? StringCache.abe(-388419234)
                 : PrintfModule.PrintFormatToStringThen<string>(
-                    new PrintfFormat<string, Unit, string, string, long>(StringCache.abe(-388419223), new object[] { duration }, null));
+                    new PrintfFormat<string, Unit, string, string, long>(StringCache.abe(-388419223) + "%P()", new object[] { duration }, null));
 
             return PrintfModule.PrintFormatToStringThen<string>(
                 new PrintfFormat<string, Unit, string, string, Tuple<string, string, string, double, double>>(
-                    StringCache.abe(-388419204),
+                    StringCache.abe(-388419204) + "%P()%P()%P()%P()%P()",
                     new object[] { testName, durationText, status, firstSensorMax, secondSensorMax },
                     null));
         }
