@@ -240,14 +240,10 @@ namespace Renvato
     public static extern string c3();
 
     /// <summary>
-    /// The data directory under the local application-data folder, created when missing.
+    /// The data directory under the local application-data folder, created when missing; the same
+    /// folder as Linux's.
     /// </summary>
-    public static string dataDirectory()
-    {
-      string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "Renvato");
-      Directory.CreateDirectory(path);
-      return path;
-    }
+    public static string dataDirectory() => Linux.dataDirectory();
 
     /// <summary>
     /// Apple silicon for an Arm64 process; an x64 process is Rosetta when macOS reports it as
