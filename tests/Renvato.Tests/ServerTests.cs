@@ -77,17 +77,18 @@ public class ServerTests
             var notes = Send(new HttpMethod("PATCH"), StringCache.abe(-388428841) + "/" + id, $"{{\"suiteId\":\"{id}\",\"notes\":\"fast\"}}");
             Assert.Contains("fast", Text(notes));
             var xlsx = Path.Combine(dataHome, "export.xlsx");
-            // The sheet's name is a hidden string, which the workbook refuses: the code's own error.
+            // The sheet's name is a hidden string, which the workbook refuses: the code's own error,
+            // a failure of the export itself, not of its well-formed request.
             var export = Send(HttpMethod.Post, StringCache.abe(-388417854), $"{{\"path\":\"{xlsx}\"}}");
-            Assert.Equal(HttpStatusCode.BadRequest, export.StatusCode);
+            Assert.Equal(HttpStatusCode.InternalServerError, export.StatusCode);
             Assert.Contains(StringCache.abe(-388424990), Text(export));
             Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Delete, byId).StatusCode);
             Assert.Equal(HttpStatusCode.NotFound, Send(HttpMethod.Get, byId).StatusCode);
 
             Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Post, StringCache.abe(-388418041), "{\"testGroup\":\"Cpu\"}").StatusCode);
             Assert.Contains("error", Text(Send(HttpMethod.Post, StringCache.abe(-388418031), "{\"resolution\":\"Day\",\"days\":1}")));
-            // The cron line is a hidden string: scheduling answers with the code's own error.
-            Assert.Equal(HttpStatusCode.BadRequest, Send(HttpMethod.Post, StringCache.abe(-388418012), "{\"interval\":7}").StatusCode);
+            // The cron line is a hidden string, which crontab refuses: a failure of the scheduling.
+            Assert.Equal(HttpStatusCode.InternalServerError, Send(HttpMethod.Post, StringCache.abe(-388418012), "{\"interval\":7}").StatusCode);
             Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Delete, StringCache.abe(-388418012), $"{{\"suiteId\":\"{id}\"}}").StatusCode);
 
             parent.Kill();

@@ -82,7 +82,7 @@ namespace Renvato
         /// </summary>
         public static void excel(Result[] results, string path)
         {
-            XLWorkbook workbook = new XLWorkbook();
+            using XLWorkbook workbook = new XLWorkbook();
             IXLWorksheet worksheet = workbook.Worksheets.Add(StringCache.abe(-388424990));
             // There are 27 header cells, one for each data column written in the loop below.
             worksheet.Cell(1, 1).SetValue(StringCache.abe(-388425206));
@@ -152,7 +152,6 @@ namespace Renvato
             // The workbook is written only after every row is filled, so a failure partway through
             // the loop writes nothing to the path.
             workbook.SaveAs(path);
-            workbook.Dispose();
         }
     }
 }

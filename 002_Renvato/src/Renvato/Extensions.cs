@@ -10,12 +10,13 @@ namespace Renvato
     {
         public static async Task<FSharpOption<HttpContext>> tryBindJson<T>(FSharpFunc<string, FSharpFunc<FSharpFunc<HttpContext,Task<FSharpOption<HttpContext>>>, FSharpFunc<HttpContext,Task<FSharpOption<HttpContext>>>>> parsingErrorHandler, FSharpFunc<T,FSharpFunc<FSharpFunc<HttpContext,Task<FSharpOption<HttpContext>>>,FSharpFunc<HttpContext,Task<FSharpOption<HttpContext>>>>> successHandler, FSharpFunc<HttpContext,Task<FSharpOption<HttpContext>>> next, HttpContext ctx)
         {
+            T canGet;
             try
             {
                 // Any exception from binding, not only a JSON syntax error, lands in the catch;
-                // only its message text reaches the error step.
-                T canGet = await ctx.BindJsonAsync<T>();
-                return await successHandler.Invoke(canGet).Invoke(next).Invoke(ctx);
+                // only its message text reaches the error step. The success step runs outside it,
+                // so its own exceptions go on to the server's error handler.
+                canGet = await ctx.BindJsonAsync<T>();
             }
             catch (Exception ex)
             {
@@ -23,6 +24,7 @@ namespace Renvato
                 // decides how the pipeline continues.
                 return await parsingErrorHandler.Invoke(ex.Message).Invoke(next).Invoke(ctx);
             }
+            return await successHandler.Invoke(canGet).Invoke(next).Invoke(ctx);
         }
     }
 }

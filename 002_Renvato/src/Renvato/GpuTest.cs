@@ -193,8 +193,9 @@ public static partial class GpuTest
 
             // Sensors are stopped before a possible retry, so the readings cover only the first
             // attempt, not the aov(true) rerun.
-            num = aov(false);
-            FSharpList<TestTypes.SensorData> sensorData = SensorTask.stop(item3, item4);
+            FSharpList<TestTypes.SensorData> sensorData;
+            try { num = aov(false); }
+            finally { sensorData = SensorTask.stop(item3, item4); }
 
             // A result of 0, or -1 on Windows, triggers one retry with aov(true); the retry's
             // value is reported even if it is also 0 or -1.
@@ -244,9 +245,10 @@ public static partial class GpuTest
             System.Tuple<System.Threading.Tasks.Task<FSharpList<InfoTypes.Sensors>>, System.Threading.CancellationTokenSource> tuple = SensorTask.start();
             System.Threading.Tasks.Task<FSharpList<InfoTypes.Sensors>> item = tuple.Item1;
             System.Threading.CancellationTokenSource item2 = tuple.Item2;
-            int num = aow(false);
-            int num2 = aow(true);
-            FSharpList<TestTypes.SensorData> fSharpList = SensorTask.stop(item, item2);
+            int num, num2;
+            FSharpList<TestTypes.SensorData> fSharpList;
+            try { num = aow(false); num2 = aow(true); }
+            finally { fSharpList = SensorTask.stop(item, item2); }
 
             return new[]
             {

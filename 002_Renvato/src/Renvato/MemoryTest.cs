@@ -30,6 +30,9 @@ public static class MemoryTest
             var r = 0.0;
             const int durationMs = 500;
             var sw = new Stopwatch();
+            FSharpList<TestTypes.SensorData> x;
+            try
+            {
             // Eleven timed rounds are run and only the fastest is kept, which damps out
             // interference from other activity.
             for (var i = 0; i < 11; i++)
@@ -56,18 +59,21 @@ public static class MemoryTest
                 if (val > r) r = val;
                 sw.Reset();
             }
-
+            }
+            finally
+            {
             Marshal.FreeHGlobal(src);
             Marshal.FreeHGlobal(dst);
 
-            var x = SensorTask.stop(sensorTasks.Item1, sensorTasks.Item2);
+            x = SensorTask.stop(sensorTasks.Item1, sensorTasks.Item2);
+            }
             // The result is rounded to whole MB/s.
             return new[] { new TestTypes.SubResult(TestTypes.Group.Memory, StringCache.abe(-388428523), Math.Round(r, 0), x, null) };
         }
         catch (Exception ex)
         {
-            // Any failure reports -1 with no sensor readings. The sensor tasks and the native
-            // buffers from the try block are not released on this path.
+            // Any failure reports -1 with no sensor readings; the buffers and the sensor tasks are
+            // released before it.
             return new[] { new TestTypes.SubResult(TestTypes.Group.Memory, StringCache.abe(-388428523), -1, FSharpList<TestTypes.SensorData>.Empty, null) };
         }
     }
@@ -93,8 +99,10 @@ public static class MemoryTest
             var sensorTasks = SensorTask.start();
             // Calls TouchBlock once per size, in list order, while the sensors are running. The
             // results stay in the same order as sizesKb.
-            var sizesKbList = ListModule.Map(FuncConvert.FromFunc(new Func<int, int>(TouchBlock)), sizesKb);
-            var x = SensorTask.stop(sensorTasks.Item1, sensorTasks.Item2);
+            FSharpList<int> sizesKbList;
+            FSharpList<TestTypes.SensorData> x;
+            try { sizesKbList = ListModule.Map(FuncConvert.FromFunc(new Func<int, int>(TouchBlock)), sizesKb); }
+            finally { x = SensorTask.stop(sensorTasks.Item1, sensorTasks.Item2); }
 
             // An F# empty list has a null tail, so this check rejects an empty result list.
             var list = sizesKbList.TailOrNull == null

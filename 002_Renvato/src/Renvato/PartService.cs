@@ -42,11 +42,10 @@ namespace Renvato {
       if (sizeMb < 1024)
           return PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, int>(StringCache.abe(-388423453) + "%P()", new object[] { sizeMb }, null));
 
-      // Sizes from 1024 to 16382 MB are rounded to the nearest whole GB and larger ones are always
-      // rounded up. Multiplying by 2 and dividing by 2 cancels out, so 1536 MB gives 1.5, which
-      // Math.Round turns into 2 by banker's rounding, and 20000 MB gives 19.53, shown as 20.
+      // Sizes from 1024 to 16382 MB are rounded to the nearest half GB and larger ones are always
+      // rounded up to a whole GB, so 1536 MB gives 1.5 and 20000 MB gives 19.53, shown as 20.
       return sizeMb <= 16382
-        ? PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, double>(StringCache.abe(-388423428) + "%P()", new object[] { Math.Round(sizeMb / (double) 1024 * 2 / 2d) }, null))
+        ? PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, double>(StringCache.abe(-388423428) + "%P()", new object[] { Math.Round(sizeMb / (double) 1024 * 2) / 2d }, null))
         : PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, double>(StringCache.abe(-388423428) + "%P()", new object[] { Math.Ceiling(sizeMb / (double) 1024) }, null));
     }
     

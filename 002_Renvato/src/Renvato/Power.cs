@@ -270,7 +270,7 @@ namespace Renvato
                                 }
                                 else if (string.Equals(value, "online"))
                                 {
-                                    return Microsoft.FSharp.Core.FSharpOption<Power.PowerSource>.Some(Power.PowerSource.Battery);
+                                    return Microsoft.FSharp.Core.FSharpOption<Power.PowerSource>.Some(Power.PowerSource.ExternalPower);
                                 }
                                 else
                                 {

@@ -99,7 +99,7 @@ public static partial class TestRunner
             result1.systemInfo
         );
 
-        var context = new RenvatoDbContext();
+        using var context = new RenvatoDbContext();
 
         // Creates the database on first run, before anything is saved to it or read from it.
         context.Database.EnsureCreated();

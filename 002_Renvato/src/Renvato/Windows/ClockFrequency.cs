@@ -131,16 +131,17 @@ public static class ClockFrequency
             // The sleeps let the load raise the clock before the first reading and give the
             // counters an interval to advance.
             Thread.Sleep(50);
-            NtQuerySystemInformation(100 // ProcessorPerformanceDistribution
+            // A failed query flags the result as unusable, like a state-count mismatch below.
+            error |= NtQuerySystemInformation(100 // ProcessorPerformanceDistribution
                                      , currentDistPtr
                                      , (uint)(64 * 1024)
-                                     , ref returnLength);
+                                     , ref returnLength) != NtStatus.Success;
             Thread.Sleep(50);
             var prevDistPtr = Marshal.AllocHGlobal(64 * 1024);
-            NtQuerySystemInformation(100 // ProcessorPerformanceDistribution
+            error |= NtQuerySystemInformation(100 // ProcessorPerformanceDistribution
                                      , prevDistPtr
                                      , (uint)(64 * 1024)
-                                     , ref returnLength);
+                                     , ref returnLength) != NtStatus.Success;
             // The header comes only from the second buffer; both buffers are parsed with its
             // offset.
             var dist = CopyStructFromPtr<ProcPerfDist>(prevDistPtr);

@@ -100,7 +100,7 @@ namespace Renvato.Windows
 
                 var settings = FSharp.Json.JsonConfig.create(null, null, null, null, FSharpOption<bool>.Some(true), null);
                 var outputJson = FSharp.Json.Json.deserializeEx<InfoTypes.VkGpuInfo[]>(settings, cStruct);
-                var substrings = new string[] { "" };
+                var substrings = ArrayModule.Map(FSharpFunc<InfoTypes.VkGpuInfo, string>.FromConverter(g => g.name), outputJson);
                 var firstName = substrings[0];
                 // find how many of these objects exist
                 var gpuCount = ArrayModule.Filter(FSharpFunc<string, bool>.FromConverter(g => string.Equals(g, firstName)), substrings).Length;
@@ -202,11 +202,13 @@ namespace Renvato.Windows
                 // otherwise use the service result
                 return deviceService.Value;
             }
-            // A result from only one of the two sources does not reach this point as a return
-            // value; WMI decides here.
+            // With only one of the two sources, WMI decides here, and the one source stands when
+            // WMI gives nothing.
             var deviceWmi = detectWmi();
 
             if(deviceWmi != null) return deviceWmi.Value;
+            var deviceOne = deviceService ?? deviceVk;
+            if (deviceOne != null) return deviceOne.Value;
             // When every source fails, the result is "Unknown" with zero memory and count, an
             // empty list and an empty source.
             return new WindowsGpuInfo("Unknown", 0, 0, null, new GpuList(FSharpList<string>.Empty, string.Empty));
