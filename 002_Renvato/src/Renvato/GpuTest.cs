@@ -178,12 +178,15 @@ public static partial class GpuTest
                 System.Tuple<System.Threading.Tasks.Task<FSharpList<InfoTypes.Sensors>>, System.Threading.CancellationTokenSource> tuple = SensorTask.start();
                 System.Threading.Tasks.Task<FSharpList<InfoTypes.Sensors>> item = tuple.Item1;
                 System.Threading.CancellationTokenSource item2 = tuple.Item2;
-                int num2 = aov(true);
+                int num2;
+                FSharpList<TestTypes.SensorData> openClSensorData;
+                try { num2 = aov(true); }
+                finally { openClSensorData = SensorTask.stop(item, item2); }
 
                 return new[]
                 {
                     new TestTypes.SubResult(TestTypes.Group.Gpu, StringCache.abe(-388431855), num2,
-                                            SensorTask.stop(item, item2), null)
+                                            openClSensorData, null)
                 };
             }
 
