@@ -250,8 +250,8 @@ namespace Renvato.Windows
         }
 
         /// <summary>
-        /// Holds the raw names a source reported plus a tag for that source ("TS_VK" or
-        /// "TS_SERVICE"), kept so callers can see where a result came from.
+        /// Holds the raw names a source reported plus a tag for that source ("TS_VK",
+        /// "TS_SERVICE" or "TS_WMI"), kept so callers can see where a result came from.
         /// </summary>
         [Serializable]
         public sealed class GpuList : IEquatable<GpuList>, IComparable<GpuList>, IComparable
@@ -307,8 +307,8 @@ namespace Renvato.Windows
         }
 
         /// <summary>
-        /// The final detection result. MemorySize is in MiB for the Vulkan source, while the
-        /// service value is stored as reported.
+        /// The final detection result. MemorySize is in MiB for the Vulkan and WMI sources, while
+        /// the service value is stored as reported.
         /// </summary>
         [Serializable]
         public sealed class WindowsGpuInfo : IEquatable<WindowsGpuInfo>, IComparable<WindowsGpuInfo>, IComparable
