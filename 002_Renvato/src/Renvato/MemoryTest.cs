@@ -72,8 +72,8 @@ public static class MemoryTest
         }
         catch (Exception ex)
         {
-            // Any failure reports -1 with no sensor readings; the buffers and the sensor tasks are
-            // released before it.
+            // Any failure reports -1 with no sensor readings; one in the timed rounds releases the
+            // buffers and the sensor tasks before it.
             return new[] { new TestTypes.SubResult(TestTypes.Group.Memory, StringCache.abe(-388428523), -1, FSharpList<TestTypes.SensorData>.Empty, null) };
         }
     }
