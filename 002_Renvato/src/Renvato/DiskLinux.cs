@@ -6,7 +6,7 @@ using Microsoft.FSharp.Core;
 namespace Renvato
 {
   /// <summary>
-  /// The Linux disk module: `lsblk -J` read into records; its values live in setup.cs's
+  /// The Linux disk module: `lsblk -J` read into records; its values live in DiskInfoLoader.cs's
   /// DiskInfoLoader.
   /// </summary>
   [CompilationMapping(SourceConstructFlags.Module)]
