@@ -188,13 +188,12 @@ internal static partial class OpenClSetup
 		}
 		if (errorCode == ErrorCode.Success) errorCode = Cl.Finish(queue);
 		stopwatch.Stop();
-		ErrorCode runError = errorCode;
 		Cl.ReleaseMemObject(randIn);
 		Cl.ReleaseMemObject(cholBuffer);
 		Cl.ReleaseMemObject(linearBuffer);
 		Cl.ReleaseMemObject(result);
 		Cl.ReleaseCommandQueue(queue);
-		return runError == ErrorCode.Success ? (int)(10.0 * total / stopwatch.Elapsed.TotalSeconds / 1000.0) : -1;
+		return errorCode == ErrorCode.Success ? (int)(10.0 * total / stopwatch.Elapsed.TotalSeconds / 1000.0) : -1;
 	}
 
 	/// <summary>
@@ -216,9 +215,8 @@ internal static partial class OpenClSetup
 				: Cl.EnqueueWriteBuffer(queue, buffer, Bool.True, data, 0, null, out Event _);
 		}
 		stopwatch.Stop();
-		ErrorCode runError = errorCode;
 		Cl.ReleaseMemObject(buffer);
 		Cl.ReleaseCommandQueue(queue);
-		return runError == ErrorCode.Success ? (int)(10.0 * data.Length / stopwatch.Elapsed.TotalSeconds / 1000000.0) : -1;
+		return errorCode == ErrorCode.Success ? (int)(10.0 * data.Length / stopwatch.Elapsed.TotalSeconds / 1000000.0) : -1;
 	}
 }
