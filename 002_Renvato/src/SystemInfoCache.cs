@@ -37,9 +37,9 @@ internal static class SystemInfoCache
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal static Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> DiagnosticsReport;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly static Microsoft.FSharp.Core.FSharpOption<string> LegacyLabel;
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<string> PerformancePlan;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly static Microsoft.FSharp.Core.FSharpOption<string> LegacyTag;
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<string> FileSystem;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly static string SerializedHardware;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -73,13 +73,13 @@ internal static class SystemInfoCache
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Sensors> SensorReadings;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly static int TemperatureReading;
+    internal readonly static int MaxCpuFrequencyMhz;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly static int VoltageReading;
+    internal readonly static int BatteryDesignCapacity;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly static int FanReading;
+    internal readonly static int BatteryFullCapacity;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly static int PowerReading;
+    internal readonly static int BatteryCycles;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> FinalDiagnostics;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -117,27 +117,27 @@ internal static class SystemInfoCache
         JsonSettings = FSharp.Json.JsonConfig.create(default(Microsoft.FSharp.Core.FSharpOption<bool>), default(Microsoft.FSharp.Core.FSharpOption<FSharp.Json.SerializeNone>), default(Microsoft.FSharp.Core.FSharpOption<FSharp.Json.DeserializeOption>), default(Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Core.FSharpFunc<string, string>>), Microsoft.FSharp.Core.FSharpOption<bool>.Some(true), default(Microsoft.FSharp.Core.FSharpOption<FSharp.Json.EnumMode>));
         // Hardware report parsed with the same JSON settings as the GPU list; unlike the GPU step,
         // a parse failure here is not caught and aborts the type initializer.
-        HardwareRecord = FSharp.Json.Json.deserializeEx<Renvato.Mac.ObjectRecord>(Renvato.Mac.bra, Renvato.Mac.bqz);
-        FirstHardware = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.brb.aww);
+        HardwareRecord = FSharp.Json.Json.deserializeEx<Renvato.Mac.ObjectRecord>(Renvato.Mac.JsonSettings, Renvato.Mac.CommandOutput);
+        FirstHardware = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.HardwareRecord.hardware);
         string modelName;
-        // Model name prefers axg, then axh, then a fixed fallback string, so ModelName is never
+        // Model name prefers machineName, then machineModel, then a fixed fallback string, so ModelName is never
         // null.
-        if (Renvato.Mac.brd != null)
+        if (Renvato.Mac.FirstHardware != null)
         {
             Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> hardware;
-            hardware = Renvato.Mac.brd;
-            if (hardware.Value.axg != null)
+            hardware = Renvato.Mac.FirstHardware;
+            if (hardware.Value.machineName != null)
             {
                 string value;
-                value = hardware.Value.axg.Value;
+                value = hardware.Value.machineName.Value;
                 modelName = value;
             }
             else
             {
-                if (hardware.Value.axh != null)
+                if (hardware.Value.machineModel != null)
                 {
                     string value;
-                    value = hardware.Value.axh.Value;
+                    value = hardware.Value.machineModel.Value;
                     modelName = value;
                 }
                 else
@@ -151,18 +151,18 @@ internal static class SystemInfoCache
             modelName = StringCache.abe(-388431660);
         };
         ModelName = modelName;
-        PrimaryHardware = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.brb.aww);
+        PrimaryHardware = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.HardwareRecord.hardware);
         // Core count falls back to 0 whenever the field is missing or does not parse, so 0 means
         // unknown rather than a real count.
         int coreCount;
-        if (Renvato.Mac.brf != null)
+        if (Renvato.Mac.PrimaryHardware != null)
         {
             Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> hardware;
-            hardware = Renvato.Mac.brf;
-            if (hardware.Value.axj != null)
+            hardware = Renvato.Mac.PrimaryHardware;
+            if (hardware.Value.numberProcessors != null)
             {
                 string coreText;
-                coreText = hardware.Value.axj.Value;
+                coreText = hardware.Value.numberProcessors.Value;
                 try
                 {
                     Microsoft.FSharp.Collections.FSharpList<string> parts;
@@ -195,16 +195,16 @@ internal static class SystemInfoCache
         };
         ProcessorCoreCount = coreCount;
         // The display and bus values come from the last display entry, not the first.
-        LastDisplay = Microsoft.FSharp.Collections.ArrayModule.TryLast<Renvato.Mac.spDisplaysDataType>(Renvato.Mac.brb.awv);
+        LastDisplay = Microsoft.FSharp.Collections.ArrayModule.TryLast<Renvato.Mac.spDisplaysDataType>(Renvato.Mac.HardwareRecord.displays);
         string displayName;
-        if (Renvato.Mac.brh != null)
+        if (Renvato.Mac.LastDisplay != null)
         {
             Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spDisplaysDataType> display;
-            display = Renvato.Mac.brh;
-            if (display.Value.axd != null)
+            display = Renvato.Mac.LastDisplay;
+            if (display.Value.model != null)
             {
                 string value;
-                value = display.Value.axd.Value;
+                value = display.Value.model.Value;
                 displayName = value;
             }
             else
@@ -217,16 +217,16 @@ internal static class SystemInfoCache
             displayName = "";
         };
         DisplayName = displayName;
-        PrimaryDisplay = Microsoft.FSharp.Collections.ArrayModule.TryLast<Renvato.Mac.spDisplaysDataType>(Renvato.Mac.brb.awv);
+        PrimaryDisplay = Microsoft.FSharp.Collections.ArrayModule.TryLast<Renvato.Mac.spDisplaysDataType>(Renvato.Mac.HardwareRecord.displays);
         Microsoft.FSharp.Core.FSharpOption<string> bus;
-        if (Renvato.Mac.brj != null)
+        if (Renvato.Mac.PrimaryDisplay != null)
         {
             Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spDisplaysDataType> display;
-            display = Renvato.Mac.brj;
-            if (display.Value.axf != null)
+            display = Renvato.Mac.PrimaryDisplay;
+            if (display.Value.cores != null)
             {
                 string value;
-                value = display.Value.axf.Value;
+                value = display.Value.cores.Value;
                 bus = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
             }
             else
@@ -241,23 +241,23 @@ internal static class SystemInfoCache
         GraphicsBus = bus;
         // A bus suffix is appended to the graphics name only when a bus is known and the name
         // contains the marker text; otherwise the name is left as reported.
-        if (Renvato.Mac.bri != null)
+        if (Renvato.Mac.GraphicsBus != null)
         {
-            if (Renvato.Mac.brg.Contains(StringCache.abe(-388431253)))
+            if (Renvato.Mac.DisplayName.Contains(StringCache.abe(-388431253)))
             {
-                Renvato.Mac.brg = string.Concat(Renvato.Mac.brg, StringCache.abe(-388431259), Renvato.Mac.bri.Value, StringCache.abe(-388431246));
+                Renvato.Mac.DisplayName = string.Concat(Renvato.Mac.DisplayName, StringCache.abe(-388431259), Renvato.Mac.GraphicsBus.Value, StringCache.abe(-388431246));
             };
         };
-        HardwareModel = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.brb.aww);
+        HardwareModel = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.HardwareRecord.hardware);
         Microsoft.FSharp.Core.FSharpOption<string> processorName;
-        if (Renvato.Mac.brl != null)
+        if (Renvato.Mac.HardwareModel != null)
         {
             Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> hardware;
-            hardware = Renvato.Mac.brl;
-            if (hardware.Value.axm != null)
+            hardware = Renvato.Mac.HardwareModel;
+            if (hardware.Value.chipType != null)
             {
                 string value;
-                value = hardware.Value.axm.Value;
+                value = hardware.Value.chipType.Value;
                 processorName = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
             }
             else
@@ -270,16 +270,16 @@ internal static class SystemInfoCache
             processorName = default(Microsoft.FSharp.Core.FSharpOption<string>);
         };
         ProcessorName = processorName;
-        HardwareSummary = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.brb.aww);
+        HardwareSummary = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.HardwareRecord.hardware);
         Microsoft.FSharp.Core.FSharpOption<string> serial;
-        if (Renvato.Mac.brn != null)
+        if (Renvato.Mac.HardwareSummary != null)
         {
             Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> hardware;
-            hardware = Renvato.Mac.brn;
-            if (hardware.Value.axl != null)
+            hardware = Renvato.Mac.HardwareSummary;
+            if (hardware.Value.serialNumber != null)
             {
                 string value;
-                value = hardware.Value.axl.Value;
+                value = hardware.Value.serialNumber.Value;
                 serial = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
             }
             else
@@ -292,34 +292,34 @@ internal static class SystemInfoCache
             serial = default(Microsoft.FSharp.Core.FSharpOption<string>);
         };
         MachineSerial = serial;
-        LegacyLabel = default(Microsoft.FSharp.Core.FSharpOption<string>);
-        LegacyTag = default(Microsoft.FSharp.Core.FSharpOption<string>);
-        SerializedHardware = Newtonsoft.Json.JsonConvert.SerializeObject(Renvato.Mac.bqy, Newtonsoft.Json.Formatting.None, Renvato.Extensions.SerializerSettings);
+        PerformancePlan = default(Microsoft.FSharp.Core.FSharpOption<string>);
+        FileSystem = default(Microsoft.FSharp.Core.FSharpOption<string>);
+        SerializedHardware = Newtonsoft.Json.JsonConvert.SerializeObject(Renvato.Mac.GpuInfos, Newtonsoft.Json.Formatting.None, Renvato.Extensions.SerializerSettings);
         // Initial diagnostics record with only some fields set; the battery is left empty here and
         // may be filled in after the sensor reading.
-        DiagnosticsReport = Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>.Some(new Renvato.InfoTypes.Diagnostics(Renvato.Mac.brp, default(Microsoft.FSharp.Core.FSharpOption<string>), Renvato.Mac.brq, default(Microsoft.FSharp.Core.FSharpOption<string>), default(Microsoft.FSharp.Core.FSharpOption<string>), default(Microsoft.FSharp.Core.FSharpOption<string>), Microsoft.FSharp.Core.FSharpOption<string>.Some(Renvato.Mac.brr), Renvato.Mac.brk, Renvato.Mac.brm, default(Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.BatteryInfo>)));
+        DiagnosticsReport = Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>.Some(new Renvato.InfoTypes.Diagnostics(Renvato.Mac.PerformancePlan, default(Microsoft.FSharp.Core.FSharpOption<string>), Renvato.Mac.FileSystem, default(Microsoft.FSharp.Core.FSharpOption<string>), default(Microsoft.FSharp.Core.FSharpOption<string>), default(Microsoft.FSharp.Core.FSharpOption<string>), Microsoft.FSharp.Core.FSharpOption<string>.Some(Renvato.Mac.SerializedHardware), Renvato.Mac.ProcessorName, Renvato.Mac.MachineSerial, default(Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.BatteryInfo>)));
         // Storage is split by two predicates into internal and external sets; the two sets are
         // filtered independently, so one volume could appear in both or in neither.
-        InternalStorage = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.Mac.spStorageDataType>((Microsoft.FSharp.Core.FSharpFunc<Renvato.Mac.spStorageDataType, bool>)Renvato.Mac.kx.axs, Renvato.Mac.brb.awy);
+        InternalStorage = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.Mac.spStorageDataType>((Microsoft.FSharp.Core.FSharpFunc<Renvato.Mac.spStorageDataType, bool>)Renvato.Mac.kx.Instance, Renvato.Mac.HardwareRecord.storage);
         string bootDrive;
-        if (Renvato.Mac.brt != null)
+        if (Renvato.Mac.InternalStorage != null)
         {
             // A boot drive name is taken only when exactly one internal volume matched; zero or
             // several matches give the fallback label.
-            if (Renvato.Mac.brt.Length == 1)
+            if (Renvato.Mac.InternalStorage.Length == 1)
             {
                 Renvato.Mac.spStorageDataType storage;
-                storage = Renvato.Mac.brt[0];
+                storage = Renvato.Mac.InternalStorage[0];
                 Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.physicalDrive> drive;
-                drive = storage.axr;
+                drive = storage.drive;
                 if (drive != null)
                 {
                     Renvato.Mac.physicalDrive physical;
                     physical = drive.Value;
-                    if (physical.axb != null)
+                    if (physical.deviceName != null)
                     {
                         string value;
-                        value = physical.axb.Value;
+                        value = physical.deviceName.Value;
                         // Part of the drive name is replaced before it is stored.
                         bootDrive = value.Replace(StringCache.abe(-388428401), StringCache.abe(-388428389));
                     }
@@ -343,25 +343,25 @@ internal static class SystemInfoCache
             bootDrive = StringCache.abe(-388431660);
         };
         BootDriveName = bootDrive;
-        ExternalStorage = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.Mac.spStorageDataType>((Microsoft.FSharp.Core.FSharpFunc<Renvato.Mac.spStorageDataType, bool>)Renvato.Mac.ky.axt, Renvato.Mac.brb.awy);
+        ExternalStorage = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.Mac.spStorageDataType>((Microsoft.FSharp.Core.FSharpFunc<Renvato.Mac.spStorageDataType, bool>)Renvato.Mac.ky.Instance, Renvato.Mac.HardwareRecord.storage);
         string medium;
-        if (Renvato.Mac.brv != null)
+        if (Renvato.Mac.ExternalStorage != null)
         {
             // The medium is the matched location only for exactly one external volume whose
             // location equals the first value; every other case, including missing data, gives the
             // second value.
-            if (Renvato.Mac.brv.Length == 1)
+            if (Renvato.Mac.ExternalStorage.Length == 1)
             {
                 Renvato.Mac.spStorageDataType storage;
-                storage = Renvato.Mac.brv[0];
+                storage = Renvato.Mac.ExternalStorage[0];
                 Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.physicalDrive> drive;
-                drive = storage.axr;
+                drive = storage.drive;
                 if (drive != null)
                 {
                     Renvato.Mac.physicalDrive physical;
                     physical = drive.Value;
                     Microsoft.FSharp.Core.FSharpOption<string> location;
-                    location = physical.axc;
+                    location = physical.mediumType;
                     if (location != null)
                     {
                         string value;
@@ -395,16 +395,16 @@ internal static class SystemInfoCache
             medium = StringCache.abe(-388431030);
         };
         StorageMedium = medium;
-        MemoryHardware = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.brb.aww);
+        MemoryHardware = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.HardwareRecord.hardware);
         int memorySize;
-        if (Renvato.Mac.brx != null)
+        if (Renvato.Mac.MemoryHardware != null)
         {
             Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> hardware;
-            hardware = Renvato.Mac.brx;
-            if (hardware.Value.axk != null)
+            hardware = Renvato.Mac.MemoryHardware;
+            if (hardware.Value.physicalMemory != null)
             {
                 string memoryText;
-                memoryText = hardware.Value.axk.Value;
+                memoryText = hardware.Value.physicalMemory.Value;
                 try
                 {
                     Microsoft.FSharp.Collections.FSharpList<string> parts;
@@ -429,34 +429,34 @@ internal static class SystemInfoCache
             memorySize = 0;
         };
         MemorySizeMb = memorySize;
-        MemoryData = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spMemoryDataType>(Renvato.Mac.brb.awx);
+        MemoryData = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spMemoryDataType>(Renvato.Mac.HardwareRecord.memory);
         Microsoft.FSharp.Core.FSharpOption<string> memoryType;
         // Memory type prefers the summary field and otherwise falls back to the first module's
         // type; with no modules it stays empty.
-        if (Renvato.Mac.brz != null)
+        if (Renvato.Mac.MemoryData != null)
         {
             Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spMemoryDataType> memory;
-            memory = Renvato.Mac.brz;
-            if (memory.Value.axn != null)
+            memory = Renvato.Mac.MemoryData;
+            if (memory.Value.dimmType != null)
             {
                 string value;
-                value = memory.Value.axn.Value;
+                value = memory.Value.dimmType.Value;
                 memoryType = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
             }
             else
             {
-                if (memory.Value.axo != null)
+                if (memory.Value.items != null)
                 {
                     Renvato.Mac.memoryModule[] modules;
-                    modules = memory.Value.axo.Value;
+                    modules = memory.Value.items.Value;
                     Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.memoryModule> firstModule;
                     firstModule = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.memoryModule>(modules);
                     if (firstModule != null)
                     {
-                        if (firstModule.Value.axa != null)
+                        if (firstModule.Value.dimmType != null)
                         {
                             string value;
-                            value = firstModule.Value.axa.Value;
+                            value = firstModule.Value.dimmType.Value;
                             memoryType = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
                         }
                         else
@@ -480,16 +480,16 @@ internal static class SystemInfoCache
             memoryType = default(Microsoft.FSharp.Core.FSharpOption<string>);
         };
         MemoryType = memoryType;
-        SoftwareData = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spSoftwareDataType>(Renvato.Mac.brb.awz);
+        SoftwareData = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spSoftwareDataType>(Renvato.Mac.HardwareRecord.software);
         string softwareVersion;
-        if (Renvato.Mac.bsb != null)
+        if (Renvato.Mac.SoftwareData != null)
         {
             Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spSoftwareDataType> software;
-            software = Renvato.Mac.bsb;
-            if (software.Value.axp != null)
+            software = Renvato.Mac.SoftwareData;
+            if (software.Value.osVersion != null)
             {
                 string value;
-                value = software.Value.axp.Value;
+                value = software.Value.osVersion.Value;
                 softwareVersion = value;
             }
             else
@@ -505,12 +505,12 @@ internal static class SystemInfoCache
         PatternMatcher = new System.Text.RegularExpressions.Regex(StringCache.abe(-388428393), System.Text.RegularExpressions.RegexOptions.Multiline);
         // Group 1 of the match becomes the model identifier with a fixed prefix, and group 2 the
         // revision; a failed match leaves them empty and unset rather than throwing.
-        PatternMatch = Renvato.Mac.bsc.Match(Renvato.Mac.bsa);
+        PatternMatch = Renvato.Mac.PatternMatcher.Match(Renvato.Mac.SoftwareVersion);
         string modelIdentifier;
-        if (Renvato.Mac.bsd.Groups[1].Success)
+        if (Renvato.Mac.PatternMatch.Groups[1].Success)
         {
             System.Text.RegularExpressions.Group group;
-            group = Renvato.Mac.bsd.Groups[1];
+            group = Renvato.Mac.PatternMatch.Groups[1];
             modelIdentifier = string.Concat(StringCache.abe(-388428327), group.Value);
         }
         else
@@ -519,10 +519,10 @@ internal static class SystemInfoCache
         };
         ModelIdentifier = modelIdentifier;
         Microsoft.FSharp.Core.FSharpOption<string> modelRevision;
-        if (Renvato.Mac.bsd.Groups[2].Success)
+        if (Renvato.Mac.PatternMatch.Groups[2].Success)
         {
             System.Text.RegularExpressions.Group group;
-            group = Renvato.Mac.bsd.Groups[2];
+            group = Renvato.Mac.PatternMatch.Groups[2];
             modelRevision = Microsoft.FSharp.Core.FSharpOption<string>.Some(group.Value);
         }
         else
@@ -558,10 +558,10 @@ internal static class SystemInfoCache
             // Each reading below is wrapped on its own so one failing field sets only that value
             // to 0. This one stores the maximum CPU frequency from the sensors.
             int maxFrequency;
-            if (Renvato.Mac.bsg != null)
+            if (Renvato.Mac.SensorReadings != null)
             {
                 Renvato.InfoTypes.Sensors readings;
-                readings = Renvato.Mac.bsg.Value;
+                readings = Renvato.Mac.SensorReadings.Value;
                 Microsoft.FSharp.Core.FSharpOption<int> frequency;
                 frequency = readings.cpuFreqMax;
                 if (frequency != null)
@@ -577,46 +577,46 @@ internal static class SystemInfoCache
             {
                 maxFrequency = 0;
             };
-            TemperatureReading = maxFrequency;
+            MaxCpuFrequencyMhz = maxFrequency;
         }
         catch (System.Exception)
         {
-            TemperatureReading = 0;
+            MaxCpuFrequencyMhz = 0;
         };
         try
         {
             // Each of these reads copies one sensor field as it stands, or 0 when no readings were
             // obtained.
-            VoltageReading = Renvato.Mac.bsg != null ? Renvato.Mac.bsg.Value.batteryDesignCapacity : 0;
+            BatteryDesignCapacity = Renvato.Mac.SensorReadings != null ? Renvato.Mac.SensorReadings.Value.batteryDesignCapacity : 0;
         }
         catch (System.Exception)
         {
-            VoltageReading = 0;
+            BatteryDesignCapacity = 0;
         };
         try
         {
-            FanReading = Renvato.Mac.bsg != null ? Renvato.Mac.bsg.Value.batteryFullCapacity : 0;
+            BatteryFullCapacity = Renvato.Mac.SensorReadings != null ? Renvato.Mac.SensorReadings.Value.batteryFullCapacity : 0;
         }
         catch (System.Exception)
         {
-            FanReading = 0;
+            BatteryFullCapacity = 0;
         };
         try
         {
-            PowerReading = Renvato.Mac.bsg != null ? Renvato.Mac.bsg.Value.batteryCycles : 0;
+            BatteryCycles = Renvato.Mac.SensorReadings != null ? Renvato.Mac.SensorReadings.Value.batteryCycles : 0;
         }
         catch (System.Exception)
         {
-            PowerReading = 0;
+            BatteryCycles = 0;
         };
         Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> withBattery;
         // A battery record is attached only when both capacities are positive, so the percentage
         // below never divides by zero and a missing battery leaves the report unchanged.
-        if (Renvato.Mac.bsi > 0)
+        if (Renvato.Mac.BatteryDesignCapacity > 0)
         {
-            if (Renvato.Mac.bsj > 0)
+            if (Renvato.Mac.BatteryFullCapacity > 0)
             {
-                Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> report = Renvato.Mac.bro;
+                Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> report = Renvato.Mac.DiagnosticsReport;
                 if (report == null)
                 {
                     withBattery = default(Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>);
@@ -630,7 +630,7 @@ internal static class SystemInfoCache
                     // capacity, truncated: 4300 * 100 / 5000 gives 86, and 4999 * 100 / 5000 gives
                     // 99, not 100. The product can overflow int only for capacities above about 21
                     // million.
-                    battery = new Renvato.InfoTypes.BatteryInfo(Renvato.Mac.bsj * 100 / Renvato.Mac.bsi, Renvato.Mac.bsi, Renvato.Mac.bsj, Renvato.Mac.bsk);
+                    battery = new Renvato.InfoTypes.BatteryInfo(Renvato.Mac.BatteryFullCapacity * 100 / Renvato.Mac.BatteryDesignCapacity, Renvato.Mac.BatteryDesignCapacity, Renvato.Mac.BatteryFullCapacity, Renvato.Mac.BatteryCycles);
                     Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.BatteryInfo> os;
                     os = Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.BatteryInfo>.Some(battery);
                     withBattery = Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>.Some(new Renvato.InfoTypes.Diagnostics(d.performancePlan, d.gpuDriver, d.fileSystem, d.bios, d.biosDate, d.kind, d.gpuList, d.model, d.modelInternal, os));
@@ -638,22 +638,22 @@ internal static class SystemInfoCache
             }
             else
             {
-                withBattery = Renvato.Mac.bro;
+                withBattery = Renvato.Mac.DiagnosticsReport;
             };
         }
         else
         {
-            withBattery = Renvato.Mac.bro;
+            withBattery = Renvato.Mac.DiagnosticsReport;
         };
-        // The battery step writes back into Mac.bro before FinalDiagnostics is read, so
+        // The battery step writes back into Mac.DiagnosticsReport before FinalDiagnostics is read, so
         // FinalDiagnostics sees the battery-updated report rather than the one built earlier.
-        Renvato.Mac.bro = withBattery;
-        FinalDiagnostics = Renvato.Mac.bro;
+        Renvato.Mac.DiagnosticsReport = withBattery;
+        FinalDiagnostics = Renvato.Mac.DiagnosticsReport;
         Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> withPlan;
-        if (Renvato.Mac.bsl != null)
+        if (Renvato.Mac.FinalDiagnostics != null)
         {
             Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> current;
-            current = Renvato.Mac.bsl;
+            current = Renvato.Mac.FinalDiagnostics;
             Renvato.InfoTypes.Diagnostics d;
             d = current.Value;
             // Rebuilds the record with only the performance plan replaced; every other field is
@@ -664,34 +664,34 @@ internal static class SystemInfoCache
         {
             withPlan = default(Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>);
         };
-        // Mac.bro is overwritten again with the power-plan copy after FinalDiagnostics was taken,
+        // Mac.DiagnosticsReport is overwritten again with the power-plan copy after FinalDiagnostics was taken,
         // so FinalDiagnostics holds the report with battery but without the performance plan,
-        // while Mac.bro ends with both. If Mac.bsl is empty the report becomes empty here.
-        Renvato.Mac.bro = withPlan;
+        // while Mac.DiagnosticsReport ends with both. If Mac.FinalDiagnostics is empty the report becomes empty here.
+        Renvato.Mac.DiagnosticsReport = withPlan;
         CpuArchitecture = Renvato.Mac.getArchitecture();
         double frequencyGhz;
         // Frequency is read in MHz and shown in GHz to two places: 3228 becomes 3.23. The string
         // uses the current culture, so the decimal separator can differ between machines.
-        frequencyGhz = System.Math.Round(Renvato.Mac.bsh / 1000.0, 2);
+        frequencyGhz = System.Math.Round(Renvato.Mac.MaxCpuFrequencyMhz / 1000.0, 2);
         CpuFrequencyGhz = frequencyGhz.ToString();
-        CleanedPartName = Renvato.PartService.cleanPartString(Renvato.Mac.brc);
+        CleanedPartName = Renvato.PartService.cleanPartString(Renvato.Mac.ModelName);
         string processorLabel;
         // When the processor text starts with the marker, it is rewritten with the logical
         // processor count from Environment.ProcessorCount through the formatting helper.
-        if (Renvato.Mac.bso.StartsWith(StringCache.abe(-388431253)))
+        if (Renvato.Mac.CleanedPartName.StartsWith(StringCache.abe(-388431253)))
         {
             Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, string>> format;
             format = Microsoft.FSharp.Core.PrintfModule.PrintFormatToStringThen<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, string>>>(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, string>>, Microsoft.FSharp.Core.Unit, string, string, System.Tuple<string, int>>(StringCache.abe(-388428302) + "%O%O"));
-            processorLabel = Microsoft.FSharp.Core.FSharpFunc<string, int>.InvokeFast<string>((Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, string>>)new Renvato.Mac.kv(format), Renvato.Mac.bso, System.Environment.ProcessorCount);
+            processorLabel = Microsoft.FSharp.Core.FSharpFunc<string, int>.InvokeFast<string>((Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, string>>)new Renvato.Mac.kv(format), Renvato.Mac.CleanedPartName, System.Environment.ProcessorCount);
         }
         else
         {
-            processorLabel = Renvato.Mac.bso;
+            processorLabel = Renvato.Mac.CleanedPartName;
         };
-        Renvato.Mac.bso = processorLabel;
+        Renvato.Mac.CleanedPartName = processorLabel;
         // Final snapshot is assembled from values computed above, so it must stay last. The
         // boolean compares the program's base directory to a fixed prefix, and the two literal
         // zeros are passed as given.
-        SystemSnapshot = new Renvato.InfoTypes.SystemInfo(Renvato.Mac.bsm, Renvato.InfoTypes.Platform.Mac, false, System.AppDomain.CurrentDomain.BaseDirectory.StartsWith(StringCache.abe(-388428543)), new Renvato.InfoTypes.SystemInfoReadable(Renvato.Mac.bso, Renvato.Mac.bsn, Renvato.PartService.cleanPartString(Renvato.Mac.brg), Renvato.PartService.formatMemory(Renvato.Mac.brw), Renvato.Mac.brs), Renvato.Mac.bse, Renvato.Mac.bsf, Renvato.Mac.bsh, Renvato.Mac.bre, default(Microsoft.FSharp.Core.FSharpOption<string>), Renvato.Mac.brw, Renvato.Mac.bry, Renvato.Mac.bru, 0, 0, Renvato.PartService.getNetworkAdapter(), Renvato.Mac.bro);
+        SystemSnapshot = new Renvato.InfoTypes.SystemInfo(Renvato.Mac.CpuArchitecture, Renvato.InfoTypes.Platform.Mac, false, System.AppDomain.CurrentDomain.BaseDirectory.StartsWith(StringCache.abe(-388428543)), new Renvato.InfoTypes.SystemInfoReadable(Renvato.Mac.CleanedPartName, Renvato.Mac.CpuFrequencyGhz, Renvato.PartService.cleanPartString(Renvato.Mac.DisplayName), Renvato.PartService.formatMemory(Renvato.Mac.MemorySizeMb), Renvato.Mac.BootDriveName), Renvato.Mac.ModelIdentifier, Renvato.Mac.ModelRevision, Renvato.Mac.MaxCpuFrequencyMhz, Renvato.Mac.ProcessorCoreCount, default(Microsoft.FSharp.Core.FSharpOption<string>), Renvato.Mac.MemorySizeMb, Renvato.Mac.MemoryType, Renvato.Mac.StorageMedium, 0, 0, Renvato.PartService.getNetworkAdapter(), Renvato.Mac.DiagnosticsReport);
     }
 }

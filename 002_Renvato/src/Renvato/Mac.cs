@@ -19,218 +19,218 @@ namespace Renvato
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ObjectRecord
     {
-      internal spDisplaysDataType[] _awv;
-      internal spHardwareDataType[] _aww;
-      internal spMemoryDataType[] _awx;
-      internal spStorageDataType[] _awy;
-      internal spSoftwareDataType[] _awz;
+      internal spDisplaysDataType[] _displays;
+      internal spHardwareDataType[] _hardware;
+      internal spMemoryDataType[] _memory;
+      internal spStorageDataType[] _storage;
+      internal spSoftwareDataType[] _software;
 
-      public ObjectRecord(spDisplaysDataType[] awv, spHardwareDataType[] aww, spMemoryDataType[] awx, spStorageDataType[] awy, spSoftwareDataType[] awz)
+      public ObjectRecord(spDisplaysDataType[] displays, spHardwareDataType[] hardware, spMemoryDataType[] memory, spStorageDataType[] storage, spSoftwareDataType[] software)
       {
-        _awv = awv;
-        _aww = aww;
-        _awx = awx;
-        _awy = awy;
-        _awz = awz;
+        _displays = displays;
+        _hardware = hardware;
+        _memory = memory;
+        _storage = storage;
+        _software = software;
       }
 
       [JsonField("SPDisplaysDataType")]
       [CompilationMapping(SourceConstructFlags.Field, 0)]
-      public spDisplaysDataType[] awv => _awv;
+      public spDisplaysDataType[] displays => _displays;
 
       [JsonField("SPHardwareDataType")]
       [CompilationMapping(SourceConstructFlags.Field, 1)]
-      public spHardwareDataType[] aww => _aww;
+      public spHardwareDataType[] hardware => _hardware;
 
       [JsonField("SPMemoryDataType")]
       [CompilationMapping(SourceConstructFlags.Field, 2)]
-      public spMemoryDataType[] awx => _awx;
+      public spMemoryDataType[] memory => _memory;
 
       [JsonField("SPStorageDataType")]
       [CompilationMapping(SourceConstructFlags.Field, 3)]
-      public spStorageDataType[] awy => _awy;
+      public spStorageDataType[] storage => _storage;
 
       [JsonField("SPSoftwareDataType")]
       [CompilationMapping(SourceConstructFlags.Field, 4)]
-      public spSoftwareDataType[] awz => _awz;
+      public spSoftwareDataType[] software => _software;
     }
 
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class memoryModule
     {
-      internal FSharpOption<string> _axa;
+      internal FSharpOption<string> _dimmType;
 
-      public memoryModule(FSharpOption<string> axa)
+      public memoryModule(FSharpOption<string> dimmType)
       {
-        _axa = axa;
+        _dimmType = dimmType;
       }
 
       [JsonField("dimm_type")]
       [CompilationMapping(SourceConstructFlags.Field, 0)]
-      public FSharpOption<string> axa => _axa;
+      public FSharpOption<string> dimmType => _dimmType;
     }
 
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class physicalDrive
     {
-      internal FSharpOption<string> _axb;
-      internal FSharpOption<string> _axc;
+      internal FSharpOption<string> _deviceName;
+      internal FSharpOption<string> _mediumType;
 
-      public physicalDrive(FSharpOption<string> axb, FSharpOption<string> axc)
+      public physicalDrive(FSharpOption<string> deviceName, FSharpOption<string> mediumType)
       {
-        _axb = axb;
-        _axc = axc;
+        _deviceName = deviceName;
+        _mediumType = mediumType;
       }
 
       [JsonField("device_name")]
       [CompilationMapping(SourceConstructFlags.Field, 0)]
-      public FSharpOption<string> axb => _axb;
+      public FSharpOption<string> deviceName => _deviceName;
 
       [JsonField("medium_type")]
       [CompilationMapping(SourceConstructFlags.Field, 1)]
-      public FSharpOption<string> axc => _axc;
+      public FSharpOption<string> mediumType => _mediumType;
     }
 
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class spDisplaysDataType
     {
-      internal FSharpOption<string> _axd;
-      internal FSharpOption<string> _axe;
-      internal FSharpOption<string> _axf;
+      internal FSharpOption<string> _model;
+      internal FSharpOption<string> _vendor;
+      internal FSharpOption<string> _cores;
 
-      public spDisplaysDataType(FSharpOption<string> axd, FSharpOption<string> axe, FSharpOption<string> axf)
+      public spDisplaysDataType(FSharpOption<string> model, FSharpOption<string> vendor, FSharpOption<string> cores)
       {
-        _axd = axd;
-        _axe = axe;
-        _axf = axf;
+        _model = model;
+        _vendor = vendor;
+        _cores = cores;
       }
 
       [JsonField("sppci_model")]
       [CompilationMapping(SourceConstructFlags.Field, 0)]
-      public FSharpOption<string> axd => _axd;
+      public FSharpOption<string> model => _model;
 
       [JsonField("sppci_vendor")]
       [CompilationMapping(SourceConstructFlags.Field, 1)]
-      public FSharpOption<string> axe => _axe;
+      public FSharpOption<string> vendor => _vendor;
 
       [JsonField("sppci_cores")]
       [CompilationMapping(SourceConstructFlags.Field, 2)]
-      public FSharpOption<string> axf => _axf;
+      public FSharpOption<string> cores => _cores;
     }
 
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class spHardwareDataType
     {
-      internal FSharpOption<string> _axg;
-      internal FSharpOption<string> _axh;
-      internal FSharpOption<string> _axi;
-      internal FSharpOption<string> _axj;
-      internal FSharpOption<string> _axk;
-      internal FSharpOption<string> _axl;
-      internal FSharpOption<string> _axm;
+      internal FSharpOption<string> _machineName;
+      internal FSharpOption<string> _machineModel;
+      internal FSharpOption<string> _cpuType;
+      internal FSharpOption<string> _numberProcessors;
+      internal FSharpOption<string> _physicalMemory;
+      internal FSharpOption<string> _serialNumber;
+      internal FSharpOption<string> _chipType;
 
-      public spHardwareDataType(FSharpOption<string> axg, FSharpOption<string> axh, FSharpOption<string> axi, FSharpOption<string> axj, FSharpOption<string> axk, FSharpOption<string> axl, FSharpOption<string> axm)
+      public spHardwareDataType(FSharpOption<string> machineName, FSharpOption<string> machineModel, FSharpOption<string> cpuType, FSharpOption<string> numberProcessors, FSharpOption<string> physicalMemory, FSharpOption<string> serialNumber, FSharpOption<string> chipType)
       {
-        _axg = axg;
-        _axh = axh;
-        _axi = axi;
-        _axj = axj;
-        _axk = axk;
-        _axl = axl;
-        _axm = axm;
+        _machineName = machineName;
+        _machineModel = machineModel;
+        _cpuType = cpuType;
+        _numberProcessors = numberProcessors;
+        _physicalMemory = physicalMemory;
+        _serialNumber = serialNumber;
+        _chipType = chipType;
       }
 
       [JsonField("machine_name")]
       [CompilationMapping(SourceConstructFlags.Field, 0)]
-      public FSharpOption<string> axg => _axg;
+      public FSharpOption<string> machineName => _machineName;
 
       [JsonField("machine_model")]
       [CompilationMapping(SourceConstructFlags.Field, 1)]
-      public FSharpOption<string> axh => _axh;
+      public FSharpOption<string> machineModel => _machineModel;
 
       [JsonField("cpu_type")]
       [CompilationMapping(SourceConstructFlags.Field, 2)]
-      public FSharpOption<string> axi => _axi;
+      public FSharpOption<string> cpuType => _cpuType;
 
       [JsonField("number_processors")]
       [CompilationMapping(SourceConstructFlags.Field, 3)]
-      public FSharpOption<string> axj => _axj;
+      public FSharpOption<string> numberProcessors => _numberProcessors;
 
       [JsonField("physical_memory")]
       [CompilationMapping(SourceConstructFlags.Field, 4)]
-      public FSharpOption<string> axk => _axk;
+      public FSharpOption<string> physicalMemory => _physicalMemory;
 
       [JsonField("serial_number")]
       [CompilationMapping(SourceConstructFlags.Field, 5)]
-      public FSharpOption<string> axl => _axl;
+      public FSharpOption<string> serialNumber => _serialNumber;
 
       [JsonField("chip_type")]
       [CompilationMapping(SourceConstructFlags.Field, 6)]
-      public FSharpOption<string> axm => _axm;
+      public FSharpOption<string> chipType => _chipType;
     }
 
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class spMemoryDataType
     {
-      internal FSharpOption<string> _axn;
-      internal FSharpOption<memoryModule[]> _axo;
+      internal FSharpOption<string> _dimmType;
+      internal FSharpOption<memoryModule[]> _items;
 
-      public spMemoryDataType(FSharpOption<string> axn, FSharpOption<memoryModule[]> axo)
+      public spMemoryDataType(FSharpOption<string> dimmType, FSharpOption<memoryModule[]> items)
       {
-        _axn = axn;
-        _axo = axo;
+        _dimmType = dimmType;
+        _items = items;
       }
 
       [JsonField("dimm_type")]
       [CompilationMapping(SourceConstructFlags.Field, 0)]
-      public FSharpOption<string> axn => _axn;
+      public FSharpOption<string> dimmType => _dimmType;
 
       [JsonField("_items")]
       [CompilationMapping(SourceConstructFlags.Field, 1)]
-      public FSharpOption<memoryModule[]> axo => _axo;
+      public FSharpOption<memoryModule[]> items => _items;
     }
 
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class spSoftwareDataType
     {
-      internal FSharpOption<string> _axp;
+      internal FSharpOption<string> _osVersion;
 
-      public spSoftwareDataType(FSharpOption<string> axp)
+      public spSoftwareDataType(FSharpOption<string> osVersion)
       {
-        _axp = axp;
+        _osVersion = osVersion;
       }
 
       [JsonField("os_version")]
       [CompilationMapping(SourceConstructFlags.Field, 0)]
-      public FSharpOption<string> axp => _axp;
+      public FSharpOption<string> osVersion => _osVersion;
     }
 
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class spStorageDataType
     {
-      internal FSharpOption<string> _axq;
-      internal FSharpOption<physicalDrive> _axr;
+      internal FSharpOption<string> _mountPoint;
+      internal FSharpOption<physicalDrive> _drive;
 
-      public spStorageDataType(FSharpOption<string> axq, FSharpOption<physicalDrive> axr)
+      public spStorageDataType(FSharpOption<string> mountPoint, FSharpOption<physicalDrive> drive)
       {
-        _axq = axq;
-        _axr = axr;
+        _mountPoint = mountPoint;
+        _drive = drive;
       }
 
       [JsonField("mount_point")]
       [CompilationMapping(SourceConstructFlags.Field, 0)]
-      public FSharpOption<string> axq => _axq;
+      public FSharpOption<string> mountPoint => _mountPoint;
 
       [JsonField("physical_drive")]
       [CompilationMapping(SourceConstructFlags.Field, 1)]
-      public FSharpOption<physicalDrive> axr => _axr;
+      public FSharpOption<physicalDrive> drive => _drive;
     }
 
     /// <summary>
@@ -270,11 +270,11 @@ namespace Renvato
     [Serializable]
     internal sealed class kx : FSharpFunc<spStorageDataType, bool>
     {
-      internal static readonly kx axs = new kx();
+      internal static readonly kx Instance = new kx();
 
       public override bool Invoke(spStorageDataType storage)
       {
-        return storage.axq != null && storage.axq.Value == "/";
+        return storage.mountPoint != null && storage.mountPoint.Value == "/";
       }
     }
 
@@ -284,11 +284,11 @@ namespace Renvato
     [Serializable]
     internal sealed class ky : FSharpFunc<spStorageDataType, bool>
     {
-      internal static readonly ky axt = new ky();
+      internal static readonly ky Instance = new ky();
 
       public override bool Invoke(spStorageDataType storage)
       {
-        return storage.axq != null && storage.axq.Value == "/";
+        return storage.mountPoint != null && storage.mountPoint.Value == "/";
       }
     }
 
@@ -312,49 +312,49 @@ namespace Renvato
     }
 
     public static InfoTypes.SystemInfo getSystemInfo => SystemInfoCache.SystemSnapshot;
-    internal static Renvato.InfoTypes.VkGpuInfo[] bqy => SystemInfoCache.GpuInfos;
-    internal static string bqz => SystemInfoCache.CommandOutput;
-    internal static JsonConfig bra => SystemInfoCache.JsonSettings;
-    internal static ObjectRecord brb => SystemInfoCache.HardwareRecord;
-    internal static string brc => SystemInfoCache.ModelName;
-    internal static FSharpOption<spHardwareDataType> brd => SystemInfoCache.FirstHardware;
-    internal static int bre => SystemInfoCache.ProcessorCoreCount;
-    internal static FSharpOption<spHardwareDataType> brf => SystemInfoCache.PrimaryHardware;
-    internal static string brg { get => SystemInfoCache.DisplayName; set => SystemInfoCache.DisplayName = value; }
-    internal static FSharpOption<spDisplaysDataType> brh => SystemInfoCache.LastDisplay;
-    internal static FSharpOption<string> bri => SystemInfoCache.GraphicsBus;
-    internal static FSharpOption<spDisplaysDataType> brj => SystemInfoCache.PrimaryDisplay;
-    internal static FSharpOption<string> brk => SystemInfoCache.ProcessorName;
-    internal static FSharpOption<spHardwareDataType> brl => SystemInfoCache.HardwareModel;
-    internal static FSharpOption<string> brm => SystemInfoCache.MachineSerial;
-    internal static FSharpOption<spHardwareDataType> brn => SystemInfoCache.HardwareSummary;
-    internal static FSharpOption<InfoTypes.Diagnostics> bro { get => SystemInfoCache.DiagnosticsReport; set => SystemInfoCache.DiagnosticsReport = value; }
-    internal static FSharpOption<string> brp => SystemInfoCache.LegacyLabel;
-    internal static FSharpOption<string> brq => SystemInfoCache.LegacyTag;
-    internal static string brr => SystemInfoCache.SerializedHardware;
-    internal static string brs => SystemInfoCache.BootDriveName;
-    internal static spStorageDataType[] brt => SystemInfoCache.InternalStorage;
-    internal static string bru => SystemInfoCache.StorageMedium;
-    internal static spStorageDataType[] brv => SystemInfoCache.ExternalStorage;
-    internal static int brw => SystemInfoCache.MemorySizeMb;
-    internal static FSharpOption<spHardwareDataType> brx => SystemInfoCache.MemoryHardware;
-    internal static FSharpOption<string> bry => SystemInfoCache.MemoryType;
-    internal static FSharpOption<spMemoryDataType> brz => SystemInfoCache.MemoryData;
-    internal static string bsa => SystemInfoCache.SoftwareVersion;
-    internal static FSharpOption<spSoftwareDataType> bsb => SystemInfoCache.SoftwareData;
-    internal static Regex bsc => SystemInfoCache.PatternMatcher;
-    internal static Match bsd => SystemInfoCache.PatternMatch;
-    internal static string bse => SystemInfoCache.ModelIdentifier;
-    internal static FSharpOption<string> bsf => SystemInfoCache.ModelRevision;
-    internal static FSharpOption<InfoTypes.Sensors> bsg => SystemInfoCache.SensorReadings;
-    internal static int bsh => SystemInfoCache.TemperatureReading;
-    internal static int bsi => SystemInfoCache.VoltageReading;
-    internal static int bsj => SystemInfoCache.FanReading;
-    internal static int bsk => SystemInfoCache.PowerReading;
-    internal static FSharpOption<InfoTypes.Diagnostics> bsl => SystemInfoCache.FinalDiagnostics;
-    internal static InfoTypes.Architecture bsm => SystemInfoCache.CpuArchitecture;
-    internal static string bsn => SystemInfoCache.CpuFrequencyGhz;
-    internal static string bso { get => SystemInfoCache.CleanedPartName; set => SystemInfoCache.CleanedPartName = value; }
-    internal static int bsp { get => SystemInfoCache.PendingCount; set => SystemInfoCache.PendingCount = value; }
+    internal static Renvato.InfoTypes.VkGpuInfo[] GpuInfos => SystemInfoCache.GpuInfos;
+    internal static string CommandOutput => SystemInfoCache.CommandOutput;
+    internal static JsonConfig JsonSettings => SystemInfoCache.JsonSettings;
+    internal static ObjectRecord HardwareRecord => SystemInfoCache.HardwareRecord;
+    internal static string ModelName => SystemInfoCache.ModelName;
+    internal static FSharpOption<spHardwareDataType> FirstHardware => SystemInfoCache.FirstHardware;
+    internal static int ProcessorCoreCount => SystemInfoCache.ProcessorCoreCount;
+    internal static FSharpOption<spHardwareDataType> PrimaryHardware => SystemInfoCache.PrimaryHardware;
+    internal static string DisplayName { get => SystemInfoCache.DisplayName; set => SystemInfoCache.DisplayName = value; }
+    internal static FSharpOption<spDisplaysDataType> LastDisplay => SystemInfoCache.LastDisplay;
+    internal static FSharpOption<string> GraphicsBus => SystemInfoCache.GraphicsBus;
+    internal static FSharpOption<spDisplaysDataType> PrimaryDisplay => SystemInfoCache.PrimaryDisplay;
+    internal static FSharpOption<string> ProcessorName => SystemInfoCache.ProcessorName;
+    internal static FSharpOption<spHardwareDataType> HardwareModel => SystemInfoCache.HardwareModel;
+    internal static FSharpOption<string> MachineSerial => SystemInfoCache.MachineSerial;
+    internal static FSharpOption<spHardwareDataType> HardwareSummary => SystemInfoCache.HardwareSummary;
+    internal static FSharpOption<InfoTypes.Diagnostics> DiagnosticsReport { get => SystemInfoCache.DiagnosticsReport; set => SystemInfoCache.DiagnosticsReport = value; }
+    internal static FSharpOption<string> PerformancePlan => SystemInfoCache.PerformancePlan;
+    internal static FSharpOption<string> FileSystem => SystemInfoCache.FileSystem;
+    internal static string SerializedHardware => SystemInfoCache.SerializedHardware;
+    internal static string BootDriveName => SystemInfoCache.BootDriveName;
+    internal static spStorageDataType[] InternalStorage => SystemInfoCache.InternalStorage;
+    internal static string StorageMedium => SystemInfoCache.StorageMedium;
+    internal static spStorageDataType[] ExternalStorage => SystemInfoCache.ExternalStorage;
+    internal static int MemorySizeMb => SystemInfoCache.MemorySizeMb;
+    internal static FSharpOption<spHardwareDataType> MemoryHardware => SystemInfoCache.MemoryHardware;
+    internal static FSharpOption<string> MemoryType => SystemInfoCache.MemoryType;
+    internal static FSharpOption<spMemoryDataType> MemoryData => SystemInfoCache.MemoryData;
+    internal static string SoftwareVersion => SystemInfoCache.SoftwareVersion;
+    internal static FSharpOption<spSoftwareDataType> SoftwareData => SystemInfoCache.SoftwareData;
+    internal static Regex PatternMatcher => SystemInfoCache.PatternMatcher;
+    internal static Match PatternMatch => SystemInfoCache.PatternMatch;
+    internal static string ModelIdentifier => SystemInfoCache.ModelIdentifier;
+    internal static FSharpOption<string> ModelRevision => SystemInfoCache.ModelRevision;
+    internal static FSharpOption<InfoTypes.Sensors> SensorReadings => SystemInfoCache.SensorReadings;
+    internal static int MaxCpuFrequencyMhz => SystemInfoCache.MaxCpuFrequencyMhz;
+    internal static int BatteryDesignCapacity => SystemInfoCache.BatteryDesignCapacity;
+    internal static int BatteryFullCapacity => SystemInfoCache.BatteryFullCapacity;
+    internal static int BatteryCycles => SystemInfoCache.BatteryCycles;
+    internal static FSharpOption<InfoTypes.Diagnostics> FinalDiagnostics => SystemInfoCache.FinalDiagnostics;
+    internal static InfoTypes.Architecture CpuArchitecture => SystemInfoCache.CpuArchitecture;
+    internal static string CpuFrequencyGhz => SystemInfoCache.CpuFrequencyGhz;
+    internal static string CleanedPartName { get => SystemInfoCache.CleanedPartName; set => SystemInfoCache.CleanedPartName = value; }
+    internal static int PendingCount { get => SystemInfoCache.PendingCount; set => SystemInfoCache.PendingCount = value; }
   }
 }

@@ -73,7 +73,7 @@ namespace Renvato.Sensors
 
       if (RuntimeInformation.IsOSPlatform(OSPlatform.OSX))
       {
-        return Mac.bsg != null;
+        return Mac.SensorReadings != null;
       }
 
       return RuntimeInformation.IsOSPlatform(OSPlatform.Linux) && File.Exists("/proc/stat");
@@ -91,7 +91,7 @@ namespace Renvato.Sensors
 
       if (RuntimeInformation.IsOSPlatform(OSPlatform.OSX))
       {
-        return Mac.bsg != null ? Mac.bsg.Value : new InfoTypes.Sensors(0.0, 0.0, 0.0, 0.0, null, 0.0, 0.0, 0.0, onBattery, 0, 0, 0);
+        return Mac.SensorReadings != null ? Mac.SensorReadings.Value : new InfoTypes.Sensors(0.0, 0.0, 0.0, 0.0, null, 0.0, 0.0, 0.0, onBattery, 0, 0, 0);
       }
 
       double cpuTemp = 0.0, gpuTemp = 0.0, gpuPower = 0.0;
