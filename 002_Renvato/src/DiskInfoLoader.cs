@@ -13,18 +13,18 @@ internal static class DiskInfoLoader {
         // Only the fifth setting is given (true); every other argument is left as null so the
         // library default applies.
         JsonSettings = FSharp.Json.JsonConfig.create(null, null, null, null, Microsoft.FSharp.Core.FSharpOption<bool>.Some(true), null);
-        DiskRecord = FSharp.Json.Json.deserializeEx<Renvato.DiskLinux.ObjectRecord>(Renvato.DiskLinux.bpx, Renvato.DiskLinux.bpw);
-        BlockDevices = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.DiskLinux.blockDeviceParent>(Renvato.DiskLinux.BlockDeviceFilter.aok, Renvato.DiskLinux.bpy.aod);
+        DiskRecord = FSharp.Json.Json.deserializeEx<Renvato.DiskLinux.ObjectRecord>(Renvato.DiskLinux.JsonSettings, Renvato.DiskLinux.ProcessOutput);
+        BlockDevices = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.DiskLinux.blockDeviceParent>(Renvato.DiskLinux.BlockDeviceFilter.Instance, Renvato.DiskLinux.DiskRecord.blockdevices);
         } catch (Exception) {
             // lsblk missing or its output unreadable: no block device, so the model falls back to
             // "" and removable to true below.
             BlockDevices = new Renvato.DiskLinux.blockDeviceParent[0];
         }
-        FirstBlockDevice = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.DiskLinux.blockDeviceParent>(Renvato.DiskLinux.bpz);
+        FirstBlockDevice = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.DiskLinux.blockDeviceParent>(Renvato.DiskLinux.BlockDevices);
         string model;
-        if (Renvato.DiskLinux.bqa != null) {
-            var device = Renvato.DiskLinux.bqa.Value;
-            var modelOption = device.aoh;
+        if (Renvato.DiskLinux.FirstBlockDevice != null) {
+            var device = Renvato.DiskLinux.FirstBlockDevice.Value;
+            var modelOption = device.model;
             if (modelOption != null) {
                 // Underscores in the model become spaces, so a model option "A_B" is stored as "A
                 // B".
@@ -37,10 +37,10 @@ internal static class DiskInfoLoader {
             // No matching block device also yields an empty model string.
             model = "";
         }
-        RootBlockDevice = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.DiskLinux.blockDeviceParent>(Renvato.DiskLinux.bpz);
+        RootBlockDevice = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.DiskLinux.blockDeviceParent>(Renvato.DiskLinux.BlockDevices);
         bool removable;
-        if (Renvato.DiskLinux.bqb != null)
-            removable = Renvato.DiskLinux.bqb.Value.aoi;
+        if (Renvato.DiskLinux.RootBlockDevice != null)
+            removable = Renvato.DiskLinux.RootBlockDevice.Value.rm;
         else
             removable = true;
         // The pair is (model, removable), read by position as Item1 and Item2.

@@ -6,13 +6,13 @@ internal static class SystemInfoCollector {
     internal static readonly Renvato.InfoTypes.SystemInfo CollectedSystemInfo;
     internal static readonly double TimeoutSeconds;
     internal static string CpuModelName;
-    internal static int SocketCount;
+    internal static int CpuClockMhz;
     internal static int TotalMemoryMb;
     internal static readonly Renvato.InfoTypes.VkGpuInfo GpuInfo;
     internal static readonly int GpuMemoryMb;
     internal static readonly string GpuName;
-    internal static string GpuDriver;
-    internal static Microsoft.FSharp.Core.FSharpOption<string> GpuModel;
+    internal static string OsName;
+    internal static Microsoft.FSharp.Core.FSharpOption<string> OsVersion;
     internal static readonly string RootDiskName;
     internal static readonly bool RootDiskRemovable;
     internal static readonly string BatteryStatus;
@@ -34,19 +34,19 @@ internal static class SystemInfoCollector {
     static SystemInfoCollector() {
         // Runs once per process, as the first step of the static initializer.
         TimeoutSeconds = Renvato.Linux.b5(60, true);
-        // Empty model and one socket are the defaults used when /proc/cpuinfo cannot be read.
+        // Empty model and a clock of 1 MHz are the defaults used when /proc/cpuinfo cannot be read.
         CpuModelName = string.Empty;
-        SocketCount  = 1;
+        CpuClockMhz  = 1;
         try {
             var lines   = Microsoft.FSharp.Collections.ArrayModule.ToList(File.ReadAllLines("/proc/cpuinfo"));
-            var cpuInfo = Renvato.Linux.atm(new Microsoft.FSharp.Core.FSharpRef<string>(string.Empty), new Microsoft.FSharp.Core.FSharpRef<int>(0), lines);
+            var cpuInfo = Renvato.Linux.parseCpuInfo(new Microsoft.FSharp.Core.FSharpRef<string>(string.Empty), new Microsoft.FSharp.Core.FSharpRef<int>(0), lines);
             var model   = cpuInfo.Item1;
             // An empty model is stored as is, without going through cleanPartString.
             if (string.Equals(model, string.Empty))
-                Renvato.Linux.bqd = string.Empty;
+                Renvato.Linux.CpuModelName = string.Empty;
             else
-                Renvato.Linux.bqd = Renvato.PartService.cleanPartString(model);
-            Renvato.Linux.bqe = cpuInfo.Item2;
+                Renvato.Linux.CpuModelName = Renvato.PartService.cleanPartString(model);
+            Renvato.Linux.CpuClockMhz = cpuInfo.Item2;
         } catch (Exception) {
         }
 
@@ -68,7 +68,7 @@ internal static class SystemInfoCollector {
                     // leaves the total as it was.
                     var mem = int.Parse(value.Substring(0, value.Length - 3));
                     // Converts kB to MB by integer division: 16384000 / 1024 = 16000 MB.
-                    Renvato.Linux.bqf = mem / 1024;
+                    Renvato.Linux.TotalMemoryMb = mem / 1024;
                 }
             }
         } catch (Exception) {
@@ -85,37 +85,37 @@ internal static class SystemInfoCollector {
         }
         GpuInfo = gpuInfo;
 
-        if (Renvato.Linux.bqg.memory > 0L) {
+        if (Renvato.Linux.GpuInfo.memory > 0L) {
             // Bytes to MB with integer division: 8589934592 / 1024 / 1024 = 8192.
-            GpuMemoryMb = (int) (Renvato.Linux.bqg.memory / 1024L / 1024L);
+            GpuMemoryMb = (int) (Renvato.Linux.GpuInfo.memory / 1024L / 1024L);
         } else {
             GpuMemoryMb = 0;
         }
 
         string gpuName;
         // lspci is asked only when the GPU probe gave no name.
-        if (string.IsNullOrEmpty(Renvato.Linux.bqg.name)) {
+        if (string.IsNullOrEmpty(Renvato.Linux.GpuInfo.name)) {
             try {
                 var lspciResponse = Renvato.ProcessHelper.run("lspci", "-mm");
-                var gpuDevice     = Renvato.Linux.atu(Renvato.Linux.LspciParser.aus, lspciResponse);
+                var gpuDevice     = Renvato.Linux.tryFindLspciDevice(Renvato.Linux.LspciParser.Instance, lspciResponse);
                 if (gpuDevice != null) {
                     var gpuStr = gpuDevice.Value;
                     string gpuV0;
                     // Vendor strings are matched case-insensitively and shortened to a brand; any
                     // unmatched vendor text is used unchanged.
-                    if (gpuStr.auq.ToLowerInvariant().Contains("nvidia")) {
+                    if (gpuStr.vendor.ToLowerInvariant().Contains("nvidia")) {
                         gpuV0 = "NVIDIA";
-                    } else if (gpuStr.auq.ToLowerInvariant().Contains("advanced micro devices")) {
+                    } else if (gpuStr.vendor.ToLowerInvariant().Contains("advanced micro devices")) {
                         gpuV0 = "AMD";
-                    } else if (gpuStr.auq.ToLowerInvariant().Contains("intel corp")) {
+                    } else if (gpuStr.vendor.ToLowerInvariant().Contains("intel corp")) {
                         gpuV0 = "Intel";
                     } else {
-                        gpuV0 = gpuStr.auq;
+                        gpuV0 = gpuStr.vendor;
                     }
 
                     var vendor = gpuV0;
                     // Name is "vendor device", then passed through cleanPartString.
-                    gpuName = Renvato.PartService.cleanPartString($"{vendor} {gpuStr.aur}");
+                    gpuName = Renvato.PartService.cleanPartString($"{vendor} {gpuStr.device}");
                 } else {
                     gpuName = string.Empty;
                 }
@@ -124,12 +124,12 @@ internal static class SystemInfoCollector {
                 gpuName = string.Empty;
             }
         } else {
-            gpuName = Renvato.PartService.cleanPartString(Renvato.Linux.bqg.name);
+            gpuName = Renvato.PartService.cleanPartString(Renvato.Linux.GpuInfo.name);
         }
         GpuName = gpuName;
 
-        GpuDriver = string.Empty;
-        GpuModel  = null;
+        OsName = string.Empty;
+        OsVersion  = null;
         try {
             var lines = File.ReadAllLines("/etc/os-release");
             foreach (var line in lines) {
@@ -147,56 +147,56 @@ internal static class SystemInfoCollector {
                     if (key != "VERSION")
                         continue;
                 } else {
-                    Renvato.Linux.bqj = value;
+                    Renvato.Linux.OsName = value;
                     continue;
                 }
 
                 // Reached only when the key is VERSION.
-                Renvato.Linux.bqk = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
+                Renvato.Linux.OsVersion = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
             }
         } catch (Exception) {
         }
 
         RootDiskName      = Renvato.DiskLinux.getRootDisk.Item1;
         RootDiskRemovable = Renvato.DiskLinux.getRootDisk.Item2;
-        BatteryStatus     = Renvato.Linux.bqm ? StringCache.abe(-388431030) : StringCache.abe(-388431044);
-        DiagnosticsInfo   = new Renvato.InfoTypes.Diagnostics(null, Renvato.Linux.bqg.driver, null, null, null, null, null, null, null, null);
+        BatteryStatus     = Renvato.Linux.RootDiskRemovable ? StringCache.abe(-388431030) : StringCache.abe(-388431044);
+        DiagnosticsInfo   = new Renvato.InfoTypes.Diagnostics(null, Renvato.Linux.GpuInfo.driver, null, null, null, null, null, null, null, null);
 
         BoardName = null;
         try {
             // Keeps only the first line of the file; an empty file makes [0] throw, and the catch
             // leaves the value unset.
-            Renvato.Linux.bqp = Microsoft.FSharp.Core.FSharpOption<string>.Some(File.ReadAllLines(StringCache.abe(-388431040))[0]);
+            Renvato.Linux.BoardName = Microsoft.FSharp.Core.FSharpOption<string>.Some(File.ReadAllLines(StringCache.abe(-388431040))[0]);
         } catch (Exception) {
         }
-        if (Renvato.Linux.bqp != null) {
-            var diagnostics = Renvato.Linux.bqo;
+        if (Renvato.Linux.BoardName != null) {
+            var diagnostics = Renvato.Linux.DiagnosticsInfo;
             // Diagnostics is rebuilt with only one field replaced; the other nine are copied
             // across from the current value.
-            Renvato.Linux.bqo = new Renvato.InfoTypes.Diagnostics(diagnostics.performancePlan, diagnostics.gpuDriver, diagnostics.fileSystem, Renvato.Linux.bqp, diagnostics.biosDate, diagnostics.kind, diagnostics.gpuList, diagnostics.model, diagnostics.modelInternal, diagnostics.battery);
+            Renvato.Linux.DiagnosticsInfo = new Renvato.InfoTypes.Diagnostics(diagnostics.performancePlan, diagnostics.gpuDriver, diagnostics.fileSystem, Renvato.Linux.BoardName, diagnostics.biosDate, diagnostics.kind, diagnostics.gpuList, diagnostics.model, diagnostics.modelInternal, diagnostics.battery);
         }
 
         BoardVersion = null;
         try {
-            Renvato.Linux.bqq = Microsoft.FSharp.Core.FSharpOption<string>.Some(File.ReadAllLines(StringCache.abe(-388431003))[0]);
+            Renvato.Linux.BoardVersion = Microsoft.FSharp.Core.FSharpOption<string>.Some(File.ReadAllLines(StringCache.abe(-388431003))[0]);
         } catch (Exception) {
         }
-        if (Renvato.Linux.bqq != null) {
-            var diagnostics = Renvato.Linux.bqo;
+        if (Renvato.Linux.BoardVersion != null) {
+            var diagnostics = Renvato.Linux.DiagnosticsInfo;
             // Same rebuild, now replacing biosDate; the earlier change to bios is kept because it
             // copies the current value.
-            Renvato.Linux.bqo = new Renvato.InfoTypes.Diagnostics(diagnostics.performancePlan, diagnostics.gpuDriver, diagnostics.fileSystem, diagnostics.bios, Renvato.Linux.bqq, diagnostics.kind, diagnostics.gpuList, diagnostics.model, diagnostics.modelInternal, diagnostics.battery);
+            Renvato.Linux.DiagnosticsInfo = new Renvato.InfoTypes.Diagnostics(diagnostics.performancePlan, diagnostics.gpuDriver, diagnostics.fileSystem, diagnostics.bios, Renvato.Linux.BoardVersion, diagnostics.kind, diagnostics.gpuList, diagnostics.model, diagnostics.modelInternal, diagnostics.battery);
         }
 
         BiosVersion = null;
         try {
-            Renvato.Linux.bqr = Microsoft.FSharp.Core.FSharpOption<string>.Some(File.ReadAllLines(StringCache.abe(-388431205))[0]);
+            Renvato.Linux.BiosVersion = Microsoft.FSharp.Core.FSharpOption<string>.Some(File.ReadAllLines(StringCache.abe(-388431205))[0]);
         } catch (Exception) {
         }
-        if (Renvato.Linux.bqr != null) {
-            var diagnostics = Renvato.Linux.bqo;
+        if (Renvato.Linux.BiosVersion != null) {
+            var diagnostics = Renvato.Linux.DiagnosticsInfo;
             // Same rebuild, now replacing the model field, so the three rebuilds stack in order.
-            Renvato.Linux.bqo = new Renvato.InfoTypes.Diagnostics(diagnostics.performancePlan, diagnostics.gpuDriver, diagnostics.fileSystem, diagnostics.bios, diagnostics.biosDate, diagnostics.kind, diagnostics.gpuList, Renvato.Linux.bqr, diagnostics.modelInternal, diagnostics.battery);
+            Renvato.Linux.DiagnosticsInfo = new Renvato.InfoTypes.Diagnostics(diagnostics.performancePlan, diagnostics.gpuDriver, diagnostics.fileSystem, diagnostics.bios, diagnostics.biosDate, diagnostics.kind, diagnostics.gpuList, Renvato.Linux.BiosVersion, diagnostics.modelInternal, diagnostics.battery);
         }
 
         Renvato.InfoTypes.Architecture architecture;
@@ -214,21 +214,21 @@ internal static class SystemInfoCollector {
         Architecture = architecture;
         Platform     = Renvato.InfoTypes.Platform.Linux;
 
-        var cpuModel     = Renvato.Linux.bqd;
-        var cpuFrequency = Renvato.Linux.bqe;
+        var cpuModel     = Renvato.Linux.CpuModelName;
+        var cpuFrequency = Renvato.Linux.CpuClockMhz;
         // Divides MHz by 1000 and rounds to two places: 3493 gives 3.49.
         var cpuSpeed     = Math.Round(cpuFrequency / 1000d, 2);
-        ReadableSystemInfo = new Renvato.InfoTypes.SystemInfoReadable(cpuModel, cpuSpeed.ToString(), Renvato.Linux.bqi, Renvato.PartService.formatMemory(Renvato.Linux.bqf), Renvato.Linux.bql);
-        CpuFrequencyMhz = Renvato.Linux.bqe;
+        ReadableSystemInfo = new Renvato.InfoTypes.SystemInfoReadable(cpuModel, cpuSpeed.ToString(), Renvato.Linux.GpuName, Renvato.PartService.formatMemory(Renvato.Linux.TotalMemoryMb), Renvato.Linux.RootDiskName);
+        CpuFrequencyMhz = Renvato.Linux.CpuClockMhz;
         ProcessorCount  = Environment.ProcessorCount;
         ExtraDetails    = null;
 
         // 1 when a GPU name string is present, 0 when it is empty.
-        var gpuFound = string.Equals(Renvato.Linux.bqi, string.Empty) ? 0 : 1;
+        var gpuFound = string.Equals(Renvato.Linux.GpuName, string.Empty) ? 0 : 1;
         CollectedSystemInfo = new Renvato.InfoTypes.SystemInfo(
-            Renvato.Linux.bqs, Renvato.Linux.bqt, false, true,
-            Renvato.Linux.bqu, Renvato.Linux.bqj, Renvato.Linux.bqk, Renvato.Linux.bqv, Renvato.Linux.bqw, Renvato.Linux.bqx,
-            Renvato.Linux.bqf, null, Renvato.Linux.bqn, Renvato.Linux.bqh, gpuFound, Renvato.PartService.getNetworkAdapter(),
-            Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>.Some(Renvato.Linux.bqo));
+            Renvato.Linux.Architecture, Renvato.Linux.Platform, false, true,
+            Renvato.Linux.ReadableSystemInfo, Renvato.Linux.OsName, Renvato.Linux.OsVersion, Renvato.Linux.CpuFrequencyMhz, Renvato.Linux.ProcessorCount, Renvato.Linux.ExtraDetails,
+            Renvato.Linux.TotalMemoryMb, null, Renvato.Linux.BatteryStatus, Renvato.Linux.GpuMemoryMb, gpuFound, Renvato.PartService.getNetworkAdapter(),
+            Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>.Some(Renvato.Linux.DiagnosticsInfo));
     }
 }

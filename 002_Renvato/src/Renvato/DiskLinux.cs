@@ -19,16 +19,16 @@ namespace Renvato
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ObjectRecord
     {
-      internal blockDeviceParent[] blockdevices;
+      internal blockDeviceParent[] _blockdevices;
 
       public ObjectRecord(blockDeviceParent[] blockdevices)
       {
-        this.blockdevices = blockdevices;
+        this._blockdevices = blockdevices;
       }
 
       [JsonField("blockdevices")]
       [CompilationMapping(SourceConstructFlags.Field, 0)]
-      public blockDeviceParent[] aod => blockdevices;
+      public blockDeviceParent[] blockdevices => _blockdevices;
     }
 
     /// <summary>
@@ -38,16 +38,16 @@ namespace Renvato
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class blockDeviceChild
     {
-      internal FSharpOption<string> mountpoint;
+      internal FSharpOption<string> _mountpoint;
 
       public blockDeviceChild(FSharpOption<string> mountpoint)
       {
-        this.mountpoint = mountpoint;
+        this._mountpoint = mountpoint;
       }
 
       [JsonField("mountpoint")]
       [CompilationMapping(SourceConstructFlags.Field, 0)]
-      public FSharpOption<string> aoe => mountpoint;
+      public FSharpOption<string> mountpoint => _mountpoint;
     }
 
     /// <summary>
@@ -58,40 +58,40 @@ namespace Renvato
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class blockDeviceParent
     {
-      internal string name;
-      internal FSharpOption<string> mountpoint;
-      internal FSharpOption<string> model;
-      internal bool rm;
-      internal FSharpOption<blockDeviceChild[]> children;
+      internal string _name;
+      internal FSharpOption<string> _mountpoint;
+      internal FSharpOption<string> _model;
+      internal bool _rm;
+      internal FSharpOption<blockDeviceChild[]> _children;
 
       public blockDeviceParent(string name, FSharpOption<string> mountpoint, FSharpOption<string> model, bool rm, FSharpOption<blockDeviceChild[]> children)
       {
-        this.name = name;
-        this.mountpoint = mountpoint;
-        this.model = model;
-        this.rm = rm;
-        this.children = children;
+        this._name = name;
+        this._mountpoint = mountpoint;
+        this._model = model;
+        this._rm = rm;
+        this._children = children;
       }
 
       [JsonField("name")]
       [CompilationMapping(SourceConstructFlags.Field, 0)]
-      public string aof => name;
+      public string name => _name;
 
       [JsonField("mountpoint")]
       [CompilationMapping(SourceConstructFlags.Field, 1)]
-      public FSharpOption<string> aog => mountpoint;
+      public FSharpOption<string> mountpoint => _mountpoint;
 
       [JsonField("model")]
       [CompilationMapping(SourceConstructFlags.Field, 2)]
-      public FSharpOption<string> aoh => model;
+      public FSharpOption<string> model => _model;
 
       [JsonField("rm")]
       [CompilationMapping(SourceConstructFlags.Field, 3)]
-      public bool aoi => rm;
+      public bool rm => _rm;
 
       [JsonField("children")]
       [CompilationMapping(SourceConstructFlags.Field, 4)]
-      public FSharpOption<blockDeviceChild[]> aoj => children;
+      public FSharpOption<blockDeviceChild[]> children => _children;
     }
 
     /// <summary>
@@ -101,24 +101,24 @@ namespace Renvato
     [Serializable]
     internal sealed class BlockDeviceFilter : FSharpFunc<blockDeviceParent, bool>
     {
-      internal static readonly BlockDeviceFilter aok = new BlockDeviceFilter();
+      internal static readonly BlockDeviceFilter Instance = new BlockDeviceFilter();
 
       public override bool Invoke(blockDeviceParent device)
       {
-        if (device.aog != null && device.aog.Value == "/")
+        if (device.mountpoint != null && device.mountpoint.Value == "/")
           return true;
-        if (device.aoj == null)
+        if (device.children == null)
           return false;
-        return ArrayModule.Exists<blockDeviceChild>(FSharpFunc<blockDeviceChild, bool>.FromConverter(child => child.aoe != null && child.aoe.Value == "/"), device.aoj.Value);
+        return ArrayModule.Exists<blockDeviceChild>(FSharpFunc<blockDeviceChild, bool>.FromConverter(child => child.mountpoint != null && child.mountpoint.Value == "/"), device.children.Value);
       }
     }
 
-    internal static string bpw => DiskInfoLoader.ProcessOutput;
-    internal static JsonConfig bpx => DiskInfoLoader.JsonSettings;
-    internal static ObjectRecord bpy => DiskInfoLoader.DiskRecord;
-    internal static blockDeviceParent[] bpz => DiskInfoLoader.BlockDevices;
-    internal static FSharpOption<blockDeviceParent> bqa => DiskInfoLoader.FirstBlockDevice;
-    internal static FSharpOption<blockDeviceParent> bqb => DiskInfoLoader.RootBlockDevice;
+    internal static string ProcessOutput => DiskInfoLoader.ProcessOutput;
+    internal static JsonConfig JsonSettings => DiskInfoLoader.JsonSettings;
+    internal static ObjectRecord DiskRecord => DiskInfoLoader.DiskRecord;
+    internal static blockDeviceParent[] BlockDevices => DiskInfoLoader.BlockDevices;
+    internal static FSharpOption<blockDeviceParent> FirstBlockDevice => DiskInfoLoader.FirstBlockDevice;
+    internal static FSharpOption<blockDeviceParent> RootBlockDevice => DiskInfoLoader.RootBlockDevice;
 
     /// <summary>
     /// The root disk's model ("" when unknown) and whether it is removable.

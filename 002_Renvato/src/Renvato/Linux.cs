@@ -41,7 +41,7 @@ namespace Renvato
     /// <summary>
     /// Walks the /proc/cpuinfo lines, keeping the last model name and clock (MHz) it sees.
     /// </summary>
-    internal static Tuple<string, int> atm(FSharpRef<string> model, FSharpRef<int> mhz, FSharpList<string> lines)
+    internal static Tuple<string, int> parseCpuInfo(FSharpRef<string> model, FSharpRef<int> mhz, FSharpList<string> lines)
     {
       while (lines.TailOrNull != null)
       {
@@ -62,7 +62,7 @@ namespace Renvato
     /// <summary>
     /// The first line of lspci output that the parser turns into a device.
     /// </summary>
-    internal static FSharpOption<LspciDevice> atu(FSharpFunc<string, FSharpOption<LspciDevice>> parser, string response)
+    internal static FSharpOption<LspciDevice> tryFindLspciDevice(FSharpFunc<string, FSharpOption<LspciDevice>> parser, string response)
     {
       return ArrayModule.TryPick<string, LspciDevice>(parser, response.Split('\n'));
     }
@@ -74,20 +74,20 @@ namespace Renvato
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class LspciDevice
     {
-      internal string vendor;
-      internal string device;
+      internal string _vendor;
+      internal string _device;
 
       public LspciDevice(string vendor, string device)
       {
-        this.vendor = vendor;
-        this.device = device;
+        this._vendor = vendor;
+        this._device = device;
       }
 
       [CompilationMapping(SourceConstructFlags.Field, 0)]
-      public string auq => vendor;
+      public string vendor => _vendor;
 
       [CompilationMapping(SourceConstructFlags.Field, 1)]
-      public string aur => device;
+      public string device => _device;
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ namespace Renvato
     [Serializable]
     internal sealed class LspciParser : FSharpFunc<string, FSharpOption<LspciDevice>>
     {
-      internal static readonly LspciParser aus = new LspciParser();
+      internal static readonly LspciParser Instance = new LspciParser();
 
       public override FSharpOption<LspciDevice> Invoke(string line)
       {
@@ -109,27 +109,27 @@ namespace Renvato
     }
 
     public static InfoTypes.SystemInfo getSystemInfo => SystemInfoCollector.CollectedSystemInfo;
-    internal static double bqc => SystemInfoCollector.TimeoutSeconds;
-    internal static string bqd { get => SystemInfoCollector.CpuModelName; set => SystemInfoCollector.CpuModelName = value; }
-    internal static int bqe { get => SystemInfoCollector.SocketCount; set => SystemInfoCollector.SocketCount = value; }
-    internal static int bqf { get => SystemInfoCollector.TotalMemoryMb; set => SystemInfoCollector.TotalMemoryMb = value; }
-    internal static InfoTypes.VkGpuInfo bqg => SystemInfoCollector.GpuInfo;
-    internal static int bqh => SystemInfoCollector.GpuMemoryMb;
-    internal static string bqi => SystemInfoCollector.GpuName;
-    internal static string bqj { get => SystemInfoCollector.GpuDriver; set => SystemInfoCollector.GpuDriver = value; }
-    internal static FSharpOption<string> bqk { get => SystemInfoCollector.GpuModel; set => SystemInfoCollector.GpuModel = value; }
-    internal static string bql => SystemInfoCollector.RootDiskName;
-    internal static bool bqm => SystemInfoCollector.RootDiskRemovable;
-    internal static string bqn => SystemInfoCollector.BatteryStatus;
-    internal static InfoTypes.Diagnostics bqo { get => SystemInfoCollector.DiagnosticsInfo; set => SystemInfoCollector.DiagnosticsInfo = value; }
-    internal static FSharpOption<string> bqp { get => SystemInfoCollector.BoardName; set => SystemInfoCollector.BoardName = value; }
-    internal static FSharpOption<string> bqq { get => SystemInfoCollector.BoardVersion; set => SystemInfoCollector.BoardVersion = value; }
-    internal static FSharpOption<string> bqr { get => SystemInfoCollector.BiosVersion; set => SystemInfoCollector.BiosVersion = value; }
-    internal static InfoTypes.Architecture bqs => SystemInfoCollector.Architecture;
-    internal static InfoTypes.Platform bqt => SystemInfoCollector.Platform;
-    internal static InfoTypes.SystemInfoReadable bqu => SystemInfoCollector.ReadableSystemInfo;
-    internal static int bqv => SystemInfoCollector.CpuFrequencyMhz;
-    internal static int bqw => SystemInfoCollector.ProcessorCount;
-    internal static FSharpOption<string> bqx => SystemInfoCollector.ExtraDetails;
+    internal static double TimeoutSeconds => SystemInfoCollector.TimeoutSeconds;
+    internal static string CpuModelName { get => SystemInfoCollector.CpuModelName; set => SystemInfoCollector.CpuModelName = value; }
+    internal static int CpuClockMhz { get => SystemInfoCollector.CpuClockMhz; set => SystemInfoCollector.CpuClockMhz = value; }
+    internal static int TotalMemoryMb { get => SystemInfoCollector.TotalMemoryMb; set => SystemInfoCollector.TotalMemoryMb = value; }
+    internal static InfoTypes.VkGpuInfo GpuInfo => SystemInfoCollector.GpuInfo;
+    internal static int GpuMemoryMb => SystemInfoCollector.GpuMemoryMb;
+    internal static string GpuName => SystemInfoCollector.GpuName;
+    internal static string OsName { get => SystemInfoCollector.OsName; set => SystemInfoCollector.OsName = value; }
+    internal static FSharpOption<string> OsVersion { get => SystemInfoCollector.OsVersion; set => SystemInfoCollector.OsVersion = value; }
+    internal static string RootDiskName => SystemInfoCollector.RootDiskName;
+    internal static bool RootDiskRemovable => SystemInfoCollector.RootDiskRemovable;
+    internal static string BatteryStatus => SystemInfoCollector.BatteryStatus;
+    internal static InfoTypes.Diagnostics DiagnosticsInfo { get => SystemInfoCollector.DiagnosticsInfo; set => SystemInfoCollector.DiagnosticsInfo = value; }
+    internal static FSharpOption<string> BoardName { get => SystemInfoCollector.BoardName; set => SystemInfoCollector.BoardName = value; }
+    internal static FSharpOption<string> BoardVersion { get => SystemInfoCollector.BoardVersion; set => SystemInfoCollector.BoardVersion = value; }
+    internal static FSharpOption<string> BiosVersion { get => SystemInfoCollector.BiosVersion; set => SystemInfoCollector.BiosVersion = value; }
+    internal static InfoTypes.Architecture Architecture => SystemInfoCollector.Architecture;
+    internal static InfoTypes.Platform Platform => SystemInfoCollector.Platform;
+    internal static InfoTypes.SystemInfoReadable ReadableSystemInfo => SystemInfoCollector.ReadableSystemInfo;
+    internal static int CpuFrequencyMhz => SystemInfoCollector.CpuFrequencyMhz;
+    internal static int ProcessorCount => SystemInfoCollector.ProcessorCount;
+    internal static FSharpOption<string> ExtraDetails => SystemInfoCollector.ExtraDetails;
   }
 }
