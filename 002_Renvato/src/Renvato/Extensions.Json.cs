@@ -51,14 +51,14 @@ namespace Renvato
         {
             JsonTextWriter jsonTextWriter = new JsonTextWriter(streamWriter);
             return Ply.TplPrimitives.tryFinally<Unit>(
-                FSharpFunc<Unit, Ply.Ply<Unit>>.FromConverter(unitVar0 => aom<T>(x, stream, memoryStream, jsonTextWriter)),
+                FSharpFunc<Unit, Ply.Ply<Unit>>.FromConverter(unitVar0 => SerializeAndCopyAsync<T>(x, stream, memoryStream, jsonTextWriter)),
                 FSharpFunc<Unit, Unit>.FromConverter(unitVar0 => { ((IDisposable)jsonTextWriter).Dispose(); return null; }));
         }
 
         /// <summary>
         /// Serializes into the buffer, then copies the buffer to the target stream.
         /// </summary>
-        internal static Ply.Ply<Unit> aom<T>(T x, Stream stream, MemoryStream memoryStream, JsonTextWriter jsonTextWriter)
+        internal static Ply.Ply<Unit> SerializeAndCopyAsync<T>(T x, Stream stream, MemoryStream memoryStream, JsonTextWriter jsonTextWriter)
         {
             serializer.Serialize(jsonTextWriter, x);
             jsonTextWriter.Flush();

@@ -58,7 +58,7 @@ public static partial class GpuTest
         cancellationTokenSource.CancelAfter(TimeSpan.FromSeconds(120.0));
         InfoTypes.SystemInfo systemInfo = SystemInfo.get();
         // The argument always carries a random seven-character string; a third suffix is added
-        // only when neither of the two substrings appears in the asz part string.
+        // only when neither of the two substrings appears in the GPU part string.
         string text = (!systemInfo.partStrings.gpu.Contains(StringCache.abe(-388421706)) && !systemInfo.partStrings.gpu.Contains(StringCache.abe(-388421683)))
             ? string.Concat(new object[] { StringCache.abe(-388421678), PartService.randomStr.Invoke(7) })
             : string.Concat(new object[] { StringCache.abe(-388421678), PartService.randomStr.Invoke(7), StringCache.abe(-388421661) });
@@ -148,7 +148,7 @@ public static partial class GpuTest
         };
     }
     /// <summary>
-    /// Tries the native path first and falls back to aov(true) when it is unusable; any failure
+    /// Tries the native path first and falls back to openClComputeScore(true) when it is unusable; any failure
     /// gives score -1 with no sensor data.
     /// </summary>
     public static TestTypes.SubResult[] runComputeTest()
@@ -170,7 +170,7 @@ public static partial class GpuTest
             }
 
             // The fallback is chosen only on Windows; elsewhere a failed probe still runs
-            // aov(false).
+            // openClComputeScore(false).
             shouldUseOpenCL = ((num < 0) && RuntimeInformation.IsOSPlatform(OSPlatform.Windows));
 
             if (shouldUseOpenCL)
@@ -180,7 +180,7 @@ public static partial class GpuTest
                 System.Threading.CancellationTokenSource item2 = tuple.Item2;
                 int num2;
                 FSharpList<TestTypes.SensorData> openClSensorData;
-                try { num2 = aov(true); }
+                try { num2 = openClComputeScore(true); }
                 finally { openClSensorData = SensorTask.stop(item, item2); }
 
                 return new[]
@@ -195,16 +195,16 @@ public static partial class GpuTest
             System.Threading.CancellationTokenSource item4 = tuple2.Item2;
 
             // Sensors are stopped before a possible retry, so the readings cover only the first
-            // attempt, not the aov(true) rerun.
+            // attempt, not the openClComputeScore(true) rerun.
             FSharpList<TestTypes.SensorData> sensorData;
-            try { num = aov(false); }
+            try { num = openClComputeScore(false); }
             finally { sensorData = SensorTask.stop(item3, item4); }
 
-            // A result of 0, or -1 on Windows, triggers one retry with aov(true); the retry's
+            // A result of 0, or -1 on Windows, triggers one retry with openClComputeScore(true); the retry's
             // value is reported even if it is also 0 or -1.
             if (num == 0 || (num == -1 && RuntimeInformation.IsOSPlatform(OSPlatform.Windows)))
             {
-                num = aov(true);
+                num = openClComputeScore(true);
             }
 
             return new[]
@@ -225,7 +225,7 @@ public static partial class GpuTest
         }
     }
     /// <summary>
-    /// Returns two sub-results in a fixed order, each scored by aow with false and then true; both
+    /// Returns two sub-results in a fixed order, each scored by openClMemoryScore with false and then true; both
     /// share one sensor list.
     /// </summary>
     public static TestTypes.SubResult[] runMemoryTest()
@@ -250,7 +250,7 @@ public static partial class GpuTest
             System.Threading.CancellationTokenSource item2 = tuple.Item2;
             int num, num2;
             FSharpList<TestTypes.SensorData> fSharpList;
-            try { num = aow(false); num2 = aow(true); }
+            try { num = openClMemoryScore(false); num2 = openClMemoryScore(true); }
             finally { fSharpList = SensorTask.stop(item, item2); }
 
             return new[]
@@ -278,7 +278,7 @@ public static partial class GpuTest
     /// GPU compute figure through OpenCL, in thousands of kernel work items a second; true asks for
     /// the smaller retry run. -1 when there is no OpenCL device.
     /// </summary>
-    public static int aov(bool reduced)
+    public static int openClComputeScore(bool reduced)
     {
         return OpenClSetup.RunKernel(reduced ? 16384u : 262144u);
     }
@@ -286,7 +286,7 @@ public static partial class GpuTest
     /// GPU memory figure through OpenCL in MB/s: false copies to the device, true reads back. -1
     /// when there is no OpenCL device.
     /// </summary>
-    public static int aow(bool read)
+    public static int openClMemoryScore(bool read)
     {
         return OpenClSetup.RunTransfer(read);
     }

@@ -129,7 +129,7 @@ namespace Renvato
     /// <summary>
     /// SensorLog equality over every field; a null second record is unequal.
     /// </summary>
-    internal static bool bug(SensorLog a, SensorLog b, Unit _)
+    internal static bool SensorLogEquals(SensorLog a, SensorLog b, Unit _)
     {
       return b != null
         && a.logDate.Equals(b.logDate)
@@ -142,7 +142,5 @@ namespace Renvato
         && a.batteryDesignValue == b.batteryDesignValue
         && a.batteryFullValue == b.batteryFullValue;
     }
-
-    internal static bool buh(SensorLog a, SensorLog b, Unit _) => bug(a, b, _);
   }
 }

@@ -305,7 +305,7 @@ namespace Renvato
       {
         if (obj != null)
         {
-          return RecordComparison.bug(this, obj, null);
+          return RecordComparison.SensorLogEquals(this, obj, null);
         }
 
         return false;
@@ -332,7 +332,7 @@ namespace Renvato
     {
       if (this != null)
       {
-        return RecordComparison.buh(this, obj, null);
+        return RecordComparison.SensorLogEquals(this, obj, null);
       }
 
       return !(obj != null);

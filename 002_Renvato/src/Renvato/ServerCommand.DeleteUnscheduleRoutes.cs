@@ -173,9 +173,9 @@ namespace Renvato
 
             public override Task<FSharpOption<HttpContext>> Invoke(HttpFunc next, HttpContext ctx)
             {
-                // Same two-step order as ComposedHandler2, with bbq as the first step.
+                // Same two-step order as ComposedHandler2, with RouteForTestState as the first step.
                 return FSharpFunc<HttpFunc, HttpContext>.InvokeFast(
-                    bbq(new Tuple<HttpFunc, HttpContext>(new ComposedFallbackFirstAdapter(next), ctx)),
+                    RouteForTestState(new Tuple<HttpFunc, HttpContext>(new ComposedFallbackFirstAdapter(next), ctx)),
                     new ComposedFallbackSecondAdapter(next),
                     ctx);
             }
@@ -242,9 +242,9 @@ namespace Renvato
 
             public override Task<FSharpOption<HttpContext>> Invoke(HttpFunc next, HttpContext ctx)
             {
-                // Same two-step order as ComposedHandler2, with bbr as the first step.
+                // Same two-step order as ComposedHandler2, with RouteForUnschedule as the first step.
                 return FSharpFunc<HttpFunc, HttpContext>.InvokeFast(
-                    bbr(new Tuple<HttpFunc, HttpContext>(new ComposedTertiaryFirstAdapter(next), ctx)),
+                    RouteForUnschedule(new Tuple<HttpFunc, HttpContext>(new ComposedTertiaryFirstAdapter(next), ctx)),
                     new ComposedTertiarySecondAdapter(next),
                     ctx);
             }

@@ -126,17 +126,17 @@ namespace Renvato
             internal static readonly ExportRouteComposer Instance = new ExportRouteComposer();
             public override Task<FSharpOption<HttpContext>> Invoke(FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>> next, HttpContext ctx)
             {
-                // Runs the handler returned by bbi with the next continuation and the context in
+                // Runs the handler returned by RouteForStress with the next continuation and the context in
                 // one call. InvokeFast is FSharp.Core's path for applying a curried function to
                 // two arguments without building an intermediate closure.
                 return FSharpFunc<FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>, HttpContext>.InvokeFast<Task<FSharpOption<HttpContext>>>(
-                ServerCommand.bbi(new Tuple<FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>, HttpContext>(new ContextPassHandler(next), ctx)),
+                ServerCommand.RouteForStress(new Tuple<FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>, HttpContext>(new ContextPassHandler(next), ctx)),
                 new ContextForwardHandler(next),
                 ctx);
             }
         }
         /// <summary>
-        /// Wraps next for the tuple given to bbi. It is a separate object from the
+        /// Wraps next for the tuple given to RouteForStress. It is a separate object from the
         /// ContextForwardHandler passed alongside it, but calls the same next.
         /// </summary>
         [Serializable]
@@ -153,7 +153,7 @@ namespace Renvato
             }
         }
         /// <summary>
-        /// Wraps next as the continuation run after the handler from bbi. A None result from next
+        /// Wraps next as the continuation run after the handler from RouteForStress. A None result from next
         /// passes through unchanged.
         /// </summary>
         [Serializable]
@@ -245,17 +245,17 @@ namespace Renvato
             internal static readonly StressRouteComposer Instance = new StressRouteComposer();
             public override Task<FSharpOption<HttpContext>> Invoke(FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>> next, HttpContext ctx)
             {
-                // Same shape as the export composer, with bbj taking the place of bbi. The first
-                // wrapper goes into bbj's tuple and the second becomes the continuation, and both
+                // Same shape as the export composer, with RouteForLog taking the place of RouteForStress. The first
+                // wrapper goes into RouteForLog's tuple and the second becomes the continuation, and both
                 // forward to the same next.
                 return FSharpFunc<FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>, HttpContext>.InvokeFast<Task<FSharpOption<HttpContext>>>(
-                ServerCommand.bbj(new Tuple<FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>, HttpContext>(new StressContextHandler(next), ctx)),
+                ServerCommand.RouteForLog(new Tuple<FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>, HttpContext>(new StressContextHandler(next), ctx)),
                 new StressForwardHandler(next),
                 ctx);
             }
         }
         /// <summary>
-        /// Wraps next for the tuple given to bbj. It calls the same next as StressForwardHandler.
+        /// Wraps next for the tuple given to RouteForLog. It calls the same next as StressForwardHandler.
         /// </summary>
         [Serializable]
         internal sealed class StressContextHandler : FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>
@@ -271,7 +271,7 @@ namespace Renvato
             }
         }
         /// <summary>
-        /// Wraps next as the continuation run after the handler from bbj.
+        /// Wraps next as the continuation run after the handler from RouteForLog.
         /// </summary>
         [Serializable]
         internal sealed class StressForwardHandler : FSharpFunc<HttpContext, Task<FSharpOption<HttpContext>>>

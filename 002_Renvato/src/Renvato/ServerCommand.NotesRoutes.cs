@@ -212,7 +212,7 @@ namespace Renvato {
         // The guid is passed through unchanged with each call. Both forwarders again resolve to
         // the caller's next.
         return FSharpFunc<HttpFunc, HttpContext>.InvokeFast<HttpFuncResult>(
-          bbo(guid, new Tuple<HttpFunc, HttpContext>(new GuidForwarder(next), ctx)),
+          RouteForNotes(guid, new Tuple<HttpFunc, HttpContext>(new GuidForwarder(next), ctx)),
           new GuidFallbackForwarder(next),
           ctx);
       }

@@ -63,10 +63,10 @@ namespace Renvato
 
             public override System.Threading.Tasks.Task<FSharpOption<HttpContext>> Invoke(FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>> next, HttpContext ctx)
             {
-                // Invokes the handler that bbk builds from the next function and context, then
+                // Invokes the handler that RouteForSchedule builds from the next function and context, then
                 // runs it with a second, separate wrapper around the same next, so both the
                 // builder and the built handler continue to the same continuation.
-                return FSharpFunc<FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>, HttpContext>.InvokeFast<System.Threading.Tasks.Task<FSharpOption<HttpContext>>>(bbk(new System.Tuple<FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>, HttpContext>((FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>)new NextFuncWrapper2(next), ctx)), (FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>)new NextFuncAdapter2(next), ctx);
+                return FSharpFunc<FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>, HttpContext>.InvokeFast<System.Threading.Tasks.Task<FSharpOption<HttpContext>>>(RouteForSchedule(new System.Tuple<FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>, HttpContext>((FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>)new NextFuncWrapper2(next), ctx)), (FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>)new NextFuncAdapter2(next), ctx);
             }
 
             /// <summary>
@@ -76,7 +76,7 @@ namespace Renvato
         }
 
         /// <summary>
-        /// An FSharpFunc wrapper for the next continuation that is given to bbk when it builds the
+        /// An FSharpFunc wrapper for the next continuation that is given to RouteForSchedule when it builds the
         /// handler.
         /// </summary>
         [Serializable]
@@ -221,10 +221,10 @@ namespace Renvato
 
             public override System.Threading.Tasks.Task<FSharpOption<HttpContext>> Invoke(FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>> next, HttpContext ctx)
             {
-                // Same shape as ComposedRouteHandler, but the handler is built by bbl and the
+                // Same shape as ComposedRouteHandler, but the handler is built by RouteForTest and the
                 // wrappers are NextFuncWrapperB and NextFuncAdapterB; both wrappers forward to the
                 // one next that was passed in.
-                return FSharpFunc<FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>, HttpContext>.InvokeFast<System.Threading.Tasks.Task<FSharpOption<HttpContext>>>(bbl(new System.Tuple<FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>, HttpContext>((FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>)new NextFuncWrapperB(next), ctx)), (FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>)new NextFuncAdapterB(next), ctx);
+                return FSharpFunc<FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>, HttpContext>.InvokeFast<System.Threading.Tasks.Task<FSharpOption<HttpContext>>>(RouteForTest(new System.Tuple<FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>, HttpContext>((FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>)new NextFuncWrapperB(next), ctx)), (FSharpFunc<HttpContext, System.Threading.Tasks.Task<FSharpOption<HttpContext>>>)new NextFuncAdapterB(next), ctx);
             }
 
             internal static readonly ComposedRouteAltHandler Instance = new ComposedRouteAltHandler();

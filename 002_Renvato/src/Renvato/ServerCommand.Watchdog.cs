@@ -120,37 +120,37 @@ namespace Renvato
             return new ExportRouteClosure(RouteParseErrorFactory.Instance, ExportRequestHandler.Instance);
         }
 
-        internal static HttpHandler bbi(Tuple<HttpFunc, HttpContext> input)
+        internal static HttpHandler RouteForStress(Tuple<HttpFunc, HttpContext> input)
         {
             return new StressRouteClosure(StressParseErrorFactory.Instance, StressRequestHandler.Instance);
         }
 
-        internal static HttpHandler bbj(Tuple<HttpFunc, HttpContext> input)
+        internal static HttpHandler RouteForLog(Tuple<HttpFunc, HttpContext> input)
         {
             return new LogRouteClosure(LogParseErrorFactory.Instance, LogRequestHandler.Instance);
         }
 
-        internal static HttpHandler bbk(Tuple<HttpFunc, HttpContext> input)
+        internal static HttpHandler RouteForSchedule(Tuple<HttpFunc, HttpContext> input)
         {
             return new ScheduleRequestHandler(RouteParamBinder.Instance, ScheduleRequestBinder.Instance);
         }
 
-        internal static HttpHandler bbl(Tuple<HttpFunc, HttpContext> input)
+        internal static HttpHandler RouteForTest(Tuple<HttpFunc, HttpContext> input)
         {
             return new TestRequestHandler(RouteParamBinderB.Instance, TestRequestBinder.Instance);
         }
 
-        internal static HttpHandler bbo(Guid guid, Tuple<HttpFunc, HttpContext> input)
+        internal static HttpHandler RouteForNotes(Guid guid, Tuple<HttpFunc, HttpContext> input)
         {
             return new NotesRequestHandler(PathHandlerFactory.Instance, new NotesGuidHandler(guid));
         }
 
-        internal static HttpHandler bbq(Tuple<HttpFunc, HttpContext> input)
+        internal static HttpHandler RouteForTestState(Tuple<HttpFunc, HttpContext> input)
         {
             return new TestStateHandler2(State.store.GetState().Test);
         }
 
-        internal static HttpHandler bbr(Tuple<HttpFunc, HttpContext> input)
+        internal static HttpHandler RouteForUnschedule(Tuple<HttpFunc, HttpContext> input)
         {
             return new UnscheduleRequestHandler(ParsingErrorFactory.Instance, UnscheduleRequestHandler2.Instance);
         }

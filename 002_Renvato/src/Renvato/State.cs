@@ -42,7 +42,7 @@ public static partial class State {
   /// <summary>
   /// Field-by-field equality of two TestStates with the given comparer, in declaration order.
   /// </summary>
-  internal static bool bfj(State.TestState @this, State.TestState obj, IEqualityComparer comp, Unit unitVar) {
+  internal static bool EqualTestStates(State.TestState @this, State.TestState obj, IEqualityComparer comp, Unit unitVar) {
     return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<FSharpx.Collections.Queue<TestTypes.Unit>>>(comp, @this.suiteValue, obj.suiteValue)
       && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Result>>(comp, @this.resultValue, obj.resultValue)
       && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, @this.pathValue, obj.pathValue)
@@ -632,8 +632,8 @@ public static partial class State {
       {
         if (!((State.TestState) obj == null))
         {
-          // Field-by-field comparison with comp is done by bfj.
-          result = State.bfj(this, obj, comp, null);
+          // Field-by-field comparison with comp is done by EqualTestStates.
+          result = State.EqualTestStates(this, obj, comp, null);
         }
         else
           result = false;

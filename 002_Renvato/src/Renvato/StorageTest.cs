@@ -38,15 +38,15 @@ namespace Renvato
                 // an exception.
                 if (isPathWritable(path))
                 {
-                    randomRead = bgl(false, false, path);
+                    randomRead = managedStorageTest(false, false, path);
                     // The one-second pauses come between runs, so the full managed pass takes at
                     // least three seconds plus the four tests.
                     FSharpAsync.RunSynchronously(FSharpAsync.Sleep(1000), null, null);
-                    randomWrite = bgl(false, true, path);
+                    randomWrite = managedStorageTest(false, true, path);
                     FSharpAsync.RunSynchronously(FSharpAsync.Sleep(1000), null, null);
-                    sequentialRead = bgl(true, false, path);
+                    sequentialRead = managedStorageTest(true, false, path);
                     FSharpAsync.RunSynchronously(FSharpAsync.Sleep(1000), null, null);
-                    sequentialWrite = bgl(true, true, path);
+                    sequentialWrite = managedStorageTest(true, true, path);
                     // This removes the file the runs leave in the folder. The name is appended
                     // with no separator, so the configured path must end with one, as
                     // Path.GetTempPath does.
@@ -121,7 +121,7 @@ namespace Renvato
         /// move 1 MB blocks in order, random passes 4 KB blocks at random offsets. A write pass
         /// ends with a flush to the disk; a read pass makes the file first when it is missing.
         /// </summary>
-        public static int bgl(bool isSequential, bool isWriteTest, string path)
+        public static int managedStorageTest(bool isSequential, bool isWriteTest, string path)
         {
             const long fileSize = 256L * 1024 * 1024;
             string file = path + StringCache.abe(-388419326);

@@ -23,12 +23,12 @@ namespace Renvato
     /// <summary>
     /// SensorResult's fields after the pass flag: peak temperature, peak power, battery flag.
     /// </summary>
-    internal static int bhh(TestTypes.SensorResult @this, TestTypes.SensorResult obj, FSharpUnit unitVar)
+    internal static int CompareSensorResultTail(TestTypes.SensorResult @this, TestTypes.SensorResult obj, FSharpUnit unitVar)
     {
-      return TestTypes.bhj(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
+      return TestTypes.CompareSensorResultTailWith(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
     }
 
-    internal static int bhj(IComparer comp, TestTypes.SensorResult @this, TestTypes.SensorResult objTemp, FSharpUnit unitVar)
+    internal static int CompareSensorResultTailWith(IComparer comp, TestTypes.SensorResult @this, TestTypes.SensorResult objTemp, FSharpUnit unitVar)
     {
       int num1 = TestTypes.CompareFloats(comp, @this.peakTemperature, objTemp.peakTemperature);
       if (num1 != 0)
@@ -42,7 +42,7 @@ namespace Renvato
     /// <summary>
     /// GroupResults' fields after the total score, in field order.
     /// </summary>
-    internal static int bhp(TestTypes.GroupResults @this, TestTypes.GroupResults obj, FSharpUnit unitVar)
+    internal static int CompareGroupSubScores(TestTypes.GroupResults @this, TestTypes.GroupResults obj, FSharpUnit unitVar)
     {
       int[] left = { @this.cpuScore, @this.gpuScore, @this.memoryScore, @this.storageScore };
       int[] right = { obj.cpuScore, obj.gpuScore, obj.memoryScore, obj.storageScore };
@@ -55,20 +55,15 @@ namespace Renvato
       return 0;
     }
 
-    internal static int bhq(TestTypes.GroupResults @this, TestTypes.GroupResults obj, FSharpUnit unitVar)
-    {
-      return TestTypes.bhp(@this, obj, unitVar);
-    }
-
     /// <summary>
     /// SimpleScores in field order; an absent score (None) sorts before any present one.
     /// </summary>
-    internal static int bhn(TestTypes.SimpleScores @this, TestTypes.SimpleScores obj, FSharpUnit unitVar)
+    internal static int CompareSimpleScores(TestTypes.SimpleScores @this, TestTypes.SimpleScores obj, FSharpUnit unitVar)
     {
-      return TestTypes.bho(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
+      return TestTypes.CompareSimpleScoresWith(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
     }
 
-    internal static int bho(IComparer comp, TestTypes.SimpleScores @this, TestTypes.SimpleScores objTemp, FSharpUnit unitVar)
+    internal static int CompareSimpleScoresWith(IComparer comp, TestTypes.SimpleScores @this, TestTypes.SimpleScores objTemp, FSharpUnit unitVar)
     {
       FSharpOption<int>[] left = { @this.score, @this.cpuScore, @this.gpuScore, @this.memoryScore, @this.storageScore };
       FSharpOption<int>[] right = { objTemp.score, objTemp.cpuScore, objTemp.gpuScore, objTemp.memoryScore, objTemp.storageScore };

@@ -39,8 +39,8 @@ namespace Renvato
       // earlier ties.
       int num4 = (@this.passed ? 1 : 0) - (obj.passed ? 1 : 0);
       // Only reached when date, name, duration and pass flag all tie; the remaining fields are
-      // compared by bhh.
-      return num4 != 0 ? num4 : TestTypes.bhh(@this, obj, null);
+      // compared by CompareSensorResultTail.
+      return num4 != 0 ? num4 : TestTypes.CompareSensorResultTail(@this, obj, null);
     }
 
     /// <summary>
@@ -61,8 +61,8 @@ namespace Renvato
       if (num3 != 0)
         return num3;
       int num4 = (@this.passed ? 1 : 0) - (objTemp.passed ? 1 : 0);
-      // Same tie-break as the comparer-free version, but it passes comp on to bhj.
-      return num4 != 0 ? num4 : TestTypes.bhj(comp, @this, objTemp, null);
+      // Same tie-break as the comparer-free version, but it passes comp on to CompareSensorResultTailWith.
+      return num4 != 0 ? num4 : TestTypes.CompareSensorResultTailWith(comp, @this, objTemp, null);
     }
 
     /// <summary>
@@ -549,7 +549,7 @@ namespace Renvato
         {
           if (obj != null)
           {
-            // The overall score decides the order first; sub-scores only break ties through bhp.
+            // The overall score decides the order first; sub-scores only break ties through CompareGroupSubScores.
             int num1 = this.score;
             int num2 = obj.score;
             int num3 = num1 > num2 ? 1 : 0;
@@ -557,7 +557,7 @@ namespace Renvato
             int num5 = num3 - num4;
             // (a > b) - (a < b) is used rather than a - b so that extreme int scores cannot
             // overflow.
-            return num5 != 0 ? num5 : TestTypes.bhp(this, obj, null);
+            return num5 != 0 ? num5 : TestTypes.CompareGroupSubScores(this, obj, null);
           }
           else
             return 1;
@@ -582,8 +582,8 @@ namespace Renvato
             int num3 = num1 > num2 ? 1 : 0;
             int num4 = num1 < num2 ? 1 : 0;
             int num5 = num3 - num4;
-            // Tie-break for the comparer path goes through bhq.
-            return num5 != 0 ? num5 : TestTypes.bhq(this, groupResults, null);
+            // Tie-break for the comparer path goes through CompareGroupSubScores.
+            return num5 != 0 ? num5 : TestTypes.CompareGroupSubScores(this, groupResults, null);
           }
           else
             return 1;
@@ -1423,9 +1423,9 @@ namespace Renvato
       {
         if (this != null)
         {
-          // Field-wise ordering is delegated to bho or bhn.
+          // Field-wise ordering is delegated to CompareSimpleScoresWith or CompareSimpleScores.
           if (obj != null)
-            return TestTypes.bhn(this, obj, null);
+            return TestTypes.CompareSimpleScores(this, obj, null);
           else
             return 1;
         }
@@ -1443,7 +1443,7 @@ namespace Renvato
         if (this != null)
         {
           if ((TestTypes.SimpleScores) obj != null)
-            return TestTypes.bho(comp, this, simpleScores, null);
+            return TestTypes.CompareSimpleScoresWith(comp, this, simpleScores, null);
           else
             return 1;
         }

@@ -143,7 +143,7 @@ namespace Renvato.Windows
             // A null option is F#'s None. The single "Unknown" entry then makes gpuString
             // "Unknown", so the method returns None.
             var stringList = devices != null ?
-                ListModule.OfSeq(devices.Value.bmr)
+                ListModule.OfSeq(devices.Value.NamesValue)
                 : FSharpList<string>.Cons("Unknown", FSharpList<string>.Empty);
             // start by sorting our lists - this is important so we can filter out any results as required
             var sortedLists = sortGpusByPriority(ListModule.Map(FSharpFunc<string, FSharpList<string>>.FromConverter(p => FSharpList<string>.Cons(p, FSharpList<string>.Cons(string.Empty, FSharpList<string>.Empty))), stringList));
@@ -155,7 +155,7 @@ namespace Renvato.Windows
             // service list. Two identical entries give a count of 2 and an SLI label.
             var gpuString = devices != null ? formatGpu(PartService.cleanPartString(gpuFirstName), gpuCount) : "Unknown";
             // get memory size
-            var size = (long)(devices != null ? devices.Value.bms[0] : 0);
+            var size = (long)(devices != null ? devices.Value.MemoryValue[0] : 0);
             // unless we got unknown, return the first result
             if (string.Equals(gpuString,"Unknown"))
             {
