@@ -26,18 +26,18 @@ internal static class CpuBenchmarkSuite {
     internal static readonly Microsoft.FSharp.Collections.FSharpList<Renvato.TestTypes.Unit> CpuBenchmarks;
 }
 
-internal static class ProjectIdentity {
-    static ProjectIdentity() {
-        // Fixed GUID, the same in every run.
-        ApplicationId   = new Guid(0x72631E54, 0x78A4, 0x11D0, 0xBC, 0xF7, 0x00, 0xAA, 0x00, 0xB7, 0xB3, 0x2A);
+internal static class BatteryIoControl {
+    static BatteryIoControl() {
+        // The battery device class.
+        GUID_DEVCLASS_BATTERY = new Guid(0x72631E54, 0x78A4, 0x11D0, 0xBC, 0xF7, 0x00, 0xAA, 0x00, 0xB7, 0xB3, 0x2A);
         // The three codes step up by 4 and then by 8.
-        FirstErrorCode  = 0x294040;
-        SecondErrorCode = 0x294044;
-        ThirdErrorCode  = 0x29404C;
+        IOCTL_BATTERY_QUERY_TAG = 0x294040;
+        IOCTL_BATTERY_QUERY_INFORMATION = 0x294044;
+        IOCTL_BATTERY_QUERY_STATUS = 0x29404C;
     }
 
-    internal static readonly Guid ApplicationId;
-    internal static readonly int FirstErrorCode, SecondErrorCode, ThirdErrorCode;
+    internal static readonly Guid GUID_DEVCLASS_BATTERY;
+    internal static readonly int IOCTL_BATTERY_QUERY_TAG, IOCTL_BATTERY_QUERY_INFORMATION, IOCTL_BATTERY_QUERY_STATUS;
 }
 
 internal static class DatabaseHolder {

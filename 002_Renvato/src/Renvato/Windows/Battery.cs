@@ -116,17 +116,17 @@ public static partial class Battery
     /// Device class GUID used both to list devices and to enumerate their interfaces. It must be
     /// the same in both calls.
     /// </summary>
-    public static Guid GUID_DEVCLASS_BATTERY => ProjectIdentity.ApplicationId;
+    public static Guid GUID_DEVCLASS_BATTERY => BatteryIoControl.GUID_DEVCLASS_BATTERY;
 
     /// <summary>
-    /// Control code values are read from ProjectIdentity. They are cast to uint at the call sites,
+    /// Control code values are read from BatteryIoControl. They are cast to uint at the call sites,
     /// so negative values keep their bit pattern.
     /// </summary>
-    public static int IOCTL_BATTERY_QUERY_TAG => ProjectIdentity.FirstErrorCode;
+    public static int IOCTL_BATTERY_QUERY_TAG => BatteryIoControl.IOCTL_BATTERY_QUERY_TAG;
 
-    public static int IOCTL_BATTERY_QUERY_INFORMATION => ProjectIdentity.SecondErrorCode;
+    public static int IOCTL_BATTERY_QUERY_INFORMATION => BatteryIoControl.IOCTL_BATTERY_QUERY_INFORMATION;
 
-    public static int IOCTL_BATTERY_QUERY_STATUS => ProjectIdentity.ThirdErrorCode;
+    public static int IOCTL_BATTERY_QUERY_STATUS => BatteryIoControl.IOCTL_BATTERY_QUERY_STATUS;
 
     /// <summary>
     /// Flags for the class device query. Only PRESENT and DEVICEINTERFACE are used here.
