@@ -300,7 +300,7 @@ internal static class SystemInfoCache
         DiagnosticsReport = Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>.Some(new Renvato.InfoTypes.Diagnostics(Renvato.Mac.PerformancePlan, default(Microsoft.FSharp.Core.FSharpOption<string>), Renvato.Mac.FileSystem, default(Microsoft.FSharp.Core.FSharpOption<string>), default(Microsoft.FSharp.Core.FSharpOption<string>), default(Microsoft.FSharp.Core.FSharpOption<string>), Microsoft.FSharp.Core.FSharpOption<string>.Some(Renvato.Mac.SerializedHardware), Renvato.Mac.ProcessorName, Renvato.Mac.MachineSerial, default(Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.BatteryInfo>)));
         // Storage is split by two predicates into internal and external sets; the two sets are
         // filtered independently, so one volume could appear in both or in neither.
-        InternalStorage = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.Mac.spStorageDataType>((Microsoft.FSharp.Core.FSharpFunc<Renvato.Mac.spStorageDataType, bool>)Renvato.Mac.kx.Instance, Renvato.Mac.HardwareRecord.storage);
+        InternalStorage = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.Mac.spStorageDataType>(Renvato.Mac.InternalStorageFilter.Instance, Renvato.Mac.HardwareRecord.storage);
         string bootDrive;
         if (Renvato.Mac.InternalStorage != null)
         {
@@ -343,7 +343,7 @@ internal static class SystemInfoCache
             bootDrive = StringCache.abe(-388431660);
         };
         BootDriveName = bootDrive;
-        ExternalStorage = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.Mac.spStorageDataType>((Microsoft.FSharp.Core.FSharpFunc<Renvato.Mac.spStorageDataType, bool>)Renvato.Mac.ky.Instance, Renvato.Mac.HardwareRecord.storage);
+        ExternalStorage = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.Mac.spStorageDataType>(Renvato.Mac.ExternalStorageFilter.Instance, Renvato.Mac.HardwareRecord.storage);
         string medium;
         if (Renvato.Mac.ExternalStorage != null)
         {
@@ -682,7 +682,7 @@ internal static class SystemInfoCache
         {
             Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, string>> format;
             format = Microsoft.FSharp.Core.PrintfModule.PrintFormatToStringThen<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, string>>>(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, string>>, Microsoft.FSharp.Core.Unit, string, string, System.Tuple<string, int>>(StringCache.abe(-388428302) + "%O%O"));
-            processorLabel = Microsoft.FSharp.Core.FSharpFunc<string, int>.InvokeFast<string>((Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, string>>)new Renvato.Mac.kv(format), Renvato.Mac.CleanedPartName, System.Environment.ProcessorCount);
+            processorLabel = Microsoft.FSharp.Core.FSharpFunc<string, int>.InvokeFast<string>(new Renvato.Mac.CurriedFormatAdapter(format), Renvato.Mac.CleanedPartName, System.Environment.ProcessorCount);
         }
         else
         {

@@ -268,9 +268,9 @@ namespace Renvato
     /// Keeps the volume mounted at "/" (the boot drive).
     /// </summary>
     [Serializable]
-    internal sealed class kx : FSharpFunc<spStorageDataType, bool>
+    internal sealed class InternalStorageFilter : FSharpFunc<spStorageDataType, bool>
     {
-      internal static readonly kx Instance = new kx();
+      internal static readonly InternalStorageFilter Instance = new InternalStorageFilter();
 
       public override bool Invoke(spStorageDataType storage)
       {
@@ -282,9 +282,9 @@ namespace Renvato
     /// Keeps the volume mounted at "/", whose drive gives the storage medium.
     /// </summary>
     [Serializable]
-    internal sealed class ky : FSharpFunc<spStorageDataType, bool>
+    internal sealed class ExternalStorageFilter : FSharpFunc<spStorageDataType, bool>
     {
-      internal static readonly ky Instance = new ky();
+      internal static readonly ExternalStorageFilter Instance = new ExternalStorageFilter();
 
       public override bool Invoke(spStorageDataType storage)
       {
@@ -296,11 +296,11 @@ namespace Renvato
     /// Applies a curried two-argument format to both arguments.
     /// </summary>
     [Serializable]
-    internal sealed class kv : OptimizedClosures.FSharpFunc<string, int, string>
+    internal sealed class CurriedFormatAdapter : OptimizedClosures.FSharpFunc<string, int, string>
     {
       public FSharpFunc<string, FSharpFunc<int, string>> format;
 
-      internal kv(FSharpFunc<string, FSharpFunc<int, string>> format)
+      internal CurriedFormatAdapter(FSharpFunc<string, FSharpFunc<int, string>> format)
       {
         this.format = format;
       }

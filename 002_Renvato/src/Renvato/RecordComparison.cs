@@ -14,9 +14,9 @@ namespace Renvato
     /// <summary>
     /// Result ordering after id and date: the remaining fields in declaration order.
     /// </summary>
-    internal static int ut(Result a, Result b, Unit _) => ut(LanguagePrimitives.GenericComparer, a, b, _);
+    internal static int CompareRemainingFields(Result a, Result b, Unit _) => CompareRemainingFields(LanguagePrimitives.GenericComparer, a, b, _);
 
-    internal static int ut(IComparer comp, Result a, Result b, Unit _)
+    internal static int CompareRemainingFields(IComparer comp, Result a, Result b, Unit _)
     {
       int num = string.CompareOrdinal(a.checksumValue, b.checksumValue);
       if (num != 0) return num;
@@ -40,7 +40,7 @@ namespace Renvato
     /// <summary>
     /// Result hash over every field, combined the F# record way (last field first).
     /// </summary>
-    internal static int ut(IEqualityComparer comp, Result a, Unit _)
+    internal static int HashFields(IEqualityComparer comp, Result a, Unit _)
     {
       int num = 0;
       num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, a.systemInfo) + ((num << 6) + (num >> 2)));
@@ -59,7 +59,7 @@ namespace Renvato
     /// <summary>
     /// Result equality with a comparer, after id, date and checksum.
     /// </summary>
-    internal static bool ut(Result a, Result b, IEqualityComparer comp, Unit _)
+    internal static bool EqualsRemainingFields(Result a, Result b, IEqualityComparer comp, Unit _)
     {
       return a.submittedFlag == b.submittedFlag
         && string.Equals(a.sourceValue, b.sourceValue)
@@ -74,7 +74,7 @@ namespace Renvato
     /// <summary>
     /// Result equality (ER semantics) after the id.
     /// </summary>
-    internal static bool buf(Result a, Result b, Unit _)
+    internal static bool EqualsAfterId(Result a, Result b, Unit _)
     {
       return a.runDate.Equals(b.runDate)
         && string.Equals(a.checksumValue, b.checksumValue)
@@ -91,7 +91,7 @@ namespace Renvato
     /// <summary>
     /// SensorLog ordering after the date: the eight readings in declaration order.
     /// </summary>
-    internal static int uu(SensorLog a, SensorLog b, Unit _)
+    internal static int CompareRemainingFields(SensorLog a, SensorLog b, Unit _)
     {
       int num = a.cpuTempValue.CompareTo(b.cpuTempValue);
       if (num != 0) return num;
@@ -110,9 +110,7 @@ namespace Renvato
       return a.batteryFullValue.CompareTo(b.batteryFullValue);
     }
 
-    internal static int uw(SensorLog a, SensorLog b, Unit _) => uu(a, b, _);
-
-    internal static int ut(IEqualityComparer comp, SensorLog a, Unit _)
+    internal static int HashFields(IEqualityComparer comp, SensorLog a, Unit _)
     {
       int num = 0;
       num = -1640531527 + (a.batteryFullValue + ((num << 6) + (num >> 2)));

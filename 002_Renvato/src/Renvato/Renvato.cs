@@ -231,7 +231,7 @@ namespace Renvato
           }
 
           // A null argument sorts before a non-null instance. Two nulls compare equal.
-          return RecordComparison.uu(this, obj, null);
+          return RecordComparison.CompareRemainingFields(this, obj, null);
         }
 
         return 1;
@@ -270,7 +270,7 @@ namespace Renvato
             return num;
           }
 
-          return RecordComparison.uw(this, obj2, null);
+          return RecordComparison.CompareRemainingFields(this, obj2, null);
         }
 
         return 1;
@@ -288,7 +288,7 @@ namespace Renvato
     {
       if (this != null)
       {
-        return RecordComparison.ut(comp, this, null);
+        return RecordComparison.HashFields(comp, this, null);
       }
 
       return 0;
@@ -464,12 +464,12 @@ namespace Renvato
   public static class SensorTask
   {
     [Serializable]
-    internal sealed class ArmSelector : FSharpFunc<InfoTypes.Sensors, double>
+    internal sealed class CpuFrequencySelector : FSharpFunc<InfoTypes.Sensors, double>
     {
-      internal static readonly SensorTask.ArmSelector Instance = new SensorTask.ArmSelector();
+      internal static readonly SensorTask.CpuFrequencySelector Instance = new SensorTask.CpuFrequencySelector();
 
       [DebuggerNonUserCode]
-      internal ArmSelector()
+      internal CpuFrequencySelector()
       {
       }
 
@@ -480,12 +480,12 @@ namespace Renvato
     }
 
     [Serializable]
-    internal sealed class ArkSelector : FSharpFunc<InfoTypes.Sensors, double>
+    internal sealed class CpuPowerSelector : FSharpFunc<InfoTypes.Sensors, double>
     {
-      internal static readonly SensorTask.ArkSelector Instance = new SensorTask.ArkSelector();
+      internal static readonly SensorTask.CpuPowerSelector Instance = new SensorTask.CpuPowerSelector();
 
       [DebuggerNonUserCode]
-      internal ArkSelector()
+      internal CpuPowerSelector()
       {
       }
 
@@ -496,12 +496,12 @@ namespace Renvato
     }
 
     [Serializable]
-    internal sealed class ArjSelector : FSharpFunc<InfoTypes.Sensors, double>
+    internal sealed class CpuTemperatureSelector : FSharpFunc<InfoTypes.Sensors, double>
     {
-      internal static readonly SensorTask.ArjSelector Instance = new SensorTask.ArjSelector();
+      internal static readonly SensorTask.CpuTemperatureSelector Instance = new SensorTask.CpuTemperatureSelector();
 
       [DebuggerNonUserCode]
-      internal ArjSelector()
+      internal CpuTemperatureSelector()
       {
       }
 
@@ -512,12 +512,12 @@ namespace Renvato
     }
 
     [Serializable]
-    internal sealed class ArlSelector : FSharpFunc<InfoTypes.Sensors, double>
+    internal sealed class CpuUsageSelector : FSharpFunc<InfoTypes.Sensors, double>
     {
-      internal static readonly SensorTask.ArlSelector Instance = new SensorTask.ArlSelector();
+      internal static readonly SensorTask.CpuUsageSelector Instance = new SensorTask.CpuUsageSelector();
 
       [DebuggerNonUserCode]
-      internal ArlSelector()
+      internal CpuUsageSelector()
       {
       }
 
@@ -528,12 +528,12 @@ namespace Renvato
     }
 
     [Serializable]
-    internal sealed class AroSelector : FSharpFunc<InfoTypes.Sensors, double>
+    internal sealed class GpuPowerSelector : FSharpFunc<InfoTypes.Sensors, double>
     {
-      internal static readonly SensorTask.AroSelector Instance = new SensorTask.AroSelector();
+      internal static readonly SensorTask.GpuPowerSelector Instance = new SensorTask.GpuPowerSelector();
 
       [DebuggerNonUserCode]
-      internal AroSelector()
+      internal GpuPowerSelector()
       {
       }
 
@@ -544,12 +544,12 @@ namespace Renvato
     }
 
     [Serializable]
-    internal sealed class ArnSelector : FSharpFunc<InfoTypes.Sensors, double>
+    internal sealed class GpuTemperatureSelector : FSharpFunc<InfoTypes.Sensors, double>
     {
-      internal static readonly SensorTask.ArnSelector Instance = new SensorTask.ArnSelector();
+      internal static readonly SensorTask.GpuTemperatureSelector Instance = new SensorTask.GpuTemperatureSelector();
 
       [DebuggerNonUserCode]
-      internal ArnSelector()
+      internal GpuTemperatureSelector()
       {
       }
 
@@ -560,12 +560,12 @@ namespace Renvato
     }
 
     [Serializable]
-    internal sealed class ArpSelector : FSharpFunc<InfoTypes.Sensors, double>
+    internal sealed class GpuUsageSelector : FSharpFunc<InfoTypes.Sensors, double>
     {
-      internal static readonly SensorTask.ArpSelector Instance = new SensorTask.ArpSelector();
+      internal static readonly SensorTask.GpuUsageSelector Instance = new SensorTask.GpuUsageSelector();
 
       [DebuggerNonUserCode]
-      internal ArpSelector()
+      internal GpuUsageSelector()
       {
       }
 
@@ -576,12 +576,12 @@ namespace Renvato
     }
 
     [Serializable]
-    internal sealed class AruFlagSelector : FSharpFunc<InfoTypes.Sensors, double>
+    internal sealed class OnBatteryFlagSelector : FSharpFunc<InfoTypes.Sensors, double>
     {
-      internal static readonly SensorTask.AruFlagSelector Instance = new SensorTask.AruFlagSelector();
+      internal static readonly SensorTask.OnBatteryFlagSelector Instance = new SensorTask.OnBatteryFlagSelector();
 
       [DebuggerNonUserCode]
-      internal AruFlagSelector()
+      internal OnBatteryFlagSelector()
       {
       }
 
@@ -699,14 +699,14 @@ namespace Renvato
     /// </summary>
     public static FSharpList<SensorData> toSensorData(FSharpList<InfoTypes.Sensors> sensorReplies)
     {
-      FSharpList<double> cpuTemps = ListModule.Map<InfoTypes.Sensors, double>(ArjSelector.Instance, sensorReplies);
-      FSharpList<double> cpuPowers = ListModule.Map<InfoTypes.Sensors, double>(ArkSelector.Instance, sensorReplies);
-      FSharpList<double> cpuUsages = ListModule.Map<InfoTypes.Sensors, double>(ArlSelector.Instance, sensorReplies);
-      FSharpList<double> cpuFrequencies = ListModule.Map<InfoTypes.Sensors, double>(ArmSelector.Instance, sensorReplies);
-      FSharpList<double> gpuTemps = ListModule.Map<InfoTypes.Sensors, double>(ArnSelector.Instance, sensorReplies);
-      FSharpList<double> gpuPowers = ListModule.Map<InfoTypes.Sensors, double>(AroSelector.Instance, sensorReplies);
-      FSharpList<double> gpuUsages = ListModule.Map<InfoTypes.Sensors, double>(ArpSelector.Instance, sensorReplies);
-      FSharpList<double> charging = ListModule.Map<InfoTypes.Sensors, double>(AruFlagSelector.Instance, sensorReplies);
+      FSharpList<double> cpuTemps = ListModule.Map<InfoTypes.Sensors, double>(CpuTemperatureSelector.Instance, sensorReplies);
+      FSharpList<double> cpuPowers = ListModule.Map<InfoTypes.Sensors, double>(CpuPowerSelector.Instance, sensorReplies);
+      FSharpList<double> cpuUsages = ListModule.Map<InfoTypes.Sensors, double>(CpuUsageSelector.Instance, sensorReplies);
+      FSharpList<double> cpuFrequencies = ListModule.Map<InfoTypes.Sensors, double>(CpuFrequencySelector.Instance, sensorReplies);
+      FSharpList<double> gpuTemps = ListModule.Map<InfoTypes.Sensors, double>(GpuTemperatureSelector.Instance, sensorReplies);
+      FSharpList<double> gpuPowers = ListModule.Map<InfoTypes.Sensors, double>(GpuPowerSelector.Instance, sensorReplies);
+      FSharpList<double> gpuUsages = ListModule.Map<InfoTypes.Sensors, double>(GpuUsageSelector.Instance, sensorReplies);
+      FSharpList<double> charging = ListModule.Map<InfoTypes.Sensors, double>(OnBatteryFlagSelector.Instance, sensorReplies);
       FSharpList<Tuple<FSharpList<double>, string>> series = FSharpList<Tuple<FSharpList<double>, string>>.Cons(new Tuple<FSharpList<double>, string>(cpuTemps, StringCache.abe(-388430636)), FSharpList<Tuple<FSharpList<double>, string>>.Cons(new Tuple<FSharpList<double>, string>(cpuPowers, StringCache.abe(-388430651)), FSharpList<Tuple<FSharpList<double>, string>>.Cons(new Tuple<FSharpList<double>, string>(cpuUsages, StringCache.abe(-388430618)), FSharpList<Tuple<FSharpList<double>, string>>.Cons(new Tuple<FSharpList<double>, string>(cpuFrequencies, StringCache.abe(-388421065)), FSharpList<Tuple<FSharpList<double>, string>>.Cons(new Tuple<FSharpList<double>, string>(gpuTemps, StringCache.abe(-388430848)), FSharpList<Tuple<FSharpList<double>, string>>.Cons(new Tuple<FSharpList<double>, string>(gpuPowers, StringCache.abe(-388430607)), FSharpList<Tuple<FSharpList<double>, string>>.Cons(new Tuple<FSharpList<double>, string>(gpuUsages, StringCache.abe(-388430830)), FSharpList<Tuple<FSharpList<double>, string>>.Cons(new Tuple<FSharpList<double>, string>(charging, StringCache.abe(-388421055)), FSharpList<Tuple<FSharpList<double>, string>>.Empty))))))));
       FSharpList<FSharpOption<SensorData>> options = ListModule.Map<Tuple<FSharpList<double>, string>, FSharpOption<SensorData>>(SensorDataBuilder.Instance, series);
       return ListModule.Map<FSharpOption<SensorData>, SensorData>(OptionValueSelector.Instance, ListModule.Filter<FSharpOption<SensorData>>(HasValuePredicate.Instance, options));

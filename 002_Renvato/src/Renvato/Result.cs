@@ -114,7 +114,7 @@ public sealed class Result : IEquatable<Result>, IStructuralEquatable, IComparab
           return num2;
         }
 
-        return RecordComparison.ut(this, obj, null);
+        return RecordComparison.CompareRemainingFields(this, obj, null);
       }
 
       return 1;
@@ -159,7 +159,7 @@ public sealed class Result : IEquatable<Result>, IStructuralEquatable, IComparab
           return num2;
         }
 
-        return RecordComparison.ut(comp, this, other, null);
+        return RecordComparison.CompareRemainingFields(comp, this, other, null);
       }
 
       return 1;
@@ -180,7 +180,7 @@ public sealed class Result : IEquatable<Result>, IStructuralEquatable, IComparab
   {
     if (this != null)
     {
-      return RecordComparison.ut(comp, this, null);
+      return RecordComparison.HashFields(comp, this, null);
     }
 
     return 0;
@@ -203,7 +203,7 @@ public sealed class Result : IEquatable<Result>, IStructuralEquatable, IComparab
       {
         if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, runId, obj.runId) && DateTime.Equals(runDate, obj.runDate) && string.Equals(checksumValue, obj.checksumValue))
         {
-          return RecordComparison.ut(this, obj, comp, null);
+          return RecordComparison.EqualsRemainingFields(this, obj, comp, null);
         }
 
         return false;
@@ -232,7 +232,7 @@ public sealed class Result : IEquatable<Result>, IStructuralEquatable, IComparab
       {
         if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(runId, obj.runId))
         {
-          return RecordComparison.buf(this, obj, null);
+          return RecordComparison.EqualsAfterId(this, obj, null);
         }
 
         return false;

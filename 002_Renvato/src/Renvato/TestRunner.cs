@@ -83,12 +83,12 @@ public static partial class TestRunner
             systemInfo
         );
 
-        // Copies result1 with the third field set to ch(result1). It is built afterwards because
-        // ch reads the finished result1.
+        // Copies result1 with the third field set to ComputeChecksum(result1). It is built afterwards because
+        // ComputeChecksum reads the finished result1.
         Result result2 = new (
             result1.runId,
             result1.runDate,
-            ch(result1),
+            ComputeChecksum(result1),
             result1.submittedFlag,
             result1.sourceValue,
             result1.customNameOption,
@@ -201,7 +201,7 @@ public static partial class TestRunner
     /// <summary>
     /// The result's checksum: HMAC-SHA256 of its JSON (with an empty checksum field), as base64.
     /// </summary>
-    public static string ch(Result result)
+    public static string ComputeChecksum(Result result)
     {
         byte[] json = System.Text.Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(result, Extensions.SerializerSettings));
         lock (HmacSigner.Signer)
