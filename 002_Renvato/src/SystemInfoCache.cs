@@ -102,7 +102,7 @@ internal static class SystemInfoCache
             string gpuJson;
             // GPU details arrive as JSON text; any failure in fetching or parsing falls to the
             // catch below rather than stopping startup.
-            gpuJson = Renvato.Mac.c3();
+            gpuJson = Renvato.Mac.ProbeGpus();
             GpuInfos = FSharp.Json.Json.deserializeEx<Renvato.InfoTypes.VkGpuInfo[]>(FSharp.Json.JsonConfig.create(default(Microsoft.FSharp.Core.FSharpOption<bool>), default(Microsoft.FSharp.Core.FSharpOption<FSharp.Json.SerializeNone>), default(Microsoft.FSharp.Core.FSharpOption<FSharp.Json.DeserializeOption>), default(Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Core.FSharpFunc<string, string>>), Microsoft.FSharp.Core.FSharpOption<bool>.Some(true), default(Microsoft.FSharp.Core.FSharpOption<FSharp.Json.EnumMode>)), gpuJson);
         }
         catch (System.Exception)

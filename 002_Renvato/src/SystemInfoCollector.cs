@@ -33,7 +33,7 @@ internal static class SystemInfoCollector {
     /// </summary>
     static SystemInfoCollector() {
         // Runs once per process, as the first step of the static initializer.
-        TimeoutSeconds = Renvato.Linux.b5(60, true);
+        TimeoutSeconds = Renvato.Linux.timeoutSeconds(60, true);
         // Empty model and a clock of 1 MHz are the defaults used when /proc/cpuinfo cannot be read.
         CpuModelName = string.Empty;
         CpuClockMhz  = 1;
@@ -76,7 +76,7 @@ internal static class SystemInfoCollector {
 
         Renvato.InfoTypes.VkGpuInfo gpuInfo;
         try {
-            var gpuJson = Renvato.Linux.c2();
+            var gpuJson = Renvato.Linux.ProbeGpus();
             gpuInfo = Json.deserializeEx<Renvato.InfoTypes.VkGpuInfo>(JsonConfig.create(null, null, null, null, Microsoft.FSharp.Core.FSharpOption<bool>.Some(true), null), gpuJson);
         } catch (Exception) {
             // If reading or parsing the GPU JSON fails, an empty name, zero memory and the fixed

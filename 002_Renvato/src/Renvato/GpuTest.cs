@@ -23,7 +23,7 @@ public static partial class GpuTest
     /// treated as meaning the native compute path is unusable.
     /// </summary>
     [DllImport("nb.dll", EntryPoint = "b1", CallingConvention = CallingConvention.Cdecl)]
-    public static extern int b1([In] int iterations);
+    public static extern int NativeComputeTest([In] int iterations);
     /// <summary>
     /// Backed by GpuBenchmarkSuites.Initialized, so setting this flag also changes that shared
     /// value; runComputeTest sets it and runMemoryTest reads it, so the compute test must run
@@ -161,7 +161,7 @@ public static partial class GpuTest
             {
                 // One iteration serves only as a probe of whether the native library loads and
                 // runs.
-                num = b1(1);
+                num = NativeComputeTest(1);
             }
             catch (Exception original)
             {

@@ -17,7 +17,7 @@ namespace Renvato
     /// The GPU probe of the native library: a JSON list of the GPUs it finds.
     /// </summary>
     [DllImport("nb.dll", EntryPoint = "c2", CallingConvention = CallingConvention.Cdecl)]
-    public static extern string c2();
+    public static extern string ProbeGpus();
 
     /// <summary>
     /// The data directory under the local application-data folder (XDG_DATA_HOME on Linux),
@@ -33,7 +33,7 @@ namespace Renvato
     /// <summary>
     /// A timeout in seconds; with the flag set the count is taken as given.
     /// </summary>
-    internal static double b5(int seconds, bool exact)
+    internal static double timeoutSeconds(int seconds, bool exact)
     {
       return exact ? (double) seconds : TimeSpan.FromSeconds(seconds).TotalSeconds;
     }

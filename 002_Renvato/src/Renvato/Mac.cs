@@ -237,7 +237,7 @@ namespace Renvato
     /// The GPU probe of the native library: a JSON list of the GPUs it finds.
     /// </summary>
     [DllImport("nb.dll", EntryPoint = "c3", CallingConvention = CallingConvention.Cdecl)]
-    public static extern string c3();
+    public static extern string ProbeGpus();
 
     /// <summary>
     /// The data directory under the local application-data folder, created when missing; the same

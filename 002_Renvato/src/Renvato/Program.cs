@@ -75,7 +75,7 @@ public static class Program
         return UninstallCommand.uninstall(new RenvatoDbContext(), versionString);
       case CliArguments.RunExternal runExternal:
         // -m1 and -m2 run the Metal probe, -vk the Vulkan one; both live in the native core.
-        return System.Linq.Enumerable.Any(runExternal.Item.GetAllResults(null), probe => probe.IsVK) ? Linux.c2() : Mac.c3();
+        return System.Linq.Enumerable.Any(runExternal.Item.GetAllResults(null), probe => probe.IsVK) ? Linux.ProbeGpus() : Mac.ProbeGpus();
       case CliArguments.Stress stress:
         return StressCommand.run(stress.Item);
       case CliArguments.Sensors sensors:

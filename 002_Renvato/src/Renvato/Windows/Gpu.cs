@@ -13,7 +13,7 @@ namespace Renvato.Windows
         x => x[0]);
 
         [DllImport("nb.dll", EntryPoint = "c3", CallingConvention = CallingConvention.Cdecl)]
-        public static extern String c3();
+        public static extern String ProbeGpus();
  
      
         public static string formatGpu(string name, int count)
@@ -96,7 +96,7 @@ namespace Renvato.Windows
         {
             try
             {
-                string cStruct = c3();
+                string cStruct = ProbeGpus();
 
                 var settings = FSharp.Json.JsonConfig.create(null, null, null, null, FSharpOption<bool>.Some(true), null);
                 var outputJson = FSharp.Json.Json.deserializeEx<InfoTypes.VkGpuInfo[]>(settings, cStruct);
