@@ -1,5 +1,5 @@
 internal static class GpuBenchmarkSuites {
-    internal static bool Initialized = false;
+    internal static bool ShouldUseOpenCL = false;
 
     static GpuBenchmarkSuites() {
         // Each list is built by consing onto Empty, so tests run in the order written: the first

@@ -15,7 +15,7 @@ static class NamedPipeRpcClient
     internal static readonly NamedPipeChannelOptions PipeOptions;
 
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal static int CallCount;
+    internal static int InitTrigger;
     static NamedPipeRpcClient()
     {
         PipeOptions = new NamedPipeChannelOptions();

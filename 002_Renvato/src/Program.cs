@@ -11,7 +11,7 @@ static class CommandLine {
   /// <summary>
   /// Every non-Windows platform, including macOS and Linux, gets the second name.
   /// </summary>
-  internal static readonly string PlatformName = System.Runtime.InteropServices.RuntimeInformation.IsOSPlatform(System.Runtime.InteropServices.OSPlatform.Windows) ? "ab8aeddb-4b5f-494d-b6ba-61e9a3f98379" : "d5e09af9-2a19-478c-ba6f-b35f21da83dc";
+  internal static readonly string ApplicationName = System.Runtime.InteropServices.RuntimeInformation.IsOSPlatform(System.Runtime.InteropServices.OSPlatform.Windows) ? "ab8aeddb-4b5f-494d-b6ba-61e9a3f98379" : "d5e09af9-2a19-478c-ba6f-b35f21da83dc";
 
   internal static readonly FSharpOption<string> DefaultName = FSharpOption<string>.Some(Renvato.Program.ApplicationName);
 
@@ -20,7 +20,7 @@ static class CommandLine {
   /// </summary>
   internal static readonly FSharpOption<string> OptionalText = null;
 
-  internal static readonly FSharpOption<int> OptionalCount = null;
+  internal static readonly FSharpOption<int> UsageWidth = null;
 
   internal static readonly FSharpOption<Argu.IExiter> OptionalExiter = null;
 
@@ -33,12 +33,12 @@ static class PrimaryDatabase {
   internal static readonly Renvato.RenvatoDbContext Context = new Renvato.RenvatoDbContext();
 }
 
-static class BackupDatabase {
+static class AccountDatabase {
   /// <summary>
   /// A separate instance from the primary context, so the two never share tracked entities or a
   /// connection object.
   /// </summary>
-  internal static readonly Renvato.RenvatoDbContext BackupContext = new Renvato.RenvatoDbContext();
+  internal static readonly Renvato.RenvatoDbContext AccountContext = new Renvato.RenvatoDbContext();
 }
 
 static class WmiSessionHolder {

@@ -19,17 +19,17 @@ internal static class SystemInfoCache
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> PrimaryHardware;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal static string DisplayName;
+    internal static string GpuName;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spDisplaysDataType> LastDisplay;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly static Microsoft.FSharp.Core.FSharpOption<string> GraphicsBus;
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<string> GpuCores;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spDisplaysDataType> PrimaryDisplay;
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spDisplaysDataType> GpuCoresDisplay;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly static Microsoft.FSharp.Core.FSharpOption<string> ProcessorName;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> HardwareModel;
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> ChipHardware;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly static Microsoft.FSharp.Core.FSharpOption<string> MachineSerial;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -41,15 +41,15 @@ internal static class SystemInfoCache
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly static Microsoft.FSharp.Core.FSharpOption<string> FileSystem;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly static string SerializedHardware;
+    internal readonly static string SerializedGpuInfos;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly static string BootDriveName;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly static Renvato.Mac.spStorageDataType[] InternalStorage;
+    internal readonly static Renvato.Mac.spStorageDataType[] BootVolumes;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly static string StorageMedium;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly static Renvato.Mac.spStorageDataType[] ExternalStorage;
+    internal readonly static Renvato.Mac.spStorageDataType[] BootVolumesForMedium;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly static int MemorySizeMb;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -67,9 +67,9 @@ internal static class SystemInfoCache
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly static System.Text.RegularExpressions.Match PatternMatch;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly static string ModelIdentifier;
+    internal readonly static string OsName;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly static Microsoft.FSharp.Core.FSharpOption<string> ModelRevision;
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<string> OsVersion;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Sensors> SensorReadings;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -81,7 +81,7 @@ internal static class SystemInfoCache
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly static int BatteryCycles;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> FinalDiagnostics;
+    internal readonly static Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> DiagnosticsWithBattery;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly static Renvato.InfoTypes.Architecture CpuArchitecture;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -89,7 +89,7 @@ internal static class SystemInfoCache
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal static string CleanedPartName;
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal static int PendingCount;
+    internal static int InitTrigger;
     /// <summary>
     /// Builds every field once, in the order of the assignments below; several later steps read Mac
     /// members that mirror values set earlier, so reordering steps can make a later read see an
@@ -194,9 +194,9 @@ internal static class SystemInfoCache
             coreCount = 0;
         };
         ProcessorCoreCount = coreCount;
-        // The display and bus values come from the last display entry, not the first.
+        // The GPU name and core count come from the last display entry, not the first.
         LastDisplay = Microsoft.FSharp.Collections.ArrayModule.TryLast<Renvato.Mac.spDisplaysDataType>(Renvato.Mac.HardwareRecord.displays);
-        string displayName;
+        string gpuName;
         if (Renvato.Mac.LastDisplay != null)
         {
             Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spDisplaysDataType> display;
@@ -205,55 +205,55 @@ internal static class SystemInfoCache
             {
                 string value;
                 value = display.Value.model.Value;
-                displayName = value;
+                gpuName = value;
             }
             else
             {
-                displayName = "";
+                gpuName = "";
             };
         }
         else
         {
-            displayName = "";
+            gpuName = "";
         };
-        DisplayName = displayName;
-        PrimaryDisplay = Microsoft.FSharp.Collections.ArrayModule.TryLast<Renvato.Mac.spDisplaysDataType>(Renvato.Mac.HardwareRecord.displays);
-        Microsoft.FSharp.Core.FSharpOption<string> bus;
-        if (Renvato.Mac.PrimaryDisplay != null)
+        GpuName = gpuName;
+        GpuCoresDisplay = Microsoft.FSharp.Collections.ArrayModule.TryLast<Renvato.Mac.spDisplaysDataType>(Renvato.Mac.HardwareRecord.displays);
+        Microsoft.FSharp.Core.FSharpOption<string> cores;
+        if (Renvato.Mac.GpuCoresDisplay != null)
         {
             Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spDisplaysDataType> display;
-            display = Renvato.Mac.PrimaryDisplay;
+            display = Renvato.Mac.GpuCoresDisplay;
             if (display.Value.cores != null)
             {
                 string value;
                 value = display.Value.cores.Value;
-                bus = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
+                cores = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
             }
             else
             {
-                bus = default(Microsoft.FSharp.Core.FSharpOption<string>);
+                cores = default(Microsoft.FSharp.Core.FSharpOption<string>);
             };
         }
         else
         {
-            bus = default(Microsoft.FSharp.Core.FSharpOption<string>);
+            cores = default(Microsoft.FSharp.Core.FSharpOption<string>);
         };
-        GraphicsBus = bus;
-        // A bus suffix is appended to the graphics name only when a bus is known and the name
-        // contains the marker text; otherwise the name is left as reported.
-        if (Renvato.Mac.GraphicsBus != null)
+        GpuCores = cores;
+        // A core-count suffix is appended to the graphics name only when a core count is known and
+        // the name contains the marker text; otherwise the name is left as reported.
+        if (Renvato.Mac.GpuCores != null)
         {
-            if (Renvato.Mac.DisplayName.Contains(StringCache.abe(-388431253)))
+            if (Renvato.Mac.GpuName.Contains(StringCache.abe(-388431253)))
             {
-                Renvato.Mac.DisplayName = string.Concat(Renvato.Mac.DisplayName, StringCache.abe(-388431259), Renvato.Mac.GraphicsBus.Value, StringCache.abe(-388431246));
+                Renvato.Mac.GpuName = string.Concat(Renvato.Mac.GpuName, StringCache.abe(-388431259), Renvato.Mac.GpuCores.Value, StringCache.abe(-388431246));
             };
         };
-        HardwareModel = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.HardwareRecord.hardware);
+        ChipHardware = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.Mac.spHardwareDataType>(Renvato.Mac.HardwareRecord.hardware);
         Microsoft.FSharp.Core.FSharpOption<string> processorName;
-        if (Renvato.Mac.HardwareModel != null)
+        if (Renvato.Mac.ChipHardware != null)
         {
             Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.spHardwareDataType> hardware;
-            hardware = Renvato.Mac.HardwareModel;
+            hardware = Renvato.Mac.ChipHardware;
             if (hardware.Value.chipType != null)
             {
                 string value;
@@ -294,22 +294,22 @@ internal static class SystemInfoCache
         MachineSerial = serial;
         PerformancePlan = default(Microsoft.FSharp.Core.FSharpOption<string>);
         FileSystem = default(Microsoft.FSharp.Core.FSharpOption<string>);
-        SerializedHardware = Newtonsoft.Json.JsonConvert.SerializeObject(Renvato.Mac.GpuInfos, Newtonsoft.Json.Formatting.None, Renvato.Extensions.SerializerSettings);
+        SerializedGpuInfos = Newtonsoft.Json.JsonConvert.SerializeObject(Renvato.Mac.GpuInfos, Newtonsoft.Json.Formatting.None, Renvato.Extensions.SerializerSettings);
         // Initial diagnostics record with only some fields set; the battery is left empty here and
         // may be filled in after the sensor reading.
-        DiagnosticsReport = Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>.Some(new Renvato.InfoTypes.Diagnostics(Renvato.Mac.PerformancePlan, default(Microsoft.FSharp.Core.FSharpOption<string>), Renvato.Mac.FileSystem, default(Microsoft.FSharp.Core.FSharpOption<string>), default(Microsoft.FSharp.Core.FSharpOption<string>), default(Microsoft.FSharp.Core.FSharpOption<string>), Microsoft.FSharp.Core.FSharpOption<string>.Some(Renvato.Mac.SerializedHardware), Renvato.Mac.ProcessorName, Renvato.Mac.MachineSerial, default(Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.BatteryInfo>)));
-        // Storage is split by two predicates into internal and external sets; the two sets are
-        // filtered independently, so one volume could appear in both or in neither.
-        InternalStorage = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.Mac.spStorageDataType>(Renvato.Mac.InternalStorageFilter.Instance, Renvato.Mac.HardwareRecord.storage);
+        DiagnosticsReport = Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>.Some(new Renvato.InfoTypes.Diagnostics(Renvato.Mac.PerformancePlan, default(Microsoft.FSharp.Core.FSharpOption<string>), Renvato.Mac.FileSystem, default(Microsoft.FSharp.Core.FSharpOption<string>), default(Microsoft.FSharp.Core.FSharpOption<string>), default(Microsoft.FSharp.Core.FSharpOption<string>), Microsoft.FSharp.Core.FSharpOption<string>.Some(Renvato.Mac.SerializedGpuInfos), Renvato.Mac.ProcessorName, Renvato.Mac.MachineSerial, default(Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.BatteryInfo>)));
+        // Storage is filtered twice, by two predicates that both keep the volume mounted at "/" (the
+        // boot drive), so the two sets hold the same volumes.
+        BootVolumes = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.Mac.spStorageDataType>(Renvato.Mac.BootVolumeFilter.Instance, Renvato.Mac.HardwareRecord.storage);
         string bootDrive;
-        if (Renvato.Mac.InternalStorage != null)
+        if (Renvato.Mac.BootVolumes != null)
         {
-            // A boot drive name is taken only when exactly one internal volume matched; zero or
+            // A boot drive name is taken only when exactly one boot volume matched; zero or
             // several matches give the fallback label.
-            if (Renvato.Mac.InternalStorage.Length == 1)
+            if (Renvato.Mac.BootVolumes.Length == 1)
             {
                 Renvato.Mac.spStorageDataType storage;
-                storage = Renvato.Mac.InternalStorage[0];
+                storage = Renvato.Mac.BootVolumes[0];
                 Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.physicalDrive> drive;
                 drive = storage.drive;
                 if (drive != null)
@@ -343,17 +343,17 @@ internal static class SystemInfoCache
             bootDrive = StringCache.abe(-388431660);
         };
         BootDriveName = bootDrive;
-        ExternalStorage = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.Mac.spStorageDataType>(Renvato.Mac.ExternalStorageFilter.Instance, Renvato.Mac.HardwareRecord.storage);
+        BootVolumesForMedium = Microsoft.FSharp.Collections.ArrayModule.Filter<Renvato.Mac.spStorageDataType>(Renvato.Mac.BootVolumeForMediumFilter.Instance, Renvato.Mac.HardwareRecord.storage);
         string medium;
-        if (Renvato.Mac.ExternalStorage != null)
+        if (Renvato.Mac.BootVolumesForMedium != null)
         {
-            // The medium is the matched location only for exactly one external volume whose
+            // The medium is the matched location only for exactly one boot volume whose
             // location equals the first value; every other case, including missing data, gives the
             // second value.
-            if (Renvato.Mac.ExternalStorage.Length == 1)
+            if (Renvato.Mac.BootVolumesForMedium.Length == 1)
             {
                 Renvato.Mac.spStorageDataType storage;
-                storage = Renvato.Mac.ExternalStorage[0];
+                storage = Renvato.Mac.BootVolumesForMedium[0];
                 Microsoft.FSharp.Core.FSharpOption<Renvato.Mac.physicalDrive> drive;
                 drive = storage.drive;
                 if (drive != null)
@@ -503,33 +503,33 @@ internal static class SystemInfoCache
         };
         SoftwareVersion = softwareVersion;
         PatternMatcher = new System.Text.RegularExpressions.Regex(StringCache.abe(-388428393), System.Text.RegularExpressions.RegexOptions.Multiline);
-        // Group 1 of the match becomes the model identifier with a fixed prefix, and group 2 the
-        // revision; a failed match leaves them empty and unset rather than throwing.
+        // Group 1 of the match becomes the OS name with a fixed prefix, and group 2 the OS
+        // version; a failed match leaves them empty and unset rather than throwing.
         PatternMatch = Renvato.Mac.PatternMatcher.Match(Renvato.Mac.SoftwareVersion);
-        string modelIdentifier;
+        string osName;
         if (Renvato.Mac.PatternMatch.Groups[1].Success)
         {
             System.Text.RegularExpressions.Group group;
             group = Renvato.Mac.PatternMatch.Groups[1];
-            modelIdentifier = string.Concat(StringCache.abe(-388428327), group.Value);
+            osName = string.Concat(StringCache.abe(-388428327), group.Value);
         }
         else
         {
-            modelIdentifier = "";
+            osName = "";
         };
-        ModelIdentifier = modelIdentifier;
-        Microsoft.FSharp.Core.FSharpOption<string> modelRevision;
+        OsName = osName;
+        Microsoft.FSharp.Core.FSharpOption<string> osVersion;
         if (Renvato.Mac.PatternMatch.Groups[2].Success)
         {
             System.Text.RegularExpressions.Group group;
             group = Renvato.Mac.PatternMatch.Groups[2];
-            modelRevision = Microsoft.FSharp.Core.FSharpOption<string>.Some(group.Value);
+            osVersion = Microsoft.FSharp.Core.FSharpOption<string>.Some(group.Value);
         }
         else
         {
-            modelRevision = default(Microsoft.FSharp.Core.FSharpOption<string>);
+            osVersion = default(Microsoft.FSharp.Core.FSharpOption<string>);
         };
-        ModelRevision = modelRevision;
+        OsVersion = osVersion;
         Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Sensors> sensors;
         try
         {
@@ -645,15 +645,15 @@ internal static class SystemInfoCache
         {
             withBattery = Renvato.Mac.DiagnosticsReport;
         };
-        // The battery step writes back into Mac.DiagnosticsReport before FinalDiagnostics is read, so
-        // FinalDiagnostics sees the battery-updated report rather than the one built earlier.
+        // The battery step writes back into Mac.DiagnosticsReport before DiagnosticsWithBattery is read, so
+        // DiagnosticsWithBattery sees the battery-updated report rather than the one built earlier.
         Renvato.Mac.DiagnosticsReport = withBattery;
-        FinalDiagnostics = Renvato.Mac.DiagnosticsReport;
+        DiagnosticsWithBattery = Renvato.Mac.DiagnosticsReport;
         Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> withPlan;
-        if (Renvato.Mac.FinalDiagnostics != null)
+        if (Renvato.Mac.DiagnosticsWithBattery != null)
         {
             Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics> current;
-            current = Renvato.Mac.FinalDiagnostics;
+            current = Renvato.Mac.DiagnosticsWithBattery;
             Renvato.InfoTypes.Diagnostics d;
             d = current.Value;
             // Rebuilds the record with only the performance plan replaced; every other field is
@@ -664,9 +664,9 @@ internal static class SystemInfoCache
         {
             withPlan = default(Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>);
         };
-        // Mac.DiagnosticsReport is overwritten again with the power-plan copy after FinalDiagnostics was taken,
-        // so FinalDiagnostics holds the report with battery but without the performance plan,
-        // while Mac.DiagnosticsReport ends with both. If Mac.FinalDiagnostics is empty the report becomes empty here.
+        // Mac.DiagnosticsReport is overwritten again with the power-plan copy after DiagnosticsWithBattery was taken,
+        // so DiagnosticsWithBattery holds the report with battery but without the performance plan,
+        // while Mac.DiagnosticsReport ends with both. If Mac.DiagnosticsWithBattery is empty the report becomes empty here.
         Renvato.Mac.DiagnosticsReport = withPlan;
         CpuArchitecture = Renvato.Mac.getArchitecture();
         double frequencyGhz;
@@ -692,6 +692,6 @@ internal static class SystemInfoCache
         // Final snapshot is assembled from values computed above, so it must stay last. The
         // boolean compares the program's base directory to a fixed prefix, and the two literal
         // zeros are passed as given.
-        SystemSnapshot = new Renvato.InfoTypes.SystemInfo(Renvato.Mac.CpuArchitecture, Renvato.InfoTypes.Platform.Mac, false, System.AppDomain.CurrentDomain.BaseDirectory.StartsWith(StringCache.abe(-388428543)), new Renvato.InfoTypes.SystemInfoReadable(Renvato.Mac.CleanedPartName, Renvato.Mac.CpuFrequencyGhz, Renvato.PartService.cleanPartString(Renvato.Mac.DisplayName), Renvato.PartService.formatMemory(Renvato.Mac.MemorySizeMb), Renvato.Mac.BootDriveName), Renvato.Mac.ModelIdentifier, Renvato.Mac.ModelRevision, Renvato.Mac.MaxCpuFrequencyMhz, Renvato.Mac.ProcessorCoreCount, default(Microsoft.FSharp.Core.FSharpOption<string>), Renvato.Mac.MemorySizeMb, Renvato.Mac.MemoryType, Renvato.Mac.StorageMedium, 0, 0, Renvato.PartService.getNetworkAdapter(), Renvato.Mac.DiagnosticsReport);
+        SystemSnapshot = new Renvato.InfoTypes.SystemInfo(Renvato.Mac.CpuArchitecture, Renvato.InfoTypes.Platform.Mac, false, System.AppDomain.CurrentDomain.BaseDirectory.StartsWith(StringCache.abe(-388428543)), new Renvato.InfoTypes.SystemInfoReadable(Renvato.Mac.CleanedPartName, Renvato.Mac.CpuFrequencyGhz, Renvato.PartService.cleanPartString(Renvato.Mac.GpuName), Renvato.PartService.formatMemory(Renvato.Mac.MemorySizeMb), Renvato.Mac.BootDriveName), Renvato.Mac.OsName, Renvato.Mac.OsVersion, Renvato.Mac.MaxCpuFrequencyMhz, Renvato.Mac.ProcessorCoreCount, default(Microsoft.FSharp.Core.FSharpOption<string>), Renvato.Mac.MemorySizeMb, Renvato.Mac.MemoryType, Renvato.Mac.StorageMedium, 0, 0, Renvato.PartService.getNetworkAdapter(), Renvato.Mac.DiagnosticsReport);
     }
 }

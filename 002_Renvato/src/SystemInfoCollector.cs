@@ -15,7 +15,7 @@ internal static class SystemInfoCollector {
     internal static Microsoft.FSharp.Core.FSharpOption<string> OsVersion;
     internal static readonly string RootDiskName;
     internal static readonly bool RootDiskRemovable;
-    internal static readonly string BatteryStatus;
+    internal static readonly string StorageType;
     internal static Renvato.InfoTypes.Diagnostics DiagnosticsInfo;
     internal static Microsoft.FSharp.Core.FSharpOption<string> BoardName;
     internal static Microsoft.FSharp.Core.FSharpOption<string> BoardVersion;
@@ -25,7 +25,7 @@ internal static class SystemInfoCollector {
     internal static readonly Renvato.InfoTypes.SystemInfoReadable ReadableSystemInfo;
     internal static readonly int CpuFrequencyMhz;
     internal static readonly int ProcessorCount;
-    internal static readonly Microsoft.FSharp.Core.FSharpOption<string> ExtraDetails;
+    internal static readonly Microsoft.FSharp.Core.FSharpOption<string> Motherboard;
 
     /// <summary>
     /// Every probe below sits in its own try block, so a missing file or failing tool leaves that
@@ -159,7 +159,7 @@ internal static class SystemInfoCollector {
 
         RootDiskName      = Renvato.DiskLinux.getRootDisk.Item1;
         RootDiskRemovable = Renvato.DiskLinux.getRootDisk.Item2;
-        BatteryStatus     = Renvato.Linux.RootDiskRemovable ? StringCache.abe(-388431030) : StringCache.abe(-388431044);
+        StorageType       = Renvato.Linux.RootDiskRemovable ? StringCache.abe(-388431030) : StringCache.abe(-388431044);
         DiagnosticsInfo   = new Renvato.InfoTypes.Diagnostics(null, Renvato.Linux.GpuInfo.driver, null, null, null, null, null, null, null, null);
 
         BoardName = null;
@@ -221,14 +221,14 @@ internal static class SystemInfoCollector {
         ReadableSystemInfo = new Renvato.InfoTypes.SystemInfoReadable(cpuModel, cpuSpeed.ToString(), Renvato.Linux.GpuName, Renvato.PartService.formatMemory(Renvato.Linux.TotalMemoryMb), Renvato.Linux.RootDiskName);
         CpuFrequencyMhz = Renvato.Linux.CpuClockMhz;
         ProcessorCount  = Environment.ProcessorCount;
-        ExtraDetails    = null;
+        Motherboard     = null;
 
         // 1 when a GPU name string is present, 0 when it is empty.
         var gpuFound = string.Equals(Renvato.Linux.GpuName, string.Empty) ? 0 : 1;
         CollectedSystemInfo = new Renvato.InfoTypes.SystemInfo(
             Renvato.Linux.Architecture, Renvato.Linux.Platform, false, true,
-            Renvato.Linux.ReadableSystemInfo, Renvato.Linux.OsName, Renvato.Linux.OsVersion, Renvato.Linux.CpuFrequencyMhz, Renvato.Linux.ProcessorCount, Renvato.Linux.ExtraDetails,
-            Renvato.Linux.TotalMemoryMb, null, Renvato.Linux.BatteryStatus, Renvato.Linux.GpuMemoryMb, gpuFound, Renvato.PartService.getNetworkAdapter(),
+            Renvato.Linux.ReadableSystemInfo, Renvato.Linux.OsName, Renvato.Linux.OsVersion, Renvato.Linux.CpuFrequencyMhz, Renvato.Linux.ProcessorCount, Renvato.Linux.Motherboard,
+            Renvato.Linux.TotalMemoryMb, null, Renvato.Linux.StorageType, Renvato.Linux.GpuMemoryMb, gpuFound, Renvato.PartService.getNetworkAdapter(),
             Microsoft.FSharp.Core.FSharpOption<Renvato.InfoTypes.Diagnostics>.Some(Renvato.Linux.DiagnosticsInfo));
     }
 }

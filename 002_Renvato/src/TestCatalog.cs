@@ -9,7 +9,7 @@ static class TestCatalog
     internal static readonly FSharpList<Unit> Units;
 
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal static int UnitCount;
+    internal static int InitTrigger;
     static TestCatalog()
     {
         // Both units belong to the Memory group and carry the values 10 and 30. Cons puts the

@@ -312,7 +312,7 @@ namespace Renvato
     public static class AccountCommand
     {
         /// <summary>
-        /// Every account command works on the shared backup context, so changes saved here go to
+        /// Every account command works on the shared account context, so changes saved here go to
         /// the same database as the rest of the tool.
         /// </summary>
         [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Value)]
@@ -320,7 +320,7 @@ namespace Renvato
         {
             get
             {
-                return BackupDatabase.BackupContext;
+                return AccountDatabase.AccountContext;
             }
         }
 

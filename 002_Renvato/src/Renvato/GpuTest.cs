@@ -25,7 +25,7 @@ public static partial class GpuTest
     [DllImport("nb.dll", EntryPoint = "b1", CallingConvention = CallingConvention.Cdecl)]
     public static extern int NativeComputeTest([In] int iterations);
     /// <summary>
-    /// Backed by GpuBenchmarkSuites.Initialized, so setting this flag also changes that shared
+    /// Backed by GpuBenchmarkSuites.ShouldUseOpenCL, so setting this flag also changes that shared
     /// value; runComputeTest sets it and runMemoryTest reads it, so the compute test must run
     /// first.
     /// </summary>
@@ -35,12 +35,12 @@ public static partial class GpuTest
         [DebuggerNonUserCode]
         get
         {
-            return GpuBenchmarkSuites.Initialized;
+            return GpuBenchmarkSuites.ShouldUseOpenCL;
         }
         [DebuggerNonUserCode]
         set
         {
-            GpuBenchmarkSuites.Initialized = value;
+            GpuBenchmarkSuites.ShouldUseOpenCL = value;
         }
     }
     /// <summary>

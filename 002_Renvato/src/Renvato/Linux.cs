@@ -120,7 +120,7 @@ namespace Renvato
     internal static FSharpOption<string> OsVersion { get => SystemInfoCollector.OsVersion; set => SystemInfoCollector.OsVersion = value; }
     internal static string RootDiskName => SystemInfoCollector.RootDiskName;
     internal static bool RootDiskRemovable => SystemInfoCollector.RootDiskRemovable;
-    internal static string BatteryStatus => SystemInfoCollector.BatteryStatus;
+    internal static string StorageType => SystemInfoCollector.StorageType;
     internal static InfoTypes.Diagnostics DiagnosticsInfo { get => SystemInfoCollector.DiagnosticsInfo; set => SystemInfoCollector.DiagnosticsInfo = value; }
     internal static FSharpOption<string> BoardName { get => SystemInfoCollector.BoardName; set => SystemInfoCollector.BoardName = value; }
     internal static FSharpOption<string> BoardVersion { get => SystemInfoCollector.BoardVersion; set => SystemInfoCollector.BoardVersion = value; }
@@ -130,6 +130,6 @@ namespace Renvato
     internal static InfoTypes.SystemInfoReadable ReadableSystemInfo => SystemInfoCollector.ReadableSystemInfo;
     internal static int CpuFrequencyMhz => SystemInfoCollector.CpuFrequencyMhz;
     internal static int ProcessorCount => SystemInfoCollector.ProcessorCount;
-    internal static FSharpOption<string> ExtraDetails => SystemInfoCollector.ExtraDetails;
+    internal static FSharpOption<string> Motherboard => SystemInfoCollector.Motherboard;
   }
 }

@@ -268,9 +268,9 @@ namespace Renvato
     /// Keeps the volume mounted at "/" (the boot drive).
     /// </summary>
     [Serializable]
-    internal sealed class InternalStorageFilter : FSharpFunc<spStorageDataType, bool>
+    internal sealed class BootVolumeFilter : FSharpFunc<spStorageDataType, bool>
     {
-      internal static readonly InternalStorageFilter Instance = new InternalStorageFilter();
+      internal static readonly BootVolumeFilter Instance = new BootVolumeFilter();
 
       public override bool Invoke(spStorageDataType storage)
       {
@@ -282,9 +282,9 @@ namespace Renvato
     /// Keeps the volume mounted at "/", whose drive gives the storage medium.
     /// </summary>
     [Serializable]
-    internal sealed class ExternalStorageFilter : FSharpFunc<spStorageDataType, bool>
+    internal sealed class BootVolumeForMediumFilter : FSharpFunc<spStorageDataType, bool>
     {
-      internal static readonly ExternalStorageFilter Instance = new ExternalStorageFilter();
+      internal static readonly BootVolumeForMediumFilter Instance = new BootVolumeForMediumFilter();
 
       public override bool Invoke(spStorageDataType storage)
       {
@@ -320,22 +320,22 @@ namespace Renvato
     internal static FSharpOption<spHardwareDataType> FirstHardware => SystemInfoCache.FirstHardware;
     internal static int ProcessorCoreCount => SystemInfoCache.ProcessorCoreCount;
     internal static FSharpOption<spHardwareDataType> PrimaryHardware => SystemInfoCache.PrimaryHardware;
-    internal static string DisplayName { get => SystemInfoCache.DisplayName; set => SystemInfoCache.DisplayName = value; }
+    internal static string GpuName { get => SystemInfoCache.GpuName; set => SystemInfoCache.GpuName = value; }
     internal static FSharpOption<spDisplaysDataType> LastDisplay => SystemInfoCache.LastDisplay;
-    internal static FSharpOption<string> GraphicsBus => SystemInfoCache.GraphicsBus;
-    internal static FSharpOption<spDisplaysDataType> PrimaryDisplay => SystemInfoCache.PrimaryDisplay;
+    internal static FSharpOption<string> GpuCores => SystemInfoCache.GpuCores;
+    internal static FSharpOption<spDisplaysDataType> GpuCoresDisplay => SystemInfoCache.GpuCoresDisplay;
     internal static FSharpOption<string> ProcessorName => SystemInfoCache.ProcessorName;
-    internal static FSharpOption<spHardwareDataType> HardwareModel => SystemInfoCache.HardwareModel;
+    internal static FSharpOption<spHardwareDataType> ChipHardware => SystemInfoCache.ChipHardware;
     internal static FSharpOption<string> MachineSerial => SystemInfoCache.MachineSerial;
     internal static FSharpOption<spHardwareDataType> HardwareSummary => SystemInfoCache.HardwareSummary;
     internal static FSharpOption<InfoTypes.Diagnostics> DiagnosticsReport { get => SystemInfoCache.DiagnosticsReport; set => SystemInfoCache.DiagnosticsReport = value; }
     internal static FSharpOption<string> PerformancePlan => SystemInfoCache.PerformancePlan;
     internal static FSharpOption<string> FileSystem => SystemInfoCache.FileSystem;
-    internal static string SerializedHardware => SystemInfoCache.SerializedHardware;
+    internal static string SerializedGpuInfos => SystemInfoCache.SerializedGpuInfos;
     internal static string BootDriveName => SystemInfoCache.BootDriveName;
-    internal static spStorageDataType[] InternalStorage => SystemInfoCache.InternalStorage;
+    internal static spStorageDataType[] BootVolumes => SystemInfoCache.BootVolumes;
     internal static string StorageMedium => SystemInfoCache.StorageMedium;
-    internal static spStorageDataType[] ExternalStorage => SystemInfoCache.ExternalStorage;
+    internal static spStorageDataType[] BootVolumesForMedium => SystemInfoCache.BootVolumesForMedium;
     internal static int MemorySizeMb => SystemInfoCache.MemorySizeMb;
     internal static FSharpOption<spHardwareDataType> MemoryHardware => SystemInfoCache.MemoryHardware;
     internal static FSharpOption<string> MemoryType => SystemInfoCache.MemoryType;
@@ -344,17 +344,17 @@ namespace Renvato
     internal static FSharpOption<spSoftwareDataType> SoftwareData => SystemInfoCache.SoftwareData;
     internal static Regex PatternMatcher => SystemInfoCache.PatternMatcher;
     internal static Match PatternMatch => SystemInfoCache.PatternMatch;
-    internal static string ModelIdentifier => SystemInfoCache.ModelIdentifier;
-    internal static FSharpOption<string> ModelRevision => SystemInfoCache.ModelRevision;
+    internal static string OsName => SystemInfoCache.OsName;
+    internal static FSharpOption<string> OsVersion => SystemInfoCache.OsVersion;
     internal static FSharpOption<InfoTypes.Sensors> SensorReadings => SystemInfoCache.SensorReadings;
     internal static int MaxCpuFrequencyMhz => SystemInfoCache.MaxCpuFrequencyMhz;
     internal static int BatteryDesignCapacity => SystemInfoCache.BatteryDesignCapacity;
     internal static int BatteryFullCapacity => SystemInfoCache.BatteryFullCapacity;
     internal static int BatteryCycles => SystemInfoCache.BatteryCycles;
-    internal static FSharpOption<InfoTypes.Diagnostics> FinalDiagnostics => SystemInfoCache.FinalDiagnostics;
+    internal static FSharpOption<InfoTypes.Diagnostics> DiagnosticsWithBattery => SystemInfoCache.DiagnosticsWithBattery;
     internal static InfoTypes.Architecture CpuArchitecture => SystemInfoCache.CpuArchitecture;
     internal static string CpuFrequencyGhz => SystemInfoCache.CpuFrequencyGhz;
     internal static string CleanedPartName { get => SystemInfoCache.CleanedPartName; set => SystemInfoCache.CleanedPartName = value; }
-    internal static int PendingCount { get => SystemInfoCache.PendingCount; set => SystemInfoCache.PendingCount = value; }
+    internal static int InitTrigger { get => SystemInfoCache.InitTrigger; set => SystemInfoCache.InitTrigger = value; }
   }
 }

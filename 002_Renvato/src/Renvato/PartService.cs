@@ -12,13 +12,13 @@ namespace Renvato {
     [CompilationMapping(SourceConstructFlags.Value)]
     public static FSharpFunc<int, string> randomStr {
       [DebuggerNonUserCode]
-      get { return RandomNumbers.NameFormatter; }
+      get { return RandomNumbers.RandomStr; }
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static int SeedValue {
+    internal static int AlphabetSize {
       [DebuggerNonUserCode]
-      get { return RandomNumbers.Modulus; }
+      get { return RandomNumbers.AlphabetSize; }
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
@@ -175,13 +175,13 @@ namespace Renvato {
 
       /// <summary>
       /// A string of the given length, each character drawn with the shared Random from the
-      /// lowercase letters, the digits and '-' (SeedValue characters).
+      /// lowercase letters, the digits and '-' (AlphabetSize characters).
       /// </summary>
       public override string Invoke(int length) {
         const string alphabet = "abcdefghijklmnopqrstuvwxyz0123456789-";
         char[] chars = new char[length];
         for (int i = 0; i < length; i++)
-          chars[i] = alphabet[SharedRandom.Next(SeedValue)];
+          chars[i] = alphabet[SharedRandom.Next(AlphabetSize)];
         return new string(chars);
       }
     }

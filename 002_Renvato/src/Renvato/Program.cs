@@ -87,10 +87,10 @@ public static class Program
     }
   }
 
-  internal static string ApplicationName => CommandLine.PlatformName;
+  internal static string ApplicationName => CommandLine.ApplicationName;
   internal static FSharpOption<string> OptionalEndpoint => CommandLine.DefaultName;
   internal static FSharpOption<string> OptionalToken => CommandLine.OptionalText;
-  internal static FSharpOption<int> OptionalTimeout => CommandLine.OptionalCount;
+  internal static FSharpOption<int> OptionalTimeout => CommandLine.UsageWidth;
   internal static FSharpOption<Argu.IExiter> OptionalExiter => CommandLine.OptionalExiter;
   internal static FSharpOption<bool> OptionalFlag => CommandLine.OptionalFlag;
 

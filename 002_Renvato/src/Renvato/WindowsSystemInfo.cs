@@ -49,10 +49,10 @@ public static class WindowsSystemInfo
     public static InfoTypes.Architecture architecture => SystemInfoHolder.Architecture;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static FSharpOption<string> getInstallPath => SystemInfoHolder.OptionalLabel;
+    public static FSharpOption<string> getInstallPath => SystemInfoHolder.InstallPath;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static string dataDirectory => SystemInfoHolder.Label;
+    public static string dataDirectory => SystemInfoHolder.DataDirectory;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     public static FSharpOption<Domain> getDomain => SystemInfoHolder.OptionalDomain;
@@ -137,43 +137,43 @@ public static class WindowsSystemInfo
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static string SystemManufacturer
     {
-        get => SystemInfoHolder.PrimaryText;
-        set => SystemInfoHolder.PrimaryText = value;
+        get => SystemInfoHolder.SystemManufacturer;
+        set => SystemInfoHolder.SystemManufacturer = value;
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static string SystemModel
     {
-        get => SystemInfoHolder.SecondaryText;
-        set => SystemInfoHolder.SecondaryText = value;
+        get => SystemInfoHolder.SystemModel;
+        set => SystemInfoHolder.SystemModel = value;
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static int CpuCoreCount
     {
-        get => SystemInfoHolder.FirstCount;
-        set => SystemInfoHolder.FirstCount = value;
+        get => SystemInfoHolder.CpuCoreCount;
+        set => SystemInfoHolder.CpuCoreCount = value;
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static FSharpOption<string> BiosSerial
     {
-        get => SystemInfoHolder.OptionalText;
-        set => SystemInfoHolder.OptionalText = value;
+        get => SystemInfoHolder.BiosSerial;
+        set => SystemInfoHolder.BiosSerial = value;
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static int ProcessorCount
     {
-        get => SystemInfoHolder.SecondCount;
-        set => SystemInfoHolder.SecondCount = value;
+        get => SystemInfoHolder.ProcessorCount;
+        set => SystemInfoHolder.ProcessorCount = value;
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static string[] DiskModels
     {
-        get => SystemInfoHolder.TextArray;
-        set => SystemInfoHolder.TextArray = value;
+        get => SystemInfoHolder.DiskModels;
+        set => SystemInfoHolder.DiskModels = value;
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
@@ -184,31 +184,31 @@ public static class WindowsSystemInfo
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static FSharpList<string>[] ProcessorLists => SystemInfoHolder.LineGroupsA;
+    internal static FSharpList<string>[] ProcessorLists => SystemInfoHolder.ProcessorLists;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static FSharpOption<Renvato.Windows.Battery.BattInfo> BatteryInfo => SystemInfoHolder.OptionalBattery;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static FSharpList<string>[] MemoryModuleLists => SystemInfoHolder.LineGroupsB;
+    internal static FSharpList<string>[] MemoryModuleLists => SystemInfoHolder.MemoryModuleLists;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static int MemorySlotCount => SystemInfoHolder.ReadonlyCount;
+    internal static int MemoryModuleCount => SystemInfoHolder.MemoryModuleCount;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static string OsVersionString => SystemInfoHolder.ReadonlyText;
+    internal static string OsName => SystemInfoHolder.OsName;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static int GpuCount => SystemInfoHolder.ReadonlyIndex;
+    internal static int GpuCount => SystemInfoHolder.GpuCount;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static FSharpList<string>[] DriveLists => SystemInfoHolder.LineGroupsC;
+    internal static FSharpList<string>[] DriveLists => SystemInfoHolder.DriveLists;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static double CpuClockSpeed => SystemInfoHolder.ReadonlyRatio;
+    internal static double CpuClockSpeed => SystemInfoHolder.CpuClockSpeed;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static FSharpList<string>[] NetworkAdapterLists => SystemInfoHolder.LineGroupsD;
+    internal static FSharpList<string>[] OperatingSystemLists => SystemInfoHolder.OperatingSystemLists;
 
     /// <summary>
     /// The setter replaces the cached total for all readers.
@@ -216,34 +216,34 @@ public static class WindowsSystemInfo
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static double TotalDiskSize
     {
-        get => SystemInfoHolder.Ratio;
-        set => SystemInfoHolder.Ratio = value;
+        get => SystemInfoHolder.TotalDiskSize;
+        set => SystemInfoHolder.TotalDiskSize = value;
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static int RefreshRate
+    internal static int GpuMemorySize
     {
-        get => SystemInfoHolder.Index;
-        set => SystemInfoHolder.Index = value;
+        get => SystemInfoHolder.GpuMemorySize;
+        set => SystemInfoHolder.GpuMemorySize = value;
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static FSharpOption<string> OptionalBiosDate => SystemInfoHolder.OptionalCode;
+    internal static FSharpOption<string> OptionalBiosDate => SystemInfoHolder.OptionalBiosDate;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static string WindowsBuild => SystemInfoHolder.Code;
+    internal static string OsVersion => SystemInfoHolder.OsVersion;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static FSharpOption<DiskDetector.Models.DriveInfoExtended> PrimaryDrive => SystemInfoHolder.OptionalDrive;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static string Hostname => SystemInfoHolder.DriveText;
+    internal static string StorageName => SystemInfoHolder.DriveText;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static FSharpOption<Renvato.Windows.Battery.BattInfo> BatteryInfoFallback => SystemInfoHolder.OptionalBatteryInfo;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static string GraphicsCardName => SystemInfoHolder.BatteryText;
+    internal static string BatteryPowerState => SystemInfoHolder.BatteryText;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static InfoTypes.Diagnostics DiagnosticsPrimary => SystemInfoHolder.DiagnosticsA;
@@ -252,7 +252,7 @@ public static class WindowsSystemInfo
     internal static InfoTypes.Diagnostics DiagnosticsSecondary => SystemInfoHolder.DiagnosticsB;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static string LanguageCode => SystemInfoHolder.PlatformText;
+    internal static string StorageType => SystemInfoHolder.StorageType;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static FSharpOption<InfoTypes.Diagnostics> OptionalDiagnostics => SystemInfoHolder.OptionalDiagnostics;
@@ -261,16 +261,16 @@ public static class WindowsSystemInfo
     internal static InfoTypes.Platform HostPlatform => SystemInfoHolder.PlatformKind;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static bool IsVirtualMachine => SystemInfoHolder.IsAvailable;
+    internal static bool IsDomainJoined => SystemInfoHolder.IsDomainJoined;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static bool IsLaptop => SystemInfoHolder.IsEnabled;
+    internal static bool IsInstalled => SystemInfoHolder.IsInstalled;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static InfoTypes.SystemInfoReadable ReadableSystemInfo => SystemInfoHolder.ReadableSystemInfo;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static FSharpOption<string> ServicePackName => SystemInfoHolder.OptionalNote;
+    internal static FSharpOption<string> Motherboard => SystemInfoHolder.Motherboard;
 
     [Serializable]
     [CompilationMapping(SourceConstructFlags.ObjectType)]
