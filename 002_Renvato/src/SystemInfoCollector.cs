@@ -17,9 +17,9 @@ internal static class SystemInfoCollector {
     internal static readonly bool RootDiskRemovable;
     internal static readonly string StorageType;
     internal static Renvato.InfoTypes.Diagnostics DiagnosticsInfo;
-    internal static Microsoft.FSharp.Core.FSharpOption<string> BoardName;
-    internal static Microsoft.FSharp.Core.FSharpOption<string> BoardVersion;
-    internal static Microsoft.FSharp.Core.FSharpOption<string> BiosVersion;
+    internal static Microsoft.FSharp.Core.FSharpOption<string> Bios;
+    internal static Microsoft.FSharp.Core.FSharpOption<string> BiosDate;
+    internal static Microsoft.FSharp.Core.FSharpOption<string> Model;
     internal static readonly Renvato.InfoTypes.Architecture Architecture;
     internal static readonly Renvato.InfoTypes.Platform Platform;
     internal static readonly Renvato.InfoTypes.SystemInfoReadable ReadableSystemInfo;
@@ -162,41 +162,41 @@ internal static class SystemInfoCollector {
         StorageType       = Renvato.Linux.RootDiskRemovable ? StringCache.abe(-388431030) : StringCache.abe(-388431044);
         DiagnosticsInfo   = new Renvato.InfoTypes.Diagnostics(null, Renvato.Linux.GpuInfo.driver, null, null, null, null, null, null, null, null);
 
-        BoardName = null;
+        Bios = null;
         try {
             // Keeps only the first line of the file; an empty file makes [0] throw, and the catch
             // leaves the value unset.
-            Renvato.Linux.BoardName = Microsoft.FSharp.Core.FSharpOption<string>.Some(File.ReadAllLines(StringCache.abe(-388431040))[0]);
+            Renvato.Linux.Bios = Microsoft.FSharp.Core.FSharpOption<string>.Some(File.ReadAllLines(StringCache.abe(-388431040))[0]);
         } catch (Exception) {
         }
-        if (Renvato.Linux.BoardName != null) {
+        if (Renvato.Linux.Bios != null) {
             var diagnostics = Renvato.Linux.DiagnosticsInfo;
             // Diagnostics is rebuilt with only one field replaced; the other nine are copied
             // across from the current value.
-            Renvato.Linux.DiagnosticsInfo = new Renvato.InfoTypes.Diagnostics(diagnostics.performancePlan, diagnostics.gpuDriver, diagnostics.fileSystem, Renvato.Linux.BoardName, diagnostics.biosDate, diagnostics.kind, diagnostics.gpuList, diagnostics.model, diagnostics.modelInternal, diagnostics.battery);
+            Renvato.Linux.DiagnosticsInfo = new Renvato.InfoTypes.Diagnostics(diagnostics.performancePlan, diagnostics.gpuDriver, diagnostics.fileSystem, Renvato.Linux.Bios, diagnostics.biosDate, diagnostics.kind, diagnostics.gpuList, diagnostics.model, diagnostics.modelInternal, diagnostics.battery);
         }
 
-        BoardVersion = null;
+        BiosDate = null;
         try {
-            Renvato.Linux.BoardVersion = Microsoft.FSharp.Core.FSharpOption<string>.Some(File.ReadAllLines(StringCache.abe(-388431003))[0]);
+            Renvato.Linux.BiosDate = Microsoft.FSharp.Core.FSharpOption<string>.Some(File.ReadAllLines(StringCache.abe(-388431003))[0]);
         } catch (Exception) {
         }
-        if (Renvato.Linux.BoardVersion != null) {
+        if (Renvato.Linux.BiosDate != null) {
             var diagnostics = Renvato.Linux.DiagnosticsInfo;
             // Same rebuild, now replacing biosDate; the earlier change to bios is kept because it
             // copies the current value.
-            Renvato.Linux.DiagnosticsInfo = new Renvato.InfoTypes.Diagnostics(diagnostics.performancePlan, diagnostics.gpuDriver, diagnostics.fileSystem, diagnostics.bios, Renvato.Linux.BoardVersion, diagnostics.kind, diagnostics.gpuList, diagnostics.model, diagnostics.modelInternal, diagnostics.battery);
+            Renvato.Linux.DiagnosticsInfo = new Renvato.InfoTypes.Diagnostics(diagnostics.performancePlan, diagnostics.gpuDriver, diagnostics.fileSystem, diagnostics.bios, Renvato.Linux.BiosDate, diagnostics.kind, diagnostics.gpuList, diagnostics.model, diagnostics.modelInternal, diagnostics.battery);
         }
 
-        BiosVersion = null;
+        Model = null;
         try {
-            Renvato.Linux.BiosVersion = Microsoft.FSharp.Core.FSharpOption<string>.Some(File.ReadAllLines(StringCache.abe(-388431205))[0]);
+            Renvato.Linux.Model = Microsoft.FSharp.Core.FSharpOption<string>.Some(File.ReadAllLines(StringCache.abe(-388431205))[0]);
         } catch (Exception) {
         }
-        if (Renvato.Linux.BiosVersion != null) {
+        if (Renvato.Linux.Model != null) {
             var diagnostics = Renvato.Linux.DiagnosticsInfo;
             // Same rebuild, now replacing the model field, so the three rebuilds stack in order.
-            Renvato.Linux.DiagnosticsInfo = new Renvato.InfoTypes.Diagnostics(diagnostics.performancePlan, diagnostics.gpuDriver, diagnostics.fileSystem, diagnostics.bios, diagnostics.biosDate, diagnostics.kind, diagnostics.gpuList, Renvato.Linux.BiosVersion, diagnostics.modelInternal, diagnostics.battery);
+            Renvato.Linux.DiagnosticsInfo = new Renvato.InfoTypes.Diagnostics(diagnostics.performancePlan, diagnostics.gpuDriver, diagnostics.fileSystem, diagnostics.bios, diagnostics.biosDate, diagnostics.kind, diagnostics.gpuList, Renvato.Linux.Model, diagnostics.modelInternal, diagnostics.battery);
         }
 
         Renvato.InfoTypes.Architecture architecture;

@@ -122,9 +122,9 @@ namespace Renvato
     internal static bool RootDiskRemovable => SystemInfoCollector.RootDiskRemovable;
     internal static string StorageType => SystemInfoCollector.StorageType;
     internal static InfoTypes.Diagnostics DiagnosticsInfo { get => SystemInfoCollector.DiagnosticsInfo; set => SystemInfoCollector.DiagnosticsInfo = value; }
-    internal static FSharpOption<string> BoardName { get => SystemInfoCollector.BoardName; set => SystemInfoCollector.BoardName = value; }
-    internal static FSharpOption<string> BoardVersion { get => SystemInfoCollector.BoardVersion; set => SystemInfoCollector.BoardVersion = value; }
-    internal static FSharpOption<string> BiosVersion { get => SystemInfoCollector.BiosVersion; set => SystemInfoCollector.BiosVersion = value; }
+    internal static FSharpOption<string> Bios { get => SystemInfoCollector.Bios; set => SystemInfoCollector.Bios = value; }
+    internal static FSharpOption<string> BiosDate { get => SystemInfoCollector.BiosDate; set => SystemInfoCollector.BiosDate = value; }
+    internal static FSharpOption<string> Model { get => SystemInfoCollector.Model; set => SystemInfoCollector.Model = value; }
     internal static InfoTypes.Architecture Architecture => SystemInfoCollector.Architecture;
     internal static InfoTypes.Platform Platform => SystemInfoCollector.Platform;
     internal static InfoTypes.SystemInfoReadable ReadableSystemInfo => SystemInfoCollector.ReadableSystemInfo;
