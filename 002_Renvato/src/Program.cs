@@ -13,20 +13,20 @@ static class CommandLine {
   /// </summary>
   internal static readonly string ApplicationName = System.Runtime.InteropServices.RuntimeInformation.IsOSPlatform(System.Runtime.InteropServices.OSPlatform.Windows) ? "ab8aeddb-4b5f-494d-b6ba-61e9a3f98379" : "d5e09af9-2a19-478c-ba6f-b35f21da83dc";
 
-  internal static readonly FSharpOption<string> DefaultName = FSharpOption<string>.Some(Renvato.Program.ApplicationName);
+  internal static readonly FSharpOption<string> ProgramName = FSharpOption<string>.Some(Renvato.Program.ApplicationName);
 
   /// <summary>
   /// A null F# option is None, so these fields all mean "not given".
   /// </summary>
-  internal static readonly FSharpOption<string> OptionalText = null;
+  internal static readonly FSharpOption<string> HelpTextMessage = null;
 
   internal static readonly FSharpOption<int> UsageWidth = null;
 
-  internal static readonly FSharpOption<Argu.IExiter> OptionalExiter = null;
+  internal static readonly FSharpOption<Argu.IExiter> ErrorHandler = null;
 
-  internal static readonly FSharpOption<bool> OptionalFlag = null;
+  internal static readonly FSharpOption<bool> CheckStructure = null;
 
-  internal static readonly Argu.ArgumentParser<Renvato.CommandTypes.CliArguments> Parser = new Argu.ArgumentParser<Renvato.CommandTypes.CliArguments>(Renvato.Program.OptionalEndpoint, Renvato.Program.OptionalToken, Renvato.Program.OptionalTimeout, Renvato.Program.OptionalExiter, Renvato.Program.OptionalFlag);
+  internal static readonly Argu.ArgumentParser<Renvato.CommandTypes.CliArguments> Parser = new Argu.ArgumentParser<Renvato.CommandTypes.CliArguments>(Renvato.Program.ProgramName, Renvato.Program.HelpTextMessage, Renvato.Program.UsageWidth, Renvato.Program.ErrorHandler, Renvato.Program.CheckStructure);
 }
 
 static class PrimaryDatabase {

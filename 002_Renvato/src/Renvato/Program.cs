@@ -88,11 +88,11 @@ public static class Program
   }
 
   internal static string ApplicationName => CommandLine.ApplicationName;
-  internal static FSharpOption<string> OptionalEndpoint => CommandLine.DefaultName;
-  internal static FSharpOption<string> OptionalToken => CommandLine.OptionalText;
-  internal static FSharpOption<int> OptionalTimeout => CommandLine.UsageWidth;
-  internal static FSharpOption<Argu.IExiter> OptionalExiter => CommandLine.OptionalExiter;
-  internal static FSharpOption<bool> OptionalFlag => CommandLine.OptionalFlag;
+  internal static FSharpOption<string> ProgramName => CommandLine.ProgramName;
+  internal static FSharpOption<string> HelpTextMessage => CommandLine.HelpTextMessage;
+  internal static FSharpOption<int> UsageWidth => CommandLine.UsageWidth;
+  internal static FSharpOption<Argu.IExiter> ErrorHandler => CommandLine.ErrorHandler;
+  internal static FSharpOption<bool> CheckStructure => CommandLine.CheckStructure;
 
   [Serializable]
   internal static class SentryOptionsSetup
