@@ -9,7 +9,7 @@ static class AppStore
     internal static readonly IStore<AppState, Actions> Store;
 
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal static int InitCount;
+    internal static int InitTrigger;
     static AppStore()
     {
         // The initial state starts with an empty event queue, an empty string and a test state
