@@ -21,7 +21,7 @@ namespace Renvato.Tests;
 public class ServerTests
 {
     private const string Key = "test-key";
-    private static readonly string Api = "http://127.0.0.1:52840" + StringCache.abe(-388429042);
+    private static readonly string Api = "http://127.0.0.1:" + ServerCommand.port + StringCache.abe(-388429042);
     private readonly HttpClient http = new HttpClient();
 
     private HttpResponseMessage Send(HttpMethod method, string path, string body = null, bool withKey = true)
