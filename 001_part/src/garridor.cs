@@ -1,7 +1,4 @@
 using System.IO;
-using System.Runtime.CompilerServices;
-using System.Collections.Concurrent;
-using System.Security.Cryptography;
 using System;
 using OpenCL.Net.Extensions;
 using OpenCL.Net;
