@@ -210,38 +210,35 @@ public static partial class State {
     /// </summary>
     public int GetHashCode(IEqualityComparer comp) 
     {
-      if ((State.Event) this != null)
+      if (this != null)
       {
         
         int num = 0;
         num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<object>>(comp, this.propertiesValue) + (num << 6) + (num >> 2));
-        int num1 = -1640531527;
         string obj1 = this.sourceValue;
                         int obj2;
                         if (obj1 != null) {
-        obj2 = ((object)obj1).GetHashCode();
+        obj2 = obj1.GetHashCode();
                         } else {
                             obj2 = 0;
                         };
-        num = num1 + (obj2 + (num << 6) + (num >> 2));
-        int num2 = -1640531527;
+        num = -1640531527 + (obj2 + (num << 6) + (num >> 2));
         string obj3 = this.codeValue;
                         int obj4;
                         if (obj3 != null) {
-        obj4 = ((object)obj3).GetHashCode();
+        obj4 = obj3.GetHashCode();
                         } else {
                             obj4 = 0;
                         };
-        num = num2 + (obj4 + (num << 6) + (num >> 2));
-        int num3 = -1640531527;
+        num = -1640531527 + (obj4 + (num << 6) + (num >> 2));
         string obj5 = this.actorIdValue;
                         int obj6;
                         if (obj5 != null) {
-        obj6 = ((object)obj5).GetHashCode();
+        obj6 = obj5.GetHashCode();
                         } else {
                             obj6 = 0;
                         };
-        return num3 + (obj6 + (num << 6) + (num >> 2));
+        return -1640531527 + (obj6 + (num << 6) + (num >> 2));
       }
       
       
@@ -262,9 +259,9 @@ public static partial class State {
     {
       bool result;
       // This branch only handles this being null. If obj is null, the inner check returns false.
-      if ((State.Event) this != null)
+      if (this != null)
       {
-        if (!((State.Event) obj == null))
+        if (!(obj == null))
         {
           if (string.Equals(this.actorIdValue, obj.actorIdValue))
           {
@@ -287,7 +284,7 @@ public static partial class State {
           result = false;
       }
       else
-        result = (State.Event) obj == null;
+        result = obj == null;
       return result;
     }
     /// <summary>
@@ -300,9 +297,9 @@ public static partial class State {
     }
     public bool Equals(State.Event obj) 
     {
-      if ((State.Event) this != null)
+      if (this != null)
       {
-        if ((State.Event) obj != null)
+        if (obj != null)
         {
           if (string.Equals(this.actorIdValue, obj.actorIdValue))
           {
@@ -327,7 +324,7 @@ public static partial class State {
         return false;
       }
       
-      return (State.Event) obj == null;
+      return obj == null;
     }
     public sealed override bool Equals(object obj) 
     {
@@ -402,20 +399,19 @@ public static partial class State {
     /// </summary>
     public int GetHashCode(IEqualityComparer comp) 
     {
-      if ((State.AppState) this != null)
+      if (this != null)
       {
         
         int num = 0;
         num = -1640531527 + (this.testValue.GetHashCode(comp) + (num << 6) + (num >> 2));
-        int num1 = -1640531527;
         string obj1 = this.keyValue;
                         int obj2;
                         if (obj1 != null) {
-        obj2 = ((object)obj1).GetHashCode();
+        obj2 = obj1.GetHashCode();
                         } else {
                             obj2 = 0;
                         };
-        num = num1 + (obj2 + (num << 6) + (num >> 2));
+        num = -1640531527 + (obj2 + (num << 6) + (num >> 2));
         // Hashing the events queue walks its elements, so the cost grows with the log, up to 1000
         // events.
         num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpx.Collections.Queue<State.Event>>(comp, this.eventsValue) + (num << 6) + (num >> 2));
@@ -438,9 +434,9 @@ public static partial class State {
     public bool Equals(State.AppState obj, IEqualityComparer comp) 
     {
       bool result;
-      if ((State.AppState) this != null)
+      if (this != null)
       {
-        if (!((State.AppState) obj == null))
+        if (!(obj == null))
         {
           if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpx.Collections.Queue<State.Event>>(comp, this.eventsValue, obj.eventsValue))
           {
@@ -458,7 +454,7 @@ public static partial class State {
           result = false;
       }
       else
-        result = (State.AppState) obj == null;
+        result = obj == null;
       return result;
     }
     public bool Equals(object obj, IEqualityComparer comp) 
@@ -468,9 +464,9 @@ public static partial class State {
     }
     public bool Equals(State.AppState obj) 
     {
-      if ((State.AppState) this != null)
+      if (this != null)
       {
-        if ((State.AppState) obj != null)
+        if (obj != null)
         {
           if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpx.Collections.Queue<State.Event>>(this.eventsValue, obj.eventsValue))
           {
@@ -488,7 +484,7 @@ public static partial class State {
         return false;
       }
       
-      return (State.AppState) obj == null;
+      return obj == null;
     }
     public sealed override bool Equals(object obj) 
     {
@@ -611,7 +607,7 @@ public static partial class State {
     /// </summary>
     public int GetHashCode(IEqualityComparer comp) 
     {
-      if ((State.TestState) this != null)
+      if (this != null)
       {
         return State.GetTestStateHash(comp, this, null);
       }
@@ -628,9 +624,9 @@ public static partial class State {
     public bool Equals(State.TestState obj, IEqualityComparer comp) 
     {
       bool result;
-      if ((State.TestState) this != null)
+      if (this != null)
       {
-        if (!((State.TestState) obj == null))
+        if (!(obj == null))
         {
           // Field-by-field comparison with comp is done by EqualTestStates.
           result = State.EqualTestStates(this, obj, comp, null);
@@ -639,7 +635,7 @@ public static partial class State {
           result = false;
       }
       else
-        result = (State.TestState) obj == null;
+        result = obj == null;
       return result;
     }
     public bool Equals(object obj, IEqualityComparer comp) 
@@ -653,9 +649,9 @@ public static partial class State {
     /// </summary>
     public bool Equals(State.TestState obj) 
     {
-      if ((State.TestState) this != null)
+      if (this != null)
       {
-        if ((State.TestState) obj != null)
+        if (obj != null)
         {
           if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<FSharpx.Collections.Queue<TestTypes.Unit>>>(this.suiteValue, obj.suiteValue))
           {
@@ -698,7 +694,7 @@ public static partial class State {
         return false;
       }
       
-      return (State.TestState) obj == null;
+      return obj == null;
     }
     public sealed override bool Equals(object obj) 
     {
@@ -827,9 +823,9 @@ public static partial class State {
     /// </summary>
     public int CompareTo(State.TestSources obj)
     {
-      if ((State.TestSources) this != null)
+      if (this != null)
       {
-        if (!((State.TestSources) obj == null))
+        if (!(obj == null))
         {
           int num;
           State.TestSources v1_1=this;
@@ -880,7 +876,7 @@ public static partial class State {
         return 1;
       }
       
-      return (State.TestSources) obj == null ? 0 : -1;
+      return obj == null ? 0 : -1;
     }
     public int CompareTo(object obj)
     {
@@ -895,9 +891,9 @@ public static partial class State {
     public int CompareTo(object obj, IComparer comp)
     {
       State.TestSources v1 = (State.TestSources) obj;
-      if ((State.TestSources) this != null)
+      if (this != null)
       {
-        if (!((State.TestSources) v1 == null))
+        if (!(v1 == null))
         {
           int num;
           State.TestSources v1_1=this;
@@ -945,7 +941,7 @@ public static partial class State {
         return 1;
       }
       
-      if ((State.TestSources) v1 != null)
+      if (v1 != null)
       {
         
         return -1;
@@ -959,7 +955,7 @@ public static partial class State {
     /// </summary>
     public int GetHashCode(IEqualityComparer comp) 
     {
-      if ((State.TestSources) this != null)
+      if (this != null)
       {
         
         int num = 0;
@@ -967,15 +963,14 @@ public static partial class State {
         {
           TestSources.Guided v2 = (TestSources.Guided) this;
           num = 1;
-          int num1 = -1640531527;
           string item = v2.item;
                         int obj1;
                         if (item != null) {
-          obj1 = ((object)item).GetHashCode();
+          obj1 = item.GetHashCode();
                         } else {
                             obj1 = 0;
                         };
-          return num1 + (obj1 + (num << 6) + (num >> 2));
+          return -1640531527 + (obj1 + (num << 6) + (num >> 2));
         }
         
         State.TestSources v1=this;
@@ -1007,9 +1002,9 @@ public static partial class State {
     /// </summary>
     public bool Equals(State.TestSources obj, IEqualityComparer comp) 
     {
-      if ((State.TestSources) this != null)
+      if (this != null)
       {
-        if (!((State.TestSources) obj == null))
+        if (!(obj == null))
         {
           int num;
           State.TestSources v1=this;
@@ -1057,19 +1052,18 @@ public static partial class State {
         return false;
       }
       
-      return (State.TestSources) obj == null;
+      return obj == null;
     }
     public bool Equals(object obj, IEqualityComparer comp) 
     {
-      State.TestSources v1 = this;
       State.TestSources v2 = obj as State.TestSources;
-      return v2 != null && v1.Equals(v2, comp);
+      return v2 != null && Equals(v2, comp);
     }
     public bool Equals(State.TestSources obj) 
     {
-      if ((State.TestSources) this != null)
+      if (this != null)
       {
-        if (!((State.TestSources) obj == null))
+        if (!(obj == null))
         {
           int num;
           State.TestSources v1=this;
@@ -1117,7 +1111,7 @@ public static partial class State {
         return false;
       }
       
-      return (State.TestSources) obj == null;
+      return obj == null;
     }
     public sealed override bool Equals(object obj) 
     {
@@ -1306,7 +1300,7 @@ public static partial class State {
     /// </summary>
     public int GetHashCode(IEqualityComparer comp) 
     {
-      if ((State.TestStartAction) this != null)
+      if (this != null)
       {
         
         int num = 0;
@@ -1331,9 +1325,9 @@ public static partial class State {
     public bool Equals(State.TestStartAction obj, IEqualityComparer comp) 
     {
       bool result;
-      if ((State.TestStartAction) this != null)
+      if (this != null)
       {
-        if (!((State.TestStartAction) obj == null))
+        if (!(obj == null))
         {
           if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpx.Collections.Queue<TestTypes.Unit>>(comp, this.suiteValue, obj.suiteValue))
           {
@@ -1366,20 +1360,19 @@ public static partial class State {
           result = false;
       }
       else
-        result = (State.TestStartAction) obj == null;
+        result = obj == null;
       return result;
     }
     public bool Equals(object obj, IEqualityComparer comp) 
     {
-      State.TestStartAction v1 = this;
       State.TestStartAction v2 = obj as State.TestStartAction;
-      return v2 != null && v1.Equals(v2, comp);
+      return v2 != null && Equals(v2, comp);
     }
     public bool Equals(State.TestStartAction obj) 
     {
-      if ((State.TestStartAction) this != null)
+      if (this != null)
       {
-        if ((State.TestStartAction) obj != null)
+        if (obj != null)
         {
           if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpx.Collections.Queue<TestTypes.Unit>>(this.suiteValue, obj.suiteValue))
           {
@@ -1412,7 +1405,7 @@ public static partial class State {
         return false;
       }
       
-      return (State.TestStartAction) obj == null;
+      return obj == null;
     }
     public sealed override bool Equals(object obj) 
     {
@@ -1455,9 +1448,9 @@ public static partial class State {
     /// </summary>
     public int CompareTo(State.TestNextAction obj)
     {
-      if ((State.TestNextAction) this != null)
+      if (this != null)
       {
-        if (!((State.TestNextAction) obj == null))
+        if (!(obj == null))
         {
           
           return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<TestTypes.SubResult[]>(LanguagePrimitives.GenericComparer, this.subResultsValue, obj.subResultsValue);
@@ -1466,7 +1459,7 @@ public static partial class State {
         return 1;
       }
       
-      return (State.TestNextAction) obj == null ? 0 : -1;
+      return obj == null ? 0 : -1;
     }
     public int CompareTo(object obj)
     {
@@ -1478,9 +1471,9 @@ public static partial class State {
     public int CompareTo(object obj, IComparer comp)
     {
       State.TestNextAction v1 = (State.TestNextAction) obj;
-      if ((State.TestNextAction) this != null)
+      if (this != null)
       {
-        if (!((State.TestNextAction) v1 == null))
+        if (!(v1 == null))
         {
           
           return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<TestTypes.SubResult[]>(comp, this.subResultsValue, v1.subResultsValue);
@@ -1489,12 +1482,12 @@ public static partial class State {
         return 1;
       }
       
-      if ((State.TestNextAction) v1 != null) return -1 ;
+      if (v1 != null) return -1 ;
       return 0;
     }
     public int GetHashCode(IEqualityComparer comp) 
     {
-      if ((State.TestNextAction) this != null)
+      if (this != null)
       {
         
         int num = 0;
@@ -1514,9 +1507,9 @@ public static partial class State {
     public bool Equals(State.TestNextAction obj, IEqualityComparer comp) 
     {
       bool result;
-      if ((State.TestNextAction) this != null)
+      if (this != null)
       {
-        if (!((State.TestNextAction) obj == null))
+        if (!(obj == null))
         {
           result = LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TestTypes.SubResult[]>(comp, this.subResultsValue, obj.subResultsValue);
         }
@@ -1524,20 +1517,19 @@ public static partial class State {
           result = false;
       }
       else
-        result = (State.TestNextAction) obj == null;
+        result = obj == null;
       return result;
     }
     public bool Equals(object obj, IEqualityComparer comp) 
     {
-      State.TestNextAction v1 = this;
       State.TestNextAction v2 = obj as State.TestNextAction;
-      return v2 != null && v1.Equals(v2, comp);
+      return v2 != null && Equals(v2, comp);
     }
     public bool Equals(State.TestNextAction obj) 
     {
-      if ((State.TestNextAction) this != null)
+      if (this != null)
       {
-        if ((State.TestNextAction) obj != null)
+        if (obj != null)
         {
           return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<TestTypes.SubResult[]>(this.subResultsValue, obj.subResultsValue);
         }
@@ -1545,7 +1537,7 @@ public static partial class State {
         return false;
       }
       
-      return (State.TestNextAction) obj == null;
+      return obj == null;
     }
     public sealed override bool Equals(object obj) 
     {
@@ -1584,21 +1576,19 @@ public static partial class State {
     
     public int CompareTo(State.TestEndAction obj)
     {
-      if ((State.TestEndAction) this != null)
+      if (this != null)
       {
-        if (!((State.TestEndAction) obj == null))
+        if (!(obj == null))
         {
           IComparer genericComparer = LanguagePrimitives.GenericComparer;
-          Result v1_1 = this.resultValue;
-          Result v3 = obj.resultValue;
           // Delegates ordering to Result's structural comparison, using the generic comparer.
-          return v1_1.CompareTo((object) v3, genericComparer);
+          return this.resultValue.CompareTo((object) obj.resultValue, genericComparer);
         }
         
         return 1;
       }
       
-      return (State.TestEndAction) obj == null ? 0 : -1;
+      return obj == null ? 0 : -1;
     }
     public int CompareTo(object obj)
     {
@@ -1607,19 +1597,17 @@ public static partial class State {
     public int CompareTo(object obj, IComparer comp)
     {
       State.TestEndAction v1 = (State.TestEndAction) obj;
-      if ((State.TestEndAction) this != null)
+      if (this != null)
       {
-        if (!((State.TestEndAction) v1 == null))
+        if (!(v1 == null))
         {
-          Result v1_1 = this.resultValue;
-          Result v2 = v1.resultValue;
-          return v1_1.CompareTo((object) v2, comp);
+          return this.resultValue.CompareTo((object) v1.resultValue, comp);
         }
         
         return 1;
       }
       
-      if ((State.TestEndAction) v1 != null)
+      if (v1 != null)
       {
         
         return -1;
@@ -1629,7 +1617,7 @@ public static partial class State {
     }
     public int GetHashCode(IEqualityComparer comp) 
     {
-      if ((State.TestEndAction) this != null)
+      if (this != null)
       {
         
         int num = 0;
@@ -1650,32 +1638,29 @@ public static partial class State {
     public bool Equals(State.TestEndAction obj, IEqualityComparer comp) 
     {
       bool result;
-      if ((State.TestEndAction) this != null)
+      if (this != null)
       {
-        if (!((State.TestEndAction) obj == null))
+        if (!(obj == null))
         {
-          Result v1 = this.resultValue;
-          Result v2 = obj.resultValue;
-          result = v1.Equals(v2, comp);
+          result = this.resultValue.Equals(obj.resultValue, comp);
         }
         else
           result = false;
       }
       else
-        result = (State.TestEndAction) obj == null;
+        result = obj == null;
       return result;
     }
     public bool Equals(object obj, IEqualityComparer comp) 
     {
-      State.TestEndAction v1 = this;
       State.TestEndAction v2 = obj as State.TestEndAction;
-      return v2 != null && v1.Equals(v2, comp);
+      return v2 != null && Equals(v2, comp);
     }
     public bool Equals(State.TestEndAction obj) 
     {
-      if ((State.TestEndAction) this != null)
+      if (this != null)
       {
-        if ((State.TestEndAction) obj != null)
+        if (obj != null)
         {
           
           return this.resultValue.Equals(obj.resultValue);
@@ -1684,7 +1669,7 @@ public static partial class State {
         return false;
       }
       
-      return (State.TestEndAction) obj == null;
+      return obj == null;
     }
     public sealed override bool Equals(object obj) 
     {
@@ -1723,9 +1708,9 @@ public static partial class State {
     
     public int CompareTo(State.KeyAction obj)
     {
-      if ((State.KeyAction) this != null)
+      if (this != null)
       {
-        if (!((State.KeyAction) obj == null))
+        if (!(obj == null))
         {
           // Ordinal comparison: case-sensitive and culture-independent.
           return string.CompareOrdinal(this.keyValue, obj.keyValue);
@@ -1734,7 +1719,7 @@ public static partial class State {
         return 1;
       }
       
-      return (State.KeyAction) obj == null ? 0 : -1;
+      return obj == null ? 0 : -1;
     }
     public int CompareTo(object obj)
     {
@@ -1743,9 +1728,9 @@ public static partial class State {
     public int CompareTo(object obj, IComparer comp)
     {
       State.KeyAction v1 = (State.KeyAction) obj;
-      if ((State.KeyAction) this != null)
+      if (this != null)
       {
-        if (!((State.KeyAction) v1 == null))
+        if (!(v1 == null))
         {
           
           return string.CompareOrdinal(this.keyValue, v1.keyValue);
@@ -1754,7 +1739,7 @@ public static partial class State {
         return 1;
       }
       
-      if ((State.KeyAction) v1 != null)
+      if (v1 != null)
       {
         
         return -1;
@@ -1764,20 +1749,19 @@ public static partial class State {
     }
     public int GetHashCode(IEqualityComparer comp) 
     {
-      if ((State.KeyAction) this != null)
+      if (this != null)
       {
         
         int num = 0;
-        int num1 = -1640531527;
         string obj1 = this.keyValue;
                         int obj2;
                         if (obj1 != null) {
         // comp is not used. The key hashes with string.GetHashCode, and a null key hashes to 0.
-        obj2 = ((object)obj1).GetHashCode();
+        obj2 = obj1.GetHashCode();
                         } else {
                             obj2 = 0;
                         };
-        num = num1 + (obj2 + (num << 6) + (num >> 2));
+        num = -1640531527 + (obj2 + (num << 6) + (num >> 2));
         return num;
       }
       
@@ -1793,9 +1777,9 @@ public static partial class State {
     public bool Equals(State.KeyAction obj, IEqualityComparer comp) 
     {
       bool result;
-      if ((State.KeyAction) this != null)
+      if (this != null)
       {
-        if (!((State.KeyAction) obj == null))
+        if (!(obj == null))
         {
           
           result = string.Equals(this.keyValue, obj.keyValue);
@@ -1804,20 +1788,19 @@ public static partial class State {
           result = false;
       }
       else
-        result = (State.KeyAction) obj == null;
+        result = obj == null;
       return result;
     }
     public bool Equals(object obj, IEqualityComparer comp) 
     {
-      State.KeyAction v1 = this;
       State.KeyAction v2 = obj as State.KeyAction;
-      return v2 != null && v1.Equals(v2, comp);
+      return v2 != null && Equals(v2, comp);
     }
     public bool Equals(State.KeyAction obj) 
     {
-      if ((State.KeyAction) this != null)
+      if (this != null)
       {
-        if ((State.KeyAction) obj != null)
+        if (obj != null)
         {
           
           return string.Equals(this.keyValue, obj.keyValue);
@@ -1826,7 +1809,7 @@ public static partial class State {
         return false;
       }
       
-      return (State.KeyAction) obj == null;
+      return obj == null;
     }
     public sealed override bool Equals(object obj) 
     {
@@ -1866,7 +1849,7 @@ public static partial class State {
     
     public int GetHashCode(IEqualityComparer comp) 
     {
-      if ((State.EventAction) this != null)
+      if (this != null)
       {
         
         int num = 0;
@@ -1888,19 +1871,17 @@ public static partial class State {
     public bool Equals(State.EventAction obj, IEqualityComparer comp) 
     {
       bool result;
-      if ((State.EventAction) this != null)
+      if (this != null)
       {
-        if (!((State.EventAction) obj == null))
+        if (!(obj == null))
         {
-          State.Event v1 = this.eventValue;
-          State.Event v2 = obj.eventValue;
-          result = v1.Equals(v2, comp);
+          result = this.eventValue.Equals(obj.eventValue, comp);
         }
         else
           result = false;
       }
       else
-        result = (State.EventAction) obj == null;
+        result = obj == null;
       return result;
     }
     public bool Equals(object obj, IEqualityComparer comp) 
@@ -1910,9 +1891,9 @@ public static partial class State {
     }
     public bool Equals(State.EventAction obj) 
     {
-      if ((State.EventAction) this != null)
+      if (this != null)
       {
-        if ((State.EventAction) obj != null)
+        if (obj != null)
         {
           
           return this.eventValue.Equals(obj.eventValue);
@@ -1921,7 +1902,7 @@ public static partial class State {
         return false;
       }
       
-      return (State.EventAction) obj == null;
+      return obj == null;
     }
     public sealed override bool Equals(object obj) 
     {
@@ -2092,7 +2073,7 @@ public static partial class State {
     /// </summary>
     public int GetHashCode(IEqualityComparer comp) 
     {
-      if ((State.Actions) this != null)
+      if (this != null)
       {
         
         int num = 0;
@@ -2156,58 +2137,46 @@ public static partial class State {
     /// </summary>
     public bool Equals(State.Actions obj, IEqualityComparer comp) 
     {
-      if ((State.Actions) this != null)
+      if (this != null)
       {
-        if (!((State.Actions) obj == null))
+        if (!(obj == null))
         {
-          int tag = this._tag;
-          int tag1 = obj._tag;
-          if (tag == tag1)
+          if (this._tag == obj._tag)
           {
              
             if (this is Actions.AddEvent)
             {
               Actions.AddEvent v2 = (Actions.AddEvent) this;
               Actions.AddEvent v3 = (Actions.AddEvent) obj;
-              State.EventAction eventAction = v2.item;
-              State.EventAction eventAction1 = v3.item;
-              return eventAction.Equals(eventAction1, comp);
+              return v2.item.Equals(v3.item, comp);
             }
             
             if (this is Actions.SetKey)
             {
               Actions.SetKey v6 = (Actions.SetKey) this;
               Actions.SetKey v7 = (Actions.SetKey) obj;
-              State.KeyAction keyAction = v6.item;
-              State.KeyAction keyAction1 = v7.item;
-              return keyAction.Equals(keyAction1, comp);
+              return v6.item.Equals(v7.item, comp);
             }
             
             if (this is Actions.TestStart)
             {
               Actions.TestStart v10 = (Actions.TestStart) this;
               Actions.TestStart v11 = (Actions.TestStart) obj;
-              State.TestStartAction testStartAction = v10.item;
-              State.TestStartAction testStartAction1 = v11.item;
-              return testStartAction.Equals(testStartAction1, comp);
+              return v10.item.Equals(v11.item, comp);
             }
             
             if (this is Actions.TestNext)
             {
               Actions.TestNext v14 = (Actions.TestNext) this;
               Actions.TestNext v15 = (Actions.TestNext) obj;
-              State.TestNextAction testNextAction = v14.item;
-              State.TestNextAction testNextAction1 = v15.item;
-              return testNextAction.Equals(testNextAction1, comp);
+              return v14.item.Equals(v15.item, comp);
             }
             
             if (this is Actions.TestEnd)
             {
               Actions.TestEnd v18 = (Actions.TestEnd) this;
               Actions.TestEnd v19 = (Actions.TestEnd) obj;
-              State.TestEndAction testEndAction = v18.item;
-              State.TestEndAction testEndAction1 = v19.item;
-              return testEndAction.Equals(testEndAction1, comp);
+              return v18.item.Equals(v19.item, comp);
             }
             
             // Only CancelTests reaches this point, and it has no payload to compare.
@@ -2220,7 +2189,7 @@ public static partial class State {
         return false;
       }
       
-      return (State.Actions) obj == null;
+      return obj == null;
     }
     public bool Equals(object obj, IEqualityComparer comp) 
     {
@@ -2229,13 +2198,11 @@ public static partial class State {
     }
     public bool Equals(State.Actions obj) 
     {
-      if ((State.Actions) this != null)
+      if (this != null)
       {
-        if ((State.Actions) obj != null)
+        if (obj != null)
         {
-          int tag = this._tag;
-          int tag1 = obj._tag;
-          if (tag == tag1)
+          if (this._tag == obj._tag)
           {
              
             if (this is Actions.AddEvent)
@@ -2282,7 +2249,7 @@ public static partial class State {
         return false;
       }
       
-      return (State.Actions) obj == null;
+      return obj == null;
     }
     public sealed override bool Equals(object obj) 
     {

@@ -337,14 +337,14 @@ namespace Renvato
       [CompilerGenerated]
       [SpecialName]
       [DebuggerNonUserCode]
-      internal object __DebugDisplay() => (object) ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.Group, string>>((PrintfFormat<FSharpFunc<TestTypes.Group, string>, FSharpUnit, string, string, string>) new PrintfFormat<FSharpFunc<TestTypes.Group, string>, FSharpUnit, string, string, string>(StringCache.abe(-388427012))).Invoke(this);
+      internal object __DebugDisplay() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.Group, string>>(new PrintfFormat<FSharpFunc<TestTypes.Group, string>, FSharpUnit, string, string, string>(StringCache.abe(-388427012))).Invoke(this);
 
       /// <summary>
       /// Formats through F# printf with a cached format string, so the text follows F#'s structured
       /// "%A"-style output rather than the .NET type name.
       /// </summary>
       [CompilerGenerated]
-      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.Group, string>>((PrintfFormat<FSharpFunc<TestTypes.Group, string>, FSharpUnit, string, string, TestTypes.Group>) new PrintfFormat<FSharpFunc<TestTypes.Group, string>, FSharpUnit, string, string, TestTypes.Group>(StringCache.abe(-388430450))).Invoke(this);
+      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.Group, string>>(new PrintfFormat<FSharpFunc<TestTypes.Group, string>, FSharpUnit, string, string, TestTypes.Group>(StringCache.abe(-388430450))).Invoke(this);
 
       [CompilerGenerated]
       public int CompareTo(TestTypes.Group obj)
@@ -410,9 +410,7 @@ namespace Renvato
         {
           if (obj != null)
           {
-            int tag1 = this._tag;
-            int tag2 = obj._tag;
-            return tag1 == tag2;
+            return this._tag == obj._tag;
           }
           else
             return false;
@@ -437,9 +435,7 @@ namespace Renvato
         {
           if (obj != null)
           {
-            int tag1 = this._tag;
-            int tag2 = obj._tag;
-            return tag1 == tag2;
+            return this._tag == obj._tag;
           }
           else
             return false;
@@ -540,7 +536,7 @@ namespace Renvato
       }
 
       [CompilerGenerated]
-      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.GroupResults, string>>((PrintfFormat<FSharpFunc<TestTypes.GroupResults, string>, FSharpUnit, string, string, TestTypes.GroupResults>) new PrintfFormat<FSharpFunc<TestTypes.GroupResults, string>, FSharpUnit, string, string, TestTypes.GroupResults>(StringCache.abe(-388430450))).Invoke(this);
+      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.GroupResults, string>>(new PrintfFormat<FSharpFunc<TestTypes.GroupResults, string>, FSharpUnit, string, string, TestTypes.GroupResults>(StringCache.abe(-388430450))).Invoke(this);
 
       [CompilerGenerated]
       public int CompareTo(TestTypes.GroupResults obj)
@@ -552,9 +548,7 @@ namespace Renvato
             // The overall score decides the order first; sub-scores only break ties through CompareGroupSubScores.
             int num1 = this.score;
             int num2 = obj.score;
-            int num3 = num1 > num2 ? 1 : 0;
-            int num4 = num1 < num2 ? 1 : 0;
-            int num5 = num3 - num4;
+            int num5 = (num1 > num2 ? 1 : 0) - (num1 < num2 ? 1 : 0);
             // (a > b) - (a < b) is used rather than a - b so that extreme int scores cannot
             // overflow.
             return num5 != 0 ? num5 : TestTypes.CompareGroupSubScores(this, obj, null);
@@ -579,9 +573,7 @@ namespace Renvato
           {
             int num1 = this.score;
             int num2 = groupResults.score;
-            int num3 = num1 > num2 ? 1 : 0;
-            int num4 = num1 < num2 ? 1 : 0;
-            int num5 = num3 - num4;
+            int num5 = (num1 > num2 ? 1 : 0) - (num1 < num2 ? 1 : 0);
             // Tie-break for the comparer path goes through CompareGroupSubScores.
             return num5 != 0 ? num5 : TestTypes.CompareGroupSubScores(this, groupResults, null);
           }
@@ -752,7 +744,7 @@ namespace Renvato
       }
 
       [CompilerGenerated]
-      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.SensorData, string>>((PrintfFormat<FSharpFunc<TestTypes.SensorData, string>, FSharpUnit, string, string, TestTypes.SensorData>) new PrintfFormat<FSharpFunc<TestTypes.SensorData, string>, FSharpUnit, string, string, TestTypes.SensorData>(StringCache.abe(-388430450))).Invoke(this);
+      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.SensorData, string>>(new PrintfFormat<FSharpFunc<TestTypes.SensorData, string>, FSharpUnit, string, string, TestTypes.SensorData>(StringCache.abe(-388430450))).Invoke(this);
 
       [CompilerGenerated]
       public int CompareTo(TestTypes.SensorData obj)
@@ -762,11 +754,9 @@ namespace Renvato
           if (obj != null)
           {
             IComparer genericComparer1 = LanguagePrimitives.GenericComparer;
-            FSharpList<double> readings1 = this.readings;
-            FSharpList<double> readings2 = obj.readings;
             // Readings compare lexicographically, so a list that is a prefix of another sorts
             // first.
-            int num = readings1.CompareTo((object) readings2, genericComparer1);
+            int num = this.readings.CompareTo((object) obj.readings, genericComparer1);
             if (num != 0)
               return num;
             IComparer genericComparer2 = LanguagePrimitives.GenericComparer;
@@ -781,9 +771,8 @@ namespace Renvato
               num1 = 0;
             else
               num1 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<double>(genericComparer2, interval1, interval2);
-            int num2 = num1;
-            if (num2 != 0)
-              return num2;
+            if (num1 != 0)
+              return num1;
             // The sensor name is the last tie-breaker, compared ordinally.
             return string.CompareOrdinal(this.sensor, obj.sensor);
           }
@@ -805,10 +794,8 @@ namespace Renvato
         {
           if ((TestTypes.SensorData) obj != null)
           {
-            FSharpList<double> readings1 = this.readings;
-            FSharpList<double> readings2 = sensorData.readings;
             // Same order as CompareTo(SensorData), but comp is passed into the list comparison.
-            int num1 = readings1.CompareTo((object) readings2, comp);
+            int num1 = this.readings.CompareTo((object) sensorData.readings, comp);
             if (num1 != 0)
               return num1;
             double interval1 = this.interval;
@@ -822,8 +809,7 @@ namespace Renvato
               num2 = 0;
             else
               num2 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<double>(comp, interval1, interval2);
-            int num3 = num2;
-            return num3 != 0 ? num3 : string.CompareOrdinal(this.sensor, sensorData.sensor);
+            return num2 != 0 ? num2 : string.CompareOrdinal(this.sensor, sensorData.sensor);
           }
           else
             return 1;
@@ -838,17 +824,14 @@ namespace Renvato
         if (this == null)
           return 0;
         int num1 = 0;
-        int num2 = -1640531527;
         string sensor = this.sensor;
         // A null sensor name contributes 0.
         int num3 = sensor == null ? 0 : sensor.GetHashCode();
-        int num4 = num2 + (num3 + ((num1 << 6) + (num1 >> 2)));
-        int genericHashWithComparerIntrinsic = LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<double>(comp, this.interval);
-        int hash1 = -1640531527 + (genericHashWithComparerIntrinsic + ((num4 << 6) + (num4 >> 2)));
+        int num4 = -1640531527 + (num3 + ((num1 << 6) + (num1 >> 2)));
+        int hash1 = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<double>(comp, this.interval) + ((num4 << 6) + (num4 >> 2)));
         // The readings list is hashed last, after name and interval, with comp so nested doubles
         // hash consistently with Equals.
-        int hash2 = -1640531527 + (this.readings.GetHashCode(comp) + ((hash1 << 6) + (hash1 >> 2)));
-        return hash2;
+        return -1640531527 + (this.readings.GetHashCode(comp) + ((hash1 << 6) + (hash1 >> 2)));
       }
 
       [CompilerGenerated]
@@ -861,11 +844,9 @@ namespace Renvato
         {
           if (obj != null)
           {
-            FSharpList<double> readings1 = this.readings;
-            FSharpList<double> readings2 = obj.readings;
             // This comparer-based path checks the interval with plain ==, so a NaN interval is not
             // equal here.
-            bool flag = readings1.Equals((object) readings2, comp);
+            bool flag = this.readings.Equals((object) obj.readings, comp);
             if (flag)
               flag = this.interval == obj.interval;
             return flag && string.Equals(this.sensor, obj.sensor);
@@ -1015,7 +996,7 @@ namespace Renvato
       }
 
       [CompilerGenerated]
-      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.SensorResult, string>>((PrintfFormat<FSharpFunc<TestTypes.SensorResult, string>, FSharpUnit, string, string, TestTypes.SensorResult>) new PrintfFormat<FSharpFunc<TestTypes.SensorResult, string>, FSharpUnit, string, string, TestTypes.SensorResult>(StringCache.abe(-388430450))).Invoke(this);
+      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.SensorResult, string>>(new PrintfFormat<FSharpFunc<TestTypes.SensorResult, string>, FSharpUnit, string, string, TestTypes.SensorResult>(StringCache.abe(-388430450))).Invoke(this);
 
       [CompilerGenerated]
       public int CompareTo(TestTypes.SensorResult obj)
@@ -1186,7 +1167,7 @@ namespace Renvato
       }
 
       [CompilerGenerated]
-      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.SimpleResult, string>>((PrintfFormat<FSharpFunc<TestTypes.SimpleResult, string>, FSharpUnit, string, string, TestTypes.SimpleResult>) new PrintfFormat<FSharpFunc<TestTypes.SimpleResult, string>, FSharpUnit, string, string, TestTypes.SimpleResult>(StringCache.abe(-388430450))).Invoke(this);
+      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.SimpleResult, string>>(new PrintfFormat<FSharpFunc<TestTypes.SimpleResult, string>, FSharpUnit, string, string, TestTypes.SimpleResult>(StringCache.abe(-388430450))).Invoke(this);
 
       [CompilerGenerated]
       public int CompareTo(TestTypes.SimpleResult obj)
@@ -1196,10 +1177,8 @@ namespace Renvato
           if (obj != null)
           {
             IComparer genericComparer1 = LanguagePrimitives.GenericComparer;
-            InfoTypes.SimpleSystemInfo systemInfo1 = this.systemInfo;
-            InfoTypes.SimpleSystemInfo systemInfo2 = obj.systemInfo;
             // Results sort by system info first, then date, URL, scores and test results.
-            int num = systemInfo1.CompareTo((object) systemInfo2, genericComparer1);
+            int num = this.systemInfo.CompareTo((object) obj.systemInfo, genericComparer1);
             if (num != 0)
               return num;
             int num1 = DateTime.Compare(this.submittedDate, obj.submittedDate);
@@ -1210,9 +1189,7 @@ namespace Renvato
             if (num2 != 0)
               return num2;
             IComparer genericComparer4 = LanguagePrimitives.GenericComparer;
-            TestTypes.SimpleScores scores1 = this.scores;
-            TestTypes.SimpleScores scores2 = obj.scores;
-            int num3 = scores1.CompareTo((object) scores2, genericComparer4);
+            int num3 = this.scores.CompareTo((object) obj.scores, genericComparer4);
             // The arrays compare through the F# generic comparer, so their elements count, not
             // array identity.
             return num3 != 0 ? num3 : LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<TestTypes.SimpleSubResult[]>(LanguagePrimitives.GenericComparer, this.testResults, obj.testResults);
@@ -1235,9 +1212,7 @@ namespace Renvato
         {
           if ((TestTypes.SimpleResult) obj != null)
           {
-            InfoTypes.SimpleSystemInfo systemInfo1 = this.systemInfo;
-            InfoTypes.SimpleSystemInfo systemInfo2 = simpleResult.systemInfo;
-            int num1 = systemInfo1.CompareTo((object) systemInfo2, comp);
+            int num1 = this.systemInfo.CompareTo((object) simpleResult.systemInfo, comp);
             if (num1 != 0)
               return num1;
             int num2 = DateTime.Compare(this.submittedDate, simpleResult.submittedDate);
@@ -1246,9 +1221,7 @@ namespace Renvato
             int comparisonWithComparerIntrinsic = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(comp, this.submissionUrl, simpleResult.submissionUrl);
             if (comparisonWithComparerIntrinsic != 0)
               return comparisonWithComparerIntrinsic;
-            TestTypes.SimpleScores scores1 = this.scores;
-            TestTypes.SimpleScores scores2 = simpleResult.scores;
-            int num3 = scores1.CompareTo((object) scores2, comp);
+            int num3 = this.scores.CompareTo((object) simpleResult.scores, comp);
             return num3 != 0 ? num3 : LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<TestTypes.SimpleSubResult[]>(comp, this.testResults, simpleResult.testResults);
           }
           else
@@ -1270,8 +1243,7 @@ namespace Renvato
         int hash2 = -1640531527 + (this.scores.GetHashCode(comp) + ((hash1 << 6) + (hash1 >> 2)));
         int hash3 = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<string>>(comp, this.submissionUrl) + ((hash2 << 6) + (hash2 >> 2)));
         int hash4 = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, this.submittedDate) + ((hash3 << 6) + (hash3 >> 2)));
-        int hash5 = -1640531527 + (this.systemInfo.GetHashCode(comp) + ((hash4 << 6) + (hash4 >> 2)));
-        return hash5;
+        return -1640531527 + (this.systemInfo.GetHashCode(comp) + ((hash4 << 6) + (hash4 >> 2)));
       }
 
       [CompilerGenerated]
@@ -1284,9 +1256,7 @@ namespace Renvato
         {
           if (obj != null)
           {
-            InfoTypes.SimpleSystemInfo systemInfo1 = this.systemInfo;
-            InfoTypes.SimpleSystemInfo systemInfo2 = obj.systemInfo;
-            bool flag1 = systemInfo1.Equals((object) systemInfo2, comp);
+            bool flag1 = this.systemInfo.Equals((object) obj.systemInfo, comp);
             if (flag1 && flag1)
               flag1 = DateTime.Equals(this.submittedDate, obj.submittedDate);
             if (flag1)
@@ -1294,9 +1264,7 @@ namespace Renvato
             bool flag2 = flag1 && flag1;
             if (flag2)
             {
-              TestTypes.SimpleScores scores1 = this.scores;
-              TestTypes.SimpleScores scores2 = obj.scores;
-              flag2 = scores1.Equals((object) scores2, comp);
+              flag2 = this.scores.Equals((object) obj.scores, comp);
             }
             // Array equality here is structural, element by element, not by reference.
             return flag2 && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TestTypes.SimpleSubResult[]>(comp, this.testResults, obj.testResults);
@@ -1416,7 +1384,7 @@ namespace Renvato
       }
 
       [CompilerGenerated]
-      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.SimpleScores, string>>((PrintfFormat<FSharpFunc<TestTypes.SimpleScores, string>, FSharpUnit, string, string, TestTypes.SimpleScores>) new PrintfFormat<FSharpFunc<TestTypes.SimpleScores, string>, FSharpUnit, string, string, TestTypes.SimpleScores>(StringCache.abe(-388430450))).Invoke(this);
+      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.SimpleScores, string>>(new PrintfFormat<FSharpFunc<TestTypes.SimpleScores, string>, FSharpUnit, string, string, TestTypes.SimpleScores>(StringCache.abe(-388430450))).Invoke(this);
 
       [CompilerGenerated]
       public int CompareTo(TestTypes.SimpleScores obj)
@@ -1577,7 +1545,7 @@ namespace Renvato
       }
 
       [CompilerGenerated]
-      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.SimpleSubResult, string>>((PrintfFormat<FSharpFunc<TestTypes.SimpleSubResult, string>, FSharpUnit, string, string, TestTypes.SimpleSubResult>) new PrintfFormat<FSharpFunc<TestTypes.SimpleSubResult, string>, FSharpUnit, string, string, TestTypes.SimpleSubResult>(StringCache.abe(-388430450))).Invoke(this);
+      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.SimpleSubResult, string>>(new PrintfFormat<FSharpFunc<TestTypes.SimpleSubResult, string>, FSharpUnit, string, string, TestTypes.SimpleSubResult>(StringCache.abe(-388430450))).Invoke(this);
 
       [CompilerGenerated]
       public int CompareTo(TestTypes.SimpleSubResult obj)
@@ -1587,10 +1555,8 @@ namespace Renvato
           if (obj != null)
           {
             IComparer genericComparer1 = LanguagePrimitives.GenericComparer;
-            TestTypes.Group group1 = this.group;
-            TestTypes.Group group2 = obj.group;
             // Group first, so results cluster by group, then by key, then by value.
-            int num = group1.CompareTo((object) group2, genericComparer1);
+            int num = this.group.CompareTo((object) obj.group, genericComparer1);
             if (num != 0)
               return num;
             int num1 = string.CompareOrdinal(this.key, obj.key);
@@ -1626,9 +1592,7 @@ namespace Renvato
         {
           if ((TestTypes.SimpleSubResult) obj != null)
           {
-            TestTypes.Group group1 = this.group;
-            TestTypes.Group group2 = simpleSubResult.group;
-            int num = group1.CompareTo((object) group2, comp);
+            int num = this.group.CompareTo((object) simpleSubResult.group, comp);
             if (num != 0)
               return num;
             int keyComparison = string.CompareOrdinal(this.key, simpleSubResult.key);
@@ -1659,12 +1623,10 @@ namespace Renvato
         int num1 = 0;
         // Value is hashed first, then key, then group.
         int hash1 = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<double>(comp, this.value) + ((num1 << 6) + (num1 >> 2)));
-        int num2 = -1640531527;
         string key = this.key;
         int num3 = key == null ? 0 : key.GetHashCode();
-        int hash2 = num2 + (num3 + ((hash1 << 6) + (hash1 >> 2)));
-        int hash3 = -1640531527 + (this.group.GetHashCode(comp) + ((hash2 << 6) + (hash2 >> 2)));
-        return hash3;
+        int hash2 = -1640531527 + (num3 + ((hash1 << 6) + (hash1 >> 2)));
+        return -1640531527 + (this.group.GetHashCode(comp) + ((hash2 << 6) + (hash2 >> 2)));
       }
 
       [CompilerGenerated]
@@ -1677,9 +1639,7 @@ namespace Renvato
         {
           if (obj != null)
           {
-            TestTypes.Group group1 = this.group;
-            TestTypes.Group group2 = obj.group;
-            bool flag = group1.Equals((object) group2, comp);
+            bool flag = this.group.Equals((object) obj.group, comp);
             if (flag)
               flag = string.Equals(this.key, obj.key);
             // Plain == means a NaN value is not equal on this comparer path.
@@ -1763,10 +1723,10 @@ namespace Renvato
       [CompilerGenerated]
       [SpecialName]
       [DebuggerNonUserCode]
-      internal object __DebugDisplay() => (object) ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.StressGroup, string>>((PrintfFormat<FSharpFunc<TestTypes.StressGroup, string>, FSharpUnit, string, string, string>) new PrintfFormat<FSharpFunc<TestTypes.StressGroup, string>, FSharpUnit, string, string, string>(StringCache.abe(-388427012))).Invoke(this);
+      internal object __DebugDisplay() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.StressGroup, string>>(new PrintfFormat<FSharpFunc<TestTypes.StressGroup, string>, FSharpUnit, string, string, string>(StringCache.abe(-388427012))).Invoke(this);
 
       [CompilerGenerated]
-      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.StressGroup, string>>((PrintfFormat<FSharpFunc<TestTypes.StressGroup, string>, FSharpUnit, string, string, TestTypes.StressGroup>) new PrintfFormat<FSharpFunc<TestTypes.StressGroup, string>, FSharpUnit, string, string, TestTypes.StressGroup>(StringCache.abe(-388430450))).Invoke(this);
+      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.StressGroup, string>>(new PrintfFormat<FSharpFunc<TestTypes.StressGroup, string>, FSharpUnit, string, string, TestTypes.StressGroup>(StringCache.abe(-388430450))).Invoke(this);
 
       [CompilerGenerated]
       public int CompareTo(TestTypes.StressGroup obj)
@@ -1920,7 +1880,7 @@ namespace Renvato
       }
 
       [CompilerGenerated]
-      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.SubResult, string>>((PrintfFormat<FSharpFunc<TestTypes.SubResult, string>, FSharpUnit, string, string, TestTypes.SubResult>) new PrintfFormat<FSharpFunc<TestTypes.SubResult, string>, FSharpUnit, string, string, TestTypes.SubResult>(StringCache.abe(-388430450))).Invoke(this);
+      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.SubResult, string>>(new PrintfFormat<FSharpFunc<TestTypes.SubResult, string>, FSharpUnit, string, string, TestTypes.SubResult>(StringCache.abe(-388430450))).Invoke(this);
 
       [CompilerGenerated]
       public int CompareTo(TestTypes.SubResult obj)
@@ -1930,9 +1890,7 @@ namespace Renvato
           if (obj != null)
           {
             IComparer genericComparer = LanguagePrimitives.GenericComparer;
-            TestTypes.Group group1 = this.group;
-            TestTypes.Group group2 = obj.group;
-            int num = group1.CompareTo((object) group2, genericComparer);
+            int num = this.group.CompareTo((object) obj.group, genericComparer);
             // Group ties go to CompareSubResults for key, value, sensors and extra.
             return num != 0 ? num : TestTypes.CompareSubResults(this, obj, null);
           }
@@ -1954,9 +1912,7 @@ namespace Renvato
         {
           if ((TestTypes.SubResult) obj != null)
           {
-            TestTypes.Group group1 = this.group;
-            TestTypes.Group group2 = subResult.group;
-            int num = group1.CompareTo((object) group2, comp);
+            int num = this.group.CompareTo((object) subResult.group, comp);
             return num != 0 ? num : TestTypes.CompareSubResultsWith(comp, this, subResult, null);
           }
           else
@@ -1977,12 +1933,10 @@ namespace Renvato
         int hash1 = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<string>>(comp, this.extra) + ((num1 << 6) + (num1 >> 2)));
         int hash2 = -1640531527 + (this.sensorData.GetHashCode(comp) + ((hash1 << 6) + (hash1 >> 2)));
         int hash3 = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<double>(comp, this.value) + ((hash2 << 6) + (hash2 >> 2)));
-        int num2 = -1640531527;
         string key = this.key;
         int num3 = key == null ? 0 : key.GetHashCode();
-        int hash4 = num2 + (num3 + ((hash3 << 6) + (hash3 >> 2)));
-        int hash5 = -1640531527 + (this.group.GetHashCode(comp) + ((hash4 << 6) + (hash4 >> 2)));
-        return hash5;
+        int hash4 = -1640531527 + (num3 + ((hash3 << 6) + (hash3 >> 2)));
+        return -1640531527 + (this.group.GetHashCode(comp) + ((hash4 << 6) + (hash4 >> 2)));
       }
 
       [CompilerGenerated]
@@ -1995,9 +1949,7 @@ namespace Renvato
         {
           if (obj != null)
           {
-            TestTypes.Group group1 = this.group;
-            TestTypes.Group group2 = obj.group;
-            bool flag1 = group1.Equals((object) group2, comp);
+            bool flag1 = this.group.Equals((object) obj.group, comp);
             if (flag1)
               flag1 = string.Equals(this.key, obj.key);
             if (flag1)
@@ -2005,9 +1957,7 @@ namespace Renvato
             bool flag2 = flag1 && flag1;
             if (flag2)
             {
-              FSharpList<TestTypes.SensorData> sensorData1 = this.sensorData;
-              FSharpList<TestTypes.SensorData> sensorData2 = obj.sensorData;
-              flag2 = sensorData1.Equals((object) sensorData2, comp);
+              flag2 = this.sensorData.Equals((object) obj.sensorData, comp);
             }
             return flag2 && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, this.extra, obj.extra);
           }
@@ -2109,7 +2059,7 @@ namespace Renvato
       }
 
       [CompilerGenerated]
-      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.Unit, string>>((PrintfFormat<FSharpFunc<TestTypes.Unit, string>, FSharpUnit, string, string, TestTypes.Unit>) new PrintfFormat<FSharpFunc<TestTypes.Unit, string>, FSharpUnit, string, string, TestTypes.Unit>(StringCache.abe(-388430450))).Invoke(this);
+      public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TestTypes.Unit, string>>(new PrintfFormat<FSharpFunc<TestTypes.Unit, string>, FSharpUnit, string, string, TestTypes.Unit>(StringCache.abe(-388430450))).Invoke(this);
 
       [CompilerGenerated]
       public int CompareTo(TestTypes.Unit obj)
@@ -2119,9 +2069,7 @@ namespace Renvato
           if (obj != null)
           {
             IComparer genericComparer1 = LanguagePrimitives.GenericComparer;
-            TestTypes.Group group1 = this.group;
-            TestTypes.Group group2 = obj.group;
-            int num1 = group1.CompareTo((object) group2, genericComparer1);
+            int num1 = this.group.CompareTo((object) obj.group, genericComparer1);
             if (num1 != 0)
               return num1;
             int num2 = string.CompareOrdinal(this.key, obj.key);
@@ -2130,9 +2078,7 @@ namespace Renvato
             // Ties on group and key are broken by duration, using the overflow-free sign form.
             int num3 = this.duration2;
             int num4 = obj.duration2;
-            int num5 = num3 > num4 ? 1 : 0;
-            int num6 = num3 < num4 ? 1 : 0;
-            return num5 - num6;
+            return (num3 > num4 ? 1 : 0) - (num3 < num4 ? 1 : 0);
           }
           else
             return 1;
@@ -2152,9 +2098,7 @@ namespace Renvato
         {
           if ((TestTypes.Unit) obj != null)
           {
-            TestTypes.Group group1 = this.group;
-            TestTypes.Group group2 = unit.group;
-            int num1 = group1.CompareTo((object) group2, comp);
+            int num1 = this.group.CompareTo((object) unit.group, comp);
             if (num1 != 0)
               return num1;
             int num2 = string.CompareOrdinal(this.key, unit.key);
@@ -2162,9 +2106,7 @@ namespace Renvato
               return num2;
             int num3 = this.duration2;
             int num4 = unit.duration2;
-            int num5 = num3 > num4 ? 1 : 0;
-            int num6 = num3 < num4 ? 1 : 0;
-            return num5 - num6;
+            return (num3 > num4 ? 1 : 0) - (num3 < num4 ? 1 : 0);
           }
           else
             return 1;
@@ -2181,12 +2123,10 @@ namespace Renvato
         int num1 = 0;
         // Duration enters the hash directly as its int value.
         int hash1 = -1640531527 + (this.duration2 + ((num1 << 6) + (num1 >> 2)));
-        int num2 = -1640531527;
         string key = this.key;
         int num3 = key == null ? 0 : key.GetHashCode();
-        int hash2 = num2 + (num3 + ((hash1 << 6) + (hash1 >> 2)));
-        int hash3 = -1640531527 + (this.group.GetHashCode(comp) + ((hash2 << 6) + (hash2 >> 2)));
-        return hash3;
+        int hash2 = -1640531527 + (num3 + ((hash1 << 6) + (hash1 >> 2)));
+        return -1640531527 + (this.group.GetHashCode(comp) + ((hash2 << 6) + (hash2 >> 2)));
       }
 
       [CompilerGenerated]
@@ -2199,9 +2139,7 @@ namespace Renvato
         {
           if (obj != null)
           {
-            TestTypes.Group group1 = this.group;
-            TestTypes.Group group2 = obj.group;
-            bool flag = group1.Equals((object) group2, comp);
+            bool flag = this.group.Equals((object) obj.group, comp);
             if (flag)
               flag = string.Equals(this.key, obj.key);
             // All three fields must match for two units to be equal.
