@@ -508,9 +508,7 @@ namespace Renvato
                 {
                     if (obj != null)
                     {
-                        var thisTag = this._tag;
-                        var otherTag = obj._tag;
-                        return thisTag == otherTag;
+                        return this._tag == obj._tag;
                     }
                     else
                     {
@@ -529,11 +527,10 @@ namespace Renvato
             /// </summary>
             public bool Equals(object obj, System.Collections.IEqualityComparer comp)
             {
-                var candidate = this;
                 var other = obj as Power.PowerSource;
                 if (other != null)
                 {
-                    return candidate.Equals(other, comp);
+                    return this.Equals(other, comp);
                 }
                 else
                 {
@@ -547,9 +544,7 @@ namespace Renvato
                 {
                     if (obj != null)
                     {
-                        var thisTag = this._tag;
-                        var otherTag = obj._tag;
-                        return thisTag == otherTag;
+                        return this._tag == obj._tag;
                     }
                     else
                     {

@@ -123,10 +123,9 @@ public static class ServerTypes
     }
 
     public Boolean Equals(Object obj, IEqualityComparer comp) {
-      ExportRequest other = this;
       ExportRequest other2 = obj as ExportRequest;
       // Any object that is not an ExportRequest, including null, is unequal rather than an error.
-      return other2 != null && other.Equals(other2, comp);
+      return other2 != null && this.Equals(other2, comp);
     }
 
     public Boolean Equals(ExportRequest obj) {
@@ -299,9 +298,8 @@ public static class ServerTypes
     }
 
     public Boolean Equals(Object obj, IEqualityComparer comp) {
-      InfoResponse other = this;
       InfoResponse other2 = obj as InfoResponse;
-      return other2 != null && other.Equals(other2, comp);
+      return other2 != null && this.Equals(other2, comp);
     }
 
     public Boolean Equals(InfoResponse obj) {
@@ -455,9 +453,8 @@ public static class ServerTypes
     }
 
     public Boolean Equals(Object obj, IEqualityComparer comp) {
-      LogRequest other = this;
       LogRequest other2 = obj as LogRequest;
-      return other2 != null && other.Equals(other2, comp);
+      return other2 != null && this.Equals(other2, comp);
     }
 
     public Boolean Equals(LogRequest obj) {
@@ -514,11 +511,9 @@ public static class ServerTypes
       if (this != null) {
         if (obj != null) {
           IComparer gc = LanguagePrimitives.GenericComparer;
-          CommandTypes.StressTypes obj2 = this.testGroupValue;
-          CommandTypes.StressTypes obj3 = obj.testGroupValue;
           // Passing the generic comparer lets the group value apply F# structural ordering to its
           // own fields.
-          return obj2.CompareTo((object)obj3, gc);
+          return this.testGroupValue.CompareTo((object)obj.testGroupValue, gc);
         }
         else return 1;
       }
@@ -533,9 +528,7 @@ public static class ServerTypes
       StressRequest other = (StressRequest)obj;
       if (this != null) {
         if ((StressRequest)obj != null) {
-          CommandTypes.StressTypes obj2 = this.testGroupValue;
-          CommandTypes.StressTypes obj3 = other.testGroupValue;
-          return obj2.CompareTo((object)obj3, comp);
+          return this.testGroupValue.CompareTo((object)other.testGroupValue, comp);
         }
         else return 1;
       }
@@ -558,9 +551,7 @@ public static class ServerTypes
     public Boolean Equals(StressRequest obj, IEqualityComparer comp) {
       if (this != null) {
         if (obj != null) {
-          CommandTypes.StressTypes obj2 = this.testGroupValue;
-          CommandTypes.StressTypes obj3 = obj.testGroupValue;
-          return obj2.Equals(obj3, comp);
+          return this.testGroupValue.Equals(obj.testGroupValue, comp);
         }
         else return false;
       }
@@ -568,9 +559,8 @@ public static class ServerTypes
     }
 
     public Boolean Equals(Object obj, IEqualityComparer comp) {
-      StressRequest other = this;
       StressRequest other2 = obj as StressRequest;
-      return other2 != null && other.Equals(other2, comp);
+      return other2 != null && this.Equals(other2, comp);
     }
 
     public Boolean Equals(StressRequest obj) {
@@ -737,9 +727,8 @@ public static class ServerTypes
     }
 
     public bool Equals(object obj, IEqualityComparer comp) {
-      TestRequest other = this;
       TestRequest other2 = obj as TestRequest;
-      return other2 != null && other.Equals(other2, comp);
+      return other2 != null && this.Equals(other2, comp);
     }
 
     public bool Equals(TestRequest obj) {
@@ -777,9 +766,7 @@ public static class ServerTypes
   internal static int CompareTestRequests(TestRequest @this, TestRequest obj, Unit unitVar) {
     int num;
     IComparer gc = LanguagePrimitives.GenericComparer;
-    TestTypes.Group obj2 = @this.testGroupValue;
-    TestTypes.Group obj3 = obj.testGroupValue;
-    num = obj2.CompareTo((object)obj3, gc);
+    num = @this.testGroupValue.CompareTo((object)obj.testGroupValue, gc);
     if (num < 0) {
       return num;
     }
@@ -787,11 +774,9 @@ public static class ServerTypes
       return num;
     }
     IComparer gc2 = LanguagePrimitives.GenericComparer;
-    Boolean info = @this.shouldSubmitValue;
-    Boolean info2 = obj.shouldSubmitValue;
     // Subtracting 0/1 values puts requests without submission before those with it: false minus
     // true gives -1.
-    Int32 num2 = (info ? 1 : 0) - (info2 ? 1 : 0);
+    Int32 num2 = (@this.shouldSubmitValue ? 1 : 0) - (obj.shouldSubmitValue ? 1 : 0);
     if (num2 < 0) {
       return num2;
     }
@@ -823,18 +808,14 @@ public static class ServerTypes
   /// </summary>
   internal static int CompareTestRequestsWithComparer(IComparer comp, TestRequest @this, TestRequest objTemp, Unit unitVar) {
     int num;
-    TestTypes.Group obj = @this.testGroupValue;
-    TestTypes.Group obj2 = objTemp.testGroupValue;
-    num = obj.CompareTo((object)obj2, comp);
+    num = @this.testGroupValue.CompareTo((object)objTemp.testGroupValue, comp);
     if (num < 0) {
       return num;
     }
     if (num > 0) {
       return num;
     }
-    Boolean info = @this.shouldSubmitValue;
-    Boolean info2 = objTemp.shouldSubmitValue;
-    Int32 num2 = (info ? 1 : 0) - (info2 ? 1 : 0);
+    Int32 num2 = (@this.shouldSubmitValue ? 1 : 0) - (objTemp.shouldSubmitValue ? 1 : 0);
     if (num2 < 0) {
       return num2;
     }
@@ -865,9 +846,7 @@ public static class ServerTypes
   internal static int CompareInfoResponses(InfoResponse @this, InfoResponse obj, Unit unitVar) {
     int num;
     IComparer gc = LanguagePrimitives.GenericComparer;
-    InfoTypes.SystemInfo obj2 = @this.systemInfoValue;
-    InfoTypes.SystemInfo obj3 = obj.systemInfoValue;
-    num = obj2.CompareTo((object)obj3, gc);
+    num = @this.systemInfoValue.CompareTo((object)obj.systemInfoValue, gc);
     if (num < 0) {
       return num;
     }
@@ -907,9 +886,7 @@ public static class ServerTypes
   /// </summary>
   internal static int CompareInfoResponsesWithComparer(IComparer comp, InfoResponse @this, InfoResponse objTemp, Unit unitVar) {
     int num;
-    InfoTypes.SystemInfo obj = @this.systemInfoValue;
-    InfoTypes.SystemInfo obj2 = objTemp.systemInfoValue;
-    num = obj.CompareTo((object)obj2, comp);
+    num = @this.systemInfoValue.CompareTo((object)objTemp.systemInfoValue, comp);
     if (num < 0) {
       return num;
     }

@@ -274,13 +274,11 @@ public static partial class Battery
                 if (a == b) {
                     if (this is Success s) {
                         var o = (Success)obj;
-                        IComparer c = LanguagePrimitives.GenericComparer;
-                        return HashCompare.GenericComparisonWithComparerIntrinsic<TSuccess>(c, s.item, o.item);
+                        return HashCompare.GenericComparisonWithComparerIntrinsic<TSuccess>(LanguagePrimitives.GenericComparer, s.item, o.item);
                     }
                     var f = (Failure)this;
                     var g = (Failure)obj;
-                    IComparer comp = LanguagePrimitives.GenericComparer;
-                    return HashCompare.GenericComparisonWithComparerIntrinsic<TFailure>(comp, f.item, g.item);
+                    return HashCompare.GenericComparisonWithComparerIntrinsic<TFailure>(LanguagePrimitives.GenericComparer, f.item, g.item);
                 } else {
                     return a - b;
                 }
@@ -328,14 +326,12 @@ public static partial class Battery
         public int GetHashCode(IEqualityComparer comp) {
             if (this is Success a) {
                 int n = 0;
-                int h = -1640531527;
-                n = h + (HashCompare.GenericHashWithComparerIntrinsic<TSuccess>(comp, a.item) + ((n << 6) + (n >> 2)));
+                n = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<TSuccess>(comp, a.item) + ((n << 6) + (n >> 2)));
                 return n;
             }
             var b = (Failure)this;
             int m = 1;
-            int k = -1640531527;
-            m = k + (HashCompare.GenericHashWithComparerIntrinsic<TFailure>(comp, b.item) + ((m << 6) + (m >> 2)));
+            m = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<TFailure>(comp, b.item) + ((m << 6) + (m >> 2)));
             return m;
         }
 
@@ -354,15 +350,11 @@ public static partial class Battery
                 if (a == b) {
                     if (this is Success c) {
                         var d = (Success)obj;
-                        TSuccess item = c.item;
-                        TSuccess item2 = d.item;
-                        return HashCompare.GenericEqualityWithComparerIntrinsic<TSuccess>(comp, item, item2);
+                        return HashCompare.GenericEqualityWithComparerIntrinsic<TSuccess>(comp, c.item, d.item);
                     }
                     var f = (Failure)this;
                     var g = (Failure)obj;
-                    TFailure item1 = f.item;
-                    TFailure item3 = g.item;
-                    return HashCompare.GenericEqualityWithComparerIntrinsic<TFailure>(comp, item1, item3);
+                    return HashCompare.GenericEqualityWithComparerIntrinsic<TFailure>(comp, f.item, g.item);
                 } else {
                     return false;
                 }
@@ -390,15 +382,11 @@ public static partial class Battery
                 if (a == b) {
                     if (this is Success c) {
                         var d = (Success)obj;
-                        TSuccess item = c.item;
-                        TSuccess item2 = d.item;
-                        return HashCompare.GenericEqualityERIntrinsic<TSuccess>(item, item2);
+                        return HashCompare.GenericEqualityERIntrinsic<TSuccess>(c.item, d.item);
                     }
                     var f = (Failure)this;
                     var g = (Failure)obj;
-                    TFailure item1 = f.item;
-                    TFailure item3 = g.item;
-                    return HashCompare.GenericEqualityERIntrinsic<TFailure>(item1, item3);
+                    return HashCompare.GenericEqualityERIntrinsic<TFailure>(f.item, g.item);
                 } else {
                     return false;
                 }
@@ -606,12 +594,11 @@ public static partial class Battery
 
         public int GetHashCode(IEqualityComparer comp) {
             int hash = 0;
-            int h = -1640531527;
             nuint reserved = this.Reserved;
             // Reserved is masked to its low 31 bits before mixing, so two values that differ only
             // in higher bits hash the same. The fields are mixed in reverse order, ending with
             // CbSize.
-            hash = h + (((int)(ulong)reserved & int.MaxValue) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (((int)(ulong)reserved & int.MaxValue) + ((hash << 6) + (hash >> 2)));
             hash = -1640531527 + (this.Flags + ((hash << 6) + (hash >> 2)));
             hash = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<System.Guid>(comp, this.InterfaceClassGuid) + ((hash << 6) + (hash >> 2)));
             hash = -1640531527 + (this.CbSize + ((hash << 6) + (hash >> 2)));
@@ -631,8 +618,7 @@ public static partial class Battery
                 return false;
             }
             else {
-                SpDeviceInterfaceData obj2 = (SpDeviceInterfaceData)obj;
-                return Equals(obj2, comp);
+                return Equals((SpDeviceInterfaceData)obj, comp);
             }
         }
 
@@ -695,7 +681,6 @@ public static partial class Battery
 
         public int GetHashCode(IEqualityComparer comp) {
             int hash = 0;
-            int h = -1640531527;
             string buf = this.DevicePath;
             int s;
             // A null path hashes as 0, so a default struct can still be hashed.
@@ -704,7 +689,7 @@ public static partial class Battery
             } else {
                 s = buf.GetHashCode();
             }
-            hash = h + (s + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (s + ((hash << 6) + (hash >> 2)));
             hash = -1640531527 + (this.CbSize + ((hash << 6) + (hash >> 2)));
             return hash;
         }
@@ -722,8 +707,7 @@ public static partial class Battery
                 return false;
             }
             else {
-                SpDeviceInterfaceDetailData obj2 = (SpDeviceInterfaceDetailData)obj;
-                return Equals(obj2, comp);
+                return Equals((SpDeviceInterfaceDetailData)obj, comp);
             }
         }
 
@@ -861,8 +845,7 @@ public static partial class Battery
                 return false;
             }
             else {
-                BatteryInformation obj2 = (BatteryInformation)obj;
-                return Equals(obj2, comp);
+                return Equals((BatteryInformation)obj, comp);
             }
         }
 
@@ -978,8 +961,7 @@ public static partial class Battery
                 return false;
             }
             else {
-                BatteryQueryInformation obj2 = (BatteryQueryInformation)obj;
-                return Equals(obj2, comp);
+                return Equals((BatteryQueryInformation)obj, comp);
             }
         }
 
@@ -1107,8 +1089,7 @@ public static partial class Battery
                 return false;
             }
             else {
-                BatteryStatus obj2 = (BatteryStatus)obj;
-                return Equals(obj2, comp);
+                return Equals((BatteryStatus)obj, comp);
             }
         }
 
@@ -1257,8 +1238,7 @@ public static partial class Battery
                 return false;
             }
             else {
-                BatteryWaitStatus obj2 = (BatteryWaitStatus)obj;
-                return Equals(obj2, comp);
+                return Equals((BatteryWaitStatus)obj, comp);
             }
         }
 

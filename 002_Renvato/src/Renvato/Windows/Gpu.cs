@@ -58,7 +58,7 @@ namespace Renvato.Windows
                     // every named entry.
                     if (lst.TailOrNull == null)
                         return Int32.MaxValue;
-                    var str = ((FSharpList<string>)lst).HeadOrDefault;
+                    var str = lst.HeadOrDefault;
                     // Lower score means higher priority. Vendor words weigh 1 and "xe" weighs 2,
                     // so a name matching only "xe" sorts after any vendor match.
                     var score = FindPriority(substrings, str);
@@ -67,8 +67,7 @@ namespace Renvato.Windows
 
             // SortBy is stable, so entries with equal scores keep the order the service reported
             // them in.
-            var sortedStringLists = ListModule.SortBy(order, stringLists);
-            return sortedStringLists;
+            return ListModule.SortBy(order, stringLists);
         }
         internal static int FindPriority(FSharpList<Tuple<string, int>> substrings, string s)
         {
@@ -79,14 +78,13 @@ namespace Renvato.Windows
                 var value = tupledArg.Item1;
                 var weight = tupledArg.Item2;
 
-                return s.Contains(value, StringComparison.OrdinalIgnoreCase) ? (LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(acc, null) || weight < acc.Value.Item1) ? (FSharpOption<Tuple<int, string>>) new FSharpOption<Tuple<int, string>>(new Tuple<int, string>(weight, (string) value)) : acc : acc;})), null, substrings);
+                return s.Contains(value, StringComparison.OrdinalIgnoreCase) ? (LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(acc, null) || weight < acc.Value.Item1) ? new FSharpOption<Tuple<int, string>>(new Tuple<int, string>(weight, value)) : acc : acc;})), null, substrings);
             if (a is null)
             {
             }
             else
             {
-                var bStruct = (FSharpOption<Tuple<int, string>>)a;
-                return bStruct.Value.Item1;
+                return a.Value.Item1;
             }
             // Reached only when no substring matched, so unrecognised names rank after every known
             // vendor.
@@ -111,7 +109,7 @@ namespace Renvato.Windows
                 // create formatted name
                 var formattedName = formatGpu(cleanProductString, gpuCount);
                 // get memory size
-                var size = (long)outputJson[0].memory / 1048576;
+                var size = outputJson[0].memory / 1048576;
                 // get driver
                 var driver = outputJson[0].driver;
                 // do a final check to see if this gpu should be rejected
