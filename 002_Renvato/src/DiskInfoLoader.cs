@@ -23,8 +23,7 @@ internal static class DiskInfoLoader {
         FirstBlockDevice = Microsoft.FSharp.Collections.ArrayModule.TryHead<Renvato.DiskLinux.blockDeviceParent>(Renvato.DiskLinux.BlockDevices);
         string model;
         if (Renvato.DiskLinux.FirstBlockDevice != null) {
-            var device = Renvato.DiskLinux.FirstBlockDevice.Value;
-            var modelOption = device.model;
+            var modelOption = Renvato.DiskLinux.FirstBlockDevice.Value.model;
             if (modelOption != null) {
                 // Underscores in the model become spaces, so a model option "A_B" is stored as "A
                 // B".

@@ -128,17 +128,13 @@ internal static class SystemInfoCache
             hardware = Renvato.Mac.FirstHardware;
             if (hardware.Value.machineName != null)
             {
-                string value;
-                value = hardware.Value.machineName.Value;
-                modelName = value;
+                modelName = hardware.Value.machineName.Value;
             }
             else
             {
                 if (hardware.Value.machineModel != null)
                 {
-                    string value;
-                    value = hardware.Value.machineModel.Value;
-                    modelName = value;
+                    modelName = hardware.Value.machineModel.Value;
                 }
                 else
                 {
@@ -203,9 +199,7 @@ internal static class SystemInfoCache
             display = Renvato.Mac.LastDisplay;
             if (display.Value.model != null)
             {
-                string value;
-                value = display.Value.model.Value;
-                gpuName = value;
+                gpuName = display.Value.model.Value;
             }
             else
             {
@@ -225,9 +219,7 @@ internal static class SystemInfoCache
             display = Renvato.Mac.GpuCoresDisplay;
             if (display.Value.cores != null)
             {
-                string value;
-                value = display.Value.cores.Value;
-                cores = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
+                cores = Microsoft.FSharp.Core.FSharpOption<string>.Some(display.Value.cores.Value);
             }
             else
             {
@@ -256,9 +248,7 @@ internal static class SystemInfoCache
             hardware = Renvato.Mac.ChipHardware;
             if (hardware.Value.chipType != null)
             {
-                string value;
-                value = hardware.Value.chipType.Value;
-                processorName = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
+                processorName = Microsoft.FSharp.Core.FSharpOption<string>.Some(hardware.Value.chipType.Value);
             }
             else
             {
@@ -278,9 +268,7 @@ internal static class SystemInfoCache
             hardware = Renvato.Mac.HardwareSummary;
             if (hardware.Value.serialNumber != null)
             {
-                string value;
-                value = hardware.Value.serialNumber.Value;
-                serial = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
+                serial = Microsoft.FSharp.Core.FSharpOption<string>.Some(hardware.Value.serialNumber.Value);
             }
             else
             {
@@ -439,9 +427,7 @@ internal static class SystemInfoCache
             memory = Renvato.Mac.MemoryData;
             if (memory.Value.dimmType != null)
             {
-                string value;
-                value = memory.Value.dimmType.Value;
-                memoryType = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
+                memoryType = Microsoft.FSharp.Core.FSharpOption<string>.Some(memory.Value.dimmType.Value);
             }
             else
             {
@@ -455,9 +441,7 @@ internal static class SystemInfoCache
                     {
                         if (firstModule.Value.dimmType != null)
                         {
-                            string value;
-                            value = firstModule.Value.dimmType.Value;
-                            memoryType = Microsoft.FSharp.Core.FSharpOption<string>.Some(value);
+                            memoryType = Microsoft.FSharp.Core.FSharpOption<string>.Some(firstModule.Value.dimmType.Value);
                         }
                         else
                         {
@@ -488,9 +472,7 @@ internal static class SystemInfoCache
             software = Renvato.Mac.SoftwareData;
             if (software.Value.osVersion != null)
             {
-                string value;
-                value = software.Value.osVersion.Value;
-                softwareVersion = value;
+                softwareVersion = software.Value.osVersion.Value;
             }
             else
             {

@@ -113,9 +113,8 @@ internal static class SystemInfoCollector {
                         gpuV0 = gpuStr.vendor;
                     }
 
-                    var vendor = gpuV0;
                     // Name is "vendor device", then passed through cleanPartString.
-                    gpuName = Renvato.PartService.cleanPartString($"{vendor} {gpuStr.device}");
+                    gpuName = Renvato.PartService.cleanPartString($"{gpuV0} {gpuStr.device}");
                 } else {
                     gpuName = string.Empty;
                 }

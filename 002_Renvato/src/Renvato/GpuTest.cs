@@ -122,28 +122,21 @@ public static partial class GpuTest
                     tailOrNull = source.TailOrNull;
                 }
 
-                double num3 = num;
-                int num4 = num2;
-                double item = num3 / (double)num4;
-
-                memberScore = Math.Round(item, 2);
+                memberScore = Math.Round(num / (double)num2, 2);
             }
             else
             {
                 memberScore = -1.0;
             }
         }
-        catch (Exception original)
+        catch (Exception)
         {
-            Exception ex = original;
             memberScore = -1;
         }
 
-        double memberScore2 = memberScore;
-
         return new[]
         {
-            new TestTypes.SubResult(TestTypes.Group.Gpu, StringCache.abe(-388431812), memberScore2,
+            new TestTypes.SubResult(TestTypes.Group.Gpu, StringCache.abe(-388431812), memberScore,
                         SensorTask.stop(mainSensorTask.Item1, mainSensorTask.Item2), output)
         };
     }
@@ -163,9 +156,8 @@ public static partial class GpuTest
                 // runs.
                 num = NativeComputeTest(1);
             }
-            catch (Exception original)
+            catch (Exception)
             {
-                Exception ex = original;
                 num = -1;
             }
 
@@ -213,10 +205,8 @@ public static partial class GpuTest
                                         num, sensorData, null)
             };
         }
-        catch (Exception original2)
+        catch (Exception)
         {
-            Exception ex = original2;
-
             return new[]
             {
                 new TestTypes.SubResult(TestTypes.Group.Gpu, StringCache.abe(-388431855), -1,
@@ -261,10 +251,8 @@ public static partial class GpuTest
                                         null)
             };
         }
-        catch (Exception original)
+        catch (Exception)
         {
-            Exception ex = original;
-
             return new[]
             {
                 new TestTypes.SubResult(TestTypes.Group.Gpu, StringCache.abe(-388425085), -1,
@@ -415,7 +403,7 @@ public static partial class GpuTest
         {
             if ((object)this != null)
             {
-                if ((object)(GpuTest.FrameTimings)obj != null)
+                if ((object)obj != null)
                 {
                     System.Collections.IComparer genericComparer = LanguagePrimitives.GenericComparer;
                     double val = this.Millis;
@@ -475,7 +463,7 @@ public static partial class GpuTest
                 return 1;
             }
 
-            if ((object)(GpuTest.FrameTimings)obj != null)
+            if ((object)obj != null)
             {
                 return -1;
             }
@@ -586,7 +574,7 @@ public static partial class GpuTest
         {
             if ((object)this != null)
             {
-                if ((object)(GpuTest.FrameTimings)obj != null)
+                if ((object)obj != null)
                 {
                     // Uses plain ==, so a NaN Millis is never equal under this comparer-based
                     // overload.
@@ -606,16 +594,15 @@ public static partial class GpuTest
                 return false;
             }
 
-            return (object)(GpuTest.FrameTimings)obj == null;
+            return (object)obj == null;
         }
         public bool Equals(object obj, System.Collections.IEqualityComparer comp)
         {
-            GpuTest.FrameTimings self = (GpuTest.FrameTimings)this;
-            GpuTest.FrameTimings other = (GpuTest.FrameTimings)(obj as GpuTest.FrameTimings);
+            GpuTest.FrameTimings other = obj as GpuTest.FrameTimings;
 
             if ((object)other != null)
             {
-                return self.Equals(other, comp);
+                return Equals(other, comp);
             }
 
             return false;
@@ -628,7 +615,7 @@ public static partial class GpuTest
         {
             if ((object)this != null)
             {
-                if ((object)(GpuTest.FrameTimings)obj != null)
+                if ((object)obj != null)
                 {
                     double val = this.Millis;
                     double val2 = obj.Millis;
@@ -666,11 +653,11 @@ public static partial class GpuTest
                 return false;
             }
 
-            return (object)(GpuTest.FrameTimings)obj == null;
+            return (object)obj == null;
         }
         public override bool Equals(object obj)
         {
-            GpuTest.FrameTimings other = (GpuTest.FrameTimings)(obj as GpuTest.FrameTimings);
+            GpuTest.FrameTimings other = obj as GpuTest.FrameTimings;
 
             if ((object)other != null)
             {
@@ -713,7 +700,7 @@ public static partial class GpuTest
         {
             if ((object)this != null)
             {
-                if ((object)(GpuTest.FrameTimingsObj)obj != null)
+                if ((object)obj != null)
                 {
                     System.Collections.IComparer genericComparer = LanguagePrimitives.GenericComparer;
                     FSharpList<GpuTest.FrameTimings> left = this.TimingItems;
@@ -724,7 +711,7 @@ public static partial class GpuTest
                 return 1;
             }
 
-            if ((object)(GpuTest.FrameTimingsObj)obj != null)
+            if ((object)obj != null)
             {
                 return -1;
             }
@@ -777,7 +764,7 @@ public static partial class GpuTest
         {
             if ((object)this != null)
             {
-                if ((object)(GpuTest.FrameTimingsObj)obj != null)
+                if ((object)obj != null)
                 {
                     FSharpList<GpuTest.FrameTimings> left = this.TimingItems;
                     FSharpList<GpuTest.FrameTimings> right = obj.TimingItems;
@@ -787,16 +774,15 @@ public static partial class GpuTest
                 return false;
             }
 
-            return (object)(GpuTest.FrameTimingsObj)obj == null;
+            return (object)obj == null;
         }
         public bool Equals(object obj, System.Collections.IEqualityComparer comp)
         {
-            GpuTest.FrameTimingsObj point = (GpuTest.FrameTimingsObj)this;
-            GpuTest.FrameTimingsObj point2 = (GpuTest.FrameTimingsObj)(obj as GpuTest.FrameTimingsObj);
+            GpuTest.FrameTimingsObj point2 = obj as GpuTest.FrameTimingsObj;
 
             if ((object)point2 != null)
             {
-                return point.Equals(point2, comp);
+                return Equals(point2, comp);
             }
 
             return false;
@@ -805,7 +791,7 @@ public static partial class GpuTest
         {
             if ((object)this != null)
             {
-                if ((object)(GpuTest.FrameTimingsObj)obj != null)
+                if ((object)obj != null)
                 {
                     return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<GpuTest.FrameTimings>>(this.TimingItems, obj.TimingItems);
                 }
@@ -813,11 +799,11 @@ public static partial class GpuTest
                 return false;
             }
 
-            return (object)(GpuTest.FrameTimingsObj)obj == null;
+            return (object)obj == null;
         }
         public override bool Equals(object obj)
         {
-            GpuTest.FrameTimingsObj other = (GpuTest.FrameTimingsObj)(obj as GpuTest.FrameTimingsObj);
+            GpuTest.FrameTimingsObj other = obj as GpuTest.FrameTimingsObj;
 
             if ((object)other != null)
             {

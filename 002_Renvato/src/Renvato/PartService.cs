@@ -32,8 +32,7 @@ namespace Renvato {
       // Dividing by a double keeps the fraction, so 3400 MHz becomes 3.4 and 2666 MHz becomes
       // 2.67; integer division would give 3 and 2. ToString uses the current culture, so the
       // decimal separator can differ between machines.
-      double temp = Math.Round(cpuSpeedMhz / (double) 1000, 2);
-      return temp.ToString();
+      return Math.Round(cpuSpeedMhz / (double) 1000, 2).ToString();
     }
     
     /// Format a memory size given in MB.

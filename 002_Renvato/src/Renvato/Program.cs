@@ -152,8 +152,7 @@ public static class Program
     /// </summary>
     public override Unit Invoke(UnhandledExceptionEventHandler eventDelegate)
     {
-      var eventTarget = this.eventTarget;
-      eventTarget.UnhandledException += eventDelegate;
+      this.eventTarget.UnhandledException += eventDelegate;
       return null;
     }
   }
@@ -170,8 +169,7 @@ public static class Program
     }
     public override Unit Invoke(UnhandledExceptionEventHandler eventDelegate)
     {
-      var eventTarget = this.eventTarget;
-      eventTarget.UnhandledException -= eventDelegate;
+      this.eventTarget.UnhandledException -= eventDelegate;
       return null;
     }
   }

@@ -317,12 +317,11 @@ namespace Renvato
 
     public bool Equals(object obj, IEqualityComparer comp)
     {
-      SensorLog c = this;
       // An object that is not a SensorLog is never equal to this instance.
       SensorLog sensorLog = obj as SensorLog;
       if (sensorLog != null)
       {
-        return c.Equals(sensorLog, comp);
+        return this.Equals(sensorLog, comp);
       }
 
       return false;
@@ -612,7 +611,6 @@ namespace Renvato
 
       public override FSharpAsync<FSharpList<InfoTypes.Sensors>> Invoke(Unit unitVar)
       {
-        FSharpList<InfoTypes.Sensors> re;
         ListCollector<InfoTypes.Sensors> collector = default;
         FSharpList<InfoTypes.Sensors> collected;
         // When the sensor service is not available, no polling happens and the result is an empty
@@ -627,10 +625,9 @@ namespace Renvato
             // The reading is taken before the sleep, not after it. So the first sample comes at
             // once, and a cancel during the sleep still keeps the reading already taken.
             InfoTypes.Sensors info = Renvato.Sensors.Service.getSensors();
-            FSharpAsync<Unit> computation = FSharpAsync.Sleep(500);
             // This blocks the thread for the whole sleep. The delay is always waited out even if
             // cancellation is requested during it.
-            FSharpAsync.RunSynchronously<Unit>(computation, null, null);
+            FSharpAsync.RunSynchronously<Unit>(FSharpAsync.Sleep(500), null, null);
             collector.Add(info);
           }
 
@@ -641,10 +638,9 @@ namespace Renvato
           collected = FSharpList<InfoTypes.Sensors>.Empty;
         }
 
-        re = collected;
         // The polling has already finished by this point. The async built here only hands back the
         // finished list, so nothing is polled a second time when it runs.
-        return AsyncPrimitives.MakeAsync<FSharpList<InfoTypes.Sensors>>(new SensorListResult(re));
+        return AsyncPrimitives.MakeAsync<FSharpList<InfoTypes.Sensors>>(new SensorListResult(collected));
       }
     }
 

@@ -44,7 +44,6 @@ namespace Renvato
             /// </summary>
             internal void Invoke(object _arg1)
             {
-                Task task;
                 try
                 {
                     // Only the exception matters: GetProcessById throws when no process has this
@@ -56,8 +55,7 @@ namespace Renvato
                 {
                     // Stop the host and wait before exiting, so the server shuts down before the
                     // process ends.
-                    task = host.StopAsync(default(CancellationToken));
-                    task.Wait();
+                    host.StopAsync(default(CancellationToken)).Wait();
                     // Exit code 1 marks that the server ended because the launching process was
                     // gone, not by a normal shutdown.
                     Environment.Exit(1);

@@ -112,8 +112,7 @@ namespace Renvato
 
             // The state is read right after the start request, so it may still show the state from
             // before this run begins.
-            State.TestState state = State.store.GetState().Test;
-            return new TestStateJsonHandler(state);
+            return new TestStateJsonHandler(State.store.GetState().Test);
         }
 
         public static HttpHandler postTestHandler(ServerTypes.TestRequest request)

@@ -131,7 +131,7 @@ namespace Renvato {
         if (this != null)
           if (obj != null)
             if (obj is PlatformException)
-              return global::System.String.Equals((this as PlatformException).Data0, (obj as PlatformException).Data0);
+              return global::System.String.Equals(this.Data0, (obj as PlatformException).Data0);
             else
               return false;
           else
@@ -148,7 +148,7 @@ namespace Renvato {
         if (this != null)
           if (obj != null)
             if (obj is PlatformException)
-              return global::System.String.Equals((this as PlatformException).Data0, (obj as PlatformException).Data0);
+              return global::System.String.Equals(this.Data0, (obj as PlatformException).Data0);
             else
               return false;
           else
