@@ -54,7 +54,6 @@ public static class ServerTypes
     public Int32 CompareTo(ExportRequest obj) {
       if (this != null) {
         if (obj != null) {
-          IComparer gc = LanguagePrimitives.GenericComparer;
           // Ordinal comparison puts a null path before any non-null path, including the empty
           // string, so a record with no path sorts first.
           return string.CompareOrdinal(this.pathValue, obj.pathValue);
@@ -773,7 +772,6 @@ public static class ServerTypes
     if (num > 0) {
       return num;
     }
-    IComparer gc2 = LanguagePrimitives.GenericComparer;
     // Subtracting 0/1 values puts requests without submission before those with it: false minus
     // true gives -1.
     Int32 num2 = (@this.shouldSubmitValue ? 1 : 0) - (obj.shouldSubmitValue ? 1 : 0);
@@ -875,7 +873,6 @@ public static class ServerTypes
     if (num4 > 0) {
       return num4;
     }
-    IComparer gc2 = LanguagePrimitives.GenericComparer;
     // The install id breaks final ties ordinally, and a null id sorts first.
     return string.CompareOrdinal(@this.iidValue, obj.iidValue);
   }

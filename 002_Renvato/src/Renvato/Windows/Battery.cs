@@ -538,7 +538,6 @@ public static partial class Battery
                 } else if (n > 0) {
                     return n;
                 } else {
-                    IComparer comp2 = LanguagePrimitives.GenericComparer;
                     int g = this.Flags;
                     int f = obj.Flags;
                     int compareToTemp1 = (g > f ? 1 : 0) - (g < f ? 1 : 0);
@@ -547,7 +546,6 @@ public static partial class Battery
                     } else if (compareToTemp1 > 0) {
                         return compareToTemp1;
                     } else {
-                        IComparer comp3 = LanguagePrimitives.GenericComparer;
                         nuint j = this.Reserved;
                         nuint i = obj.Reserved;
                         return (j > i ? 1 : 0) - (j < i ? 1 : 0);
@@ -655,7 +653,6 @@ public static partial class Battery
             } else if (compareToTemp > 0) {
                 return compareToTemp;
             } else {
-                IComparer comp2 = LanguagePrimitives.GenericComparer;
                 // Path order is ordinal, character by character, and does not depend on culture.
                 return string.CompareOrdinal(this.DevicePath, obj.DevicePath);
             }
@@ -892,7 +889,6 @@ public static partial class Battery
             } else if (compareToTemp > 0) {
                 return compareToTemp;
             } else {
-                IComparer comp2 = LanguagePrimitives.GenericComparer;
                 int j = (int)this.InformationLevel;
                 int i = (int)obj.InformationLevel;
                 int compareToTemp1 = (j > i ? 1 : 0) - (j < i ? 1 : 0);
@@ -901,7 +897,6 @@ public static partial class Battery
                 } else if (compareToTemp1 > 0) {
                     return compareToTemp1;
                 } else {
-                    IComparer comp3 = LanguagePrimitives.GenericComparer;
                     int m = this.AtRate;
                     int n = obj.AtRate;
                     return (m > n ? 1 : 0) - (m < n ? 1 : 0);
@@ -1002,7 +997,6 @@ public static partial class Battery
             } else if (compareToTemp > 0) {
                 return compareToTemp;
             } else {
-                IComparer comp2 = LanguagePrimitives.GenericComparer;
                 uint c = this.Capacity;
                 uint d = obj.Capacity;
                 int compareToTemp1 = (c > d ? 1 : 0) - (c < d ? 1 : 0);
@@ -1011,7 +1005,6 @@ public static partial class Battery
                 } else if (compareToTemp1 > 0) {
                     return compareToTemp1;
                 } else {
-                    IComparer comp3 = LanguagePrimitives.GenericComparer;
                     uint e = this.Voltage;
                     uint f = obj.Voltage;
                     int compareToTemp2 = (e > f ? 1 : 0) - (e < f ? 1 : 0);
@@ -1020,7 +1013,6 @@ public static partial class Battery
                     } else if (compareToTemp2 > 0) {
                         return compareToTemp2;
                     } else {
-                        IComparer comp4 = LanguagePrimitives.GenericComparer;
                         int g = this.Rate;
                         int h = obj.Rate;
                         return (g > h ? 1 : 0) - (g < h ? 1 : 0);
@@ -1131,7 +1123,6 @@ public static partial class Battery
             } else  if (compareToTemp > 0) {
                 return compareToTemp;
             } else {
-                IComparer comp2 = LanguagePrimitives.GenericComparer;
                 uint c = this.Timeout;
                 uint d = obj.Timeout;
                 int compareToTemp1 = (c > d ? 1 : 0) - (c < d ? 1 : 0);
@@ -1140,7 +1131,6 @@ public static partial class Battery
                 } else if (compareToTemp1 > 0) {
                     return compareToTemp1;
                 } else {
-                    IComparer comp3 = LanguagePrimitives.GenericComparer;
                     uint e = (uint)this.PowerState;
                     uint f = (uint)obj.PowerState;
                     int compareToTemp2 = (e > f ? 1 : 0) - (e < f ? 1 : 0);
@@ -1149,7 +1139,6 @@ public static partial class Battery
                     } else if (compareToTemp2 > 0) {
                         return compareToTemp2;}
                     else {
-                        IComparer comp4 = LanguagePrimitives.GenericComparer;
                         uint g = this.LowCapacity;
                         uint h = obj.LowCapacity;
                         int compareToTemp3 = (g > h ? 1 : 0) - (g < h ? 1 : 0);
@@ -1158,7 +1147,6 @@ public static partial class Battery
                         } else  if (compareToTemp3 > 0) {
                             return compareToTemp3;
                         } else {
-                            IComparer comp5 = LanguagePrimitives.GenericComparer;
                             uint i = this.HighCapacity;
                             uint j = obj.HighCapacity;
                             return (i > j ? 1 : 0) - (i < j ? 1 : 0);
